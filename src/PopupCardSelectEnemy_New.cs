@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Flips between two sprites every 0.5s as a waiting animation. Time spent beyond 0.5s is dropped
+/// when the timer resets.
+/// </summary>
+public class PopupCardSelectEnemy_New : MonoBehaviour
+{
+    [SerializeField] Image img;
+    [SerializeField] Sprite spr1;
+    [SerializeField] Sprite spr2;
+
+
+    float fTime = 0.0f;
+    bool b = false;
+    private void Update()
+    {
+        fTime += Time.deltaTime;
+        if(fTime > 0.5f)
+        {
+            fTime = 0.0f;
+
+            if(b)
+            {
+                img.sprite = spr1;
+            }
+            else
+            {
+                img.sprite = spr2;
+            }
+
+            b = !b;
+        }
+    }
+
+
+}

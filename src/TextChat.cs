@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TextChat : MonoBehaviour
+{
+    [SerializeField] private Text textMessage;
+
+    [SerializeField] private Transform parentContent;
+    private RectTransform parentContentTransform;
+
+    private List<Text> listString = new List<Text>();
+
+
+    private void Awake()
+    {
+        parentContentTransform = parentContent.GetComponent<RectTransform>();
+    }
+
+    /// <summary>
+    /// 전체 메세지 제거
+    /// </summary>
+    public void ResetMessage()
+    {
+        // Each Text object is destroyed and also removed from the list, so the list never holds
+        // destroyed entries.
+        while(listString.Count > 0)
+        {
+            Destroy(listString[0].gameObject);
+            listString.RemoveAt(0);
+        }
+    }
+
+    private void Update()
+    {
+        // 196 is treated as the visible height; once the content is taller, it is shifted up to
+        // keep the newest line in view.
+        if(parentContentTransform.rect.height >= 196)
+        {
+            Vector3 pos = parentContent.localPosition;
+            pos.y = parentContentTransform.rect.height - 196;
+            parentContent.localPosition = pos;
+        }
+    }
+
+    public void AddMessage(string _str)
+    {
+        Text str = Instantiate(textMessage, parentContent);
+
+        str.gameObject.SetActive(true);
+        str.text = _str;
+        listString.Add(str);
+    }
+}
