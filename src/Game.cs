@@ -2260,7 +2260,7 @@ public class Game : MonoBehaviour
                     if (go >= 1 && go <= 9)
                     {
                         // Go 이펙트 표시
-                        SoundManager.Instance.PlaySE(SoundManager.SE.go1 + (go - 1));
+                        SoundManager.Instance.PlaySE(SoundManager.SE.Go_1 + (go - 1));
                         Instantiate(Resources.Load("Prefabs/Animation/go" + go), parentEffect.transform);
                         Debug.Log("Go" + go);
                     }
@@ -2560,7 +2560,7 @@ public class Game : MonoBehaviour
                 // 쓰리뻑이 있으면 쓰리뻑 표시	
                 for (int i = 0; i < gameResultData.array_win_types.Length; ++i)
                 {
-                    if (gameResultData.array_win_types[i] == (int)WinType.ThreeBbuk)
+                    if (gameResultData.array_win_types[i] == (int)WinType.threebbuk)
                     {
                         // 쓰리 뻑 횟수 쓰리뻑으로 띄우기
                         if (gameResultData.userList[0].n_score == 0)

@@ -38,6 +38,35 @@ public enum WinType
     nagariwin = 12
 }
 
+/// <summary>
+/// Game also compares take_type_array with the BetType numbers 6, 7, 10 and 16, so these values
+/// follow BetType's numbering.
+/// </summary>
+public enum TakeType
+{
+    SpecialDestroyThreeAultAndPush = 3,
+    SpecialDestroyAult = 4,
+    SweepNight = 9,
+    Move9 = 14,
+    ThirtyPoint = 15
+}
+
+public enum BettingType
+{
+    Ppuk = 7,
+    Ssuck = 9,
+    TkaDak = 10
+}
+
+/// <summary>
+/// ntWinnerCurrent passes 0 and ntWinnerNext passes 1 to ShowWinWinGame.
+/// </summary>
+public enum WinWinTurnType
+{
+    CurrentGame = 0,
+    NextGame = 1
+}
+
 public enum retCode
 {
     SUCCESS = 1,

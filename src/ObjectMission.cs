@@ -104,8 +104,8 @@ public class ObjectMission : MonoBehaviour {
 		int enemyMission = 0;
 
 		for( int i = 0; i < listImageCard.Count; i++ ) {
-			bool myPoint = (myData.objPoint.FindCard(listCardMission[i], findCommand:true) != null);
-			bool enemyPoint = (enemyData.objPoint.FindCard(listCardMission[i], findCommand:true) != null);
+			bool myPoint = (myData.objPoint.FindCard(listCardMission[i], _bFullName:true) != null);
+			bool enemyPoint = (enemyData.objPoint.FindCard(listCardMission[i], _bFullName:true) != null);
 			listImageCard[i].transform.Find("ImgMissionDown").gameObject.SetActive(myPoint);
 			myMission += (myPoint) ? 1 : 0;
 			listImageCard[i].transform.Find("ImgMissionUp").gameObject.SetActive(enemyPoint);

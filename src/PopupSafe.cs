@@ -1,5 +1,4 @@
 using SocketData.Lobby;
-using Tables;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,0 +1,11 @@
+using System;
+
+namespace SocketData.Ingame
+{
+    [Serializable]
+    public class ntChonTongGameEndData
+    {
+        public int      mem_id;
+        public string[] card_id_array;
+    }
+}

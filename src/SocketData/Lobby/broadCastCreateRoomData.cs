@@ -1,0 +1,9 @@
+using System;
+
+namespace SocketData.Lobby
+{
+    [Serializable]
+    public class broadCastCreateRoomData
+    {
+    }
+}
