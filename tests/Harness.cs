@@ -15,6 +15,8 @@ public sealed class Harness : IDisposable
     public Harness(string args = "game:tester:secret:1")
     {
         GlobalStaticData.arguments = args.Split(':');
+        UnityEngine.Random.InitState(1);
+        UnityEngine.PlayerPrefs.DeleteAll();
         Stubs.Runner.Out = output;
         Stubs.Runner.Load(Path.Combine(AppContext.BaseDirectory, "scene.json"));
     }
