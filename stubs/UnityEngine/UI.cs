@@ -120,17 +120,22 @@ namespace UnityEngine.UI
             string arg = paren < 0 ? null : call.Substring(paren + 1, call.Length - paren - 2);
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), method = target.Substring(dot + 1);
+            Component c = Nearest(source, x => x.FullName == typeName) ?? Nearest(source, x => x.Name == typeName);
+            if (c == null) throw new System.Exception("no " + typeName + " for " + call);
+            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .First(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+            object[] args = arg == null ? null : new[] { Parse(arg, m.GetParameters()[0].ParameterType) };
+            Engine.Guard(() => m.Invoke(c, args));
+        }
+
+        static Component Nearest(Component source, System.Func<System.Type, bool> match)
+        {
             for (Transform t = source.transform; t != null; t = t.parent)
             {
-                Component c = t.gameObject.components.FirstOrDefault(x => !x.destroyed && (x.GetType().Name == typeName || x.GetType().FullName == typeName));
-                if (c == null) continue;
-                MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .First(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
-                object[] args = arg == null ? null : new[] { Parse(arg, m.GetParameters()[0].ParameterType) };
-                Engine.Guard(() => m.Invoke(c, args));
-                return;
+                Component c = t.gameObject.components.FirstOrDefault(x => !x.destroyed && match(x.GetType()));
+                if (c != null) return c;
             }
-            throw new System.Exception("no " + typeName + " for " + call);
+            return null;
         }
 
         static object Parse(string arg, System.Type type)
