@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Scrolling notice banner moving left at 30 units per second from x 220 to -300, then jumping back
-/// to the start.
+/// to the start, where it takes up the latest notice.
 /// </summary>
 public class ObjectNotice : MonoBehaviour
 {
@@ -34,6 +34,7 @@ public class ObjectNotice : MonoBehaviour
 		if (transform.localPosition.x <= fEndPosX + 1)
 		{
 			transform.localPosition = new Vector3(fStartPosX, 0, 0);
+			myText.text = GlobalStaticData.NOTICE_TEXT;
 		}
 	}
 

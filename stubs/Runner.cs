@@ -105,11 +105,18 @@ namespace Stubs
             GameObject go = Active(path);
             UnityEngine.UI.Button button = go.GetComponent<UnityEngine.UI.Button>();
             if (button == null) throw new System.Exception("no button at " + path);
+            // As Unity's raycaster: the pointer reaches a button only through a graphic on it or
+            // under it that takes raycasts (a button given no graphic in the data is reachable).
+            Graphic[] graphics = Graphics(go).ToArray();
+            if (graphics.Length > 0 && !graphics.Any(g => g.raycastTarget)) throw new System.Exception("no raycast target at " + path);
             PointAt(go, true);
             if (EventSystem.current != null) EventSystem.current.currentSelectedGameObject = go;
             Input.buttonDown[0] = Input.buttonUp[0] = true;
             button.Press();
         }
+
+        static System.Collections.Generic.IEnumerable<Graphic> Graphics(GameObject go) =>
+            go.GetComponents<Graphic>().Concat(go.transform.children.Where(t => t.gameObject.activeSelf).SelectMany(t => Graphics(t.gameObject)));
 
         static void Type(string rest)
         {
@@ -230,6 +237,10 @@ namespace Stubs
                         if (i.color.a < 1f) sb.Append(" alpha=").Append(i.color.a.ToString("0.##", CultureInfo.InvariantCulture));
                         break;
                     case Scrollbar s: sb.Append(" value=").Append(s.value.ToString("0.##", CultureInfo.InvariantCulture)); break;
+                    case AudioSource a:
+                        if (a.mute) sb.Append(" mute");
+                        if (a.volume < 1f) sb.Append(" volume=").Append(a.volume.ToString("0.##", CultureInfo.InvariantCulture));
+                        break;
                 }
             }
             sb.AppendLine();

@@ -87,12 +87,30 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : MonoBehaviour
+    /// <summary>A vertical scrollbar, value 0 at the top: the handle follows the value and dragging sets it.</summary>
+    public class Scrollbar : MonoBehaviour, EventSystems.IDragHandler
     {
         [SerializeField]
         float m_Value;
+        [SerializeField]
+        RectTransform m_HandleRect;
 
-        public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, 0f, 1f); }
+        public float value { get => m_Value; set { m_Value = Mathf.Clamp(value, 0f, 1f); UpdateVisuals(); } }
+        public RectTransform handleRect { get => m_HandleRect; set => m_HandleRect = value; }
+
+        float height => ((RectTransform)transform).sizeDelta.y;
+
+        void UpdateVisuals()
+        {
+            if (m_HandleRect != null && !float.IsNaN(m_Value))
+                m_HandleRect.localPosition = new Vector3(0f, height * (0.5f - m_Value), 0f);
+        }
+
+        public void OnDrag(EventSystems.PointerEventData eventData)
+        {
+            if (height > 0f)
+                value = 0.5f - (eventData.position.y - transform.position.y) / height;
+        }
     }
 
     /// <summary>The UI button: its onClick holds the persistent calls the data gives ("Type.Method(arg)").</summary>
