@@ -23,9 +23,6 @@ namespace SocketIO
 
     public class SocketIOComponent : MonoBehaviour
     {
-        public string url = "ws://127.0.0.1:4567/socket.io/?EIO=4&transport=websocket";
-        public bool autoConnect = true;
-
         readonly Dictionary<string, List<Action<SocketIOEvent>>> handlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
         readonly Queue<SocketIOEvent> received = new Queue<SocketIOEvent>();
         static SocketIOComponent s_Current;
@@ -33,13 +30,9 @@ namespace SocketIO
         /// <summary>The socket the server side talks to: the last one started.</summary>
         public static SocketIOComponent Current => s_Current;
 
-        public bool IsConnected { get; private set; }
-
         public void Start()
         {
             s_Current = this;
-            if (!autoConnect) return;
-            IsConnected = true;
             received.Enqueue(new SocketIOEvent("open"));
             received.Enqueue(new SocketIOEvent("connect"));
         }

@@ -263,19 +263,6 @@ namespace UnityEngine
                 if (ReferenceEquals(r.owner, owner)) r.done = r.handle.done = true;
         }
 
-        public static IEnumerator InvokeLater(MonoBehaviour mb, string method, float t)
-        {
-            yield return new WaitForSeconds(t);
-            MethodInfo m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Guard(() => m.Invoke(mb, null));
-        }
-
-        public static void StopInvokes(MonoBehaviour mb)
-        {
-            foreach (Routine r in routines)
-                if (ReferenceEquals(r.owner, mb) && r.root.GetType().DeclaringType == typeof(Engine)) r.done = r.handle.done = true;
-        }
-
         sealed class Routine
         {
             public readonly MonoBehaviour owner;
@@ -392,11 +379,6 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => Engine.FrameTime * timeScale;
-        public static float unscaledDeltaTime => Engine.FrameTime;
-        public static float time => (float)Engine.time;
-        public static float unscaledTime => (float)Engine.unscaledTime;
-        public static float realtimeSinceStartup => (float)Engine.unscaledTime;
-        public static int frameCount => Engine.frameCount;
     }
 
     public static class Input
@@ -407,7 +389,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; }
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
         public static bool GetMouseButton(int button) => buttonHeld[button] || buttonDown[button];
         public static bool GetMouseButtonDown(int button) => buttonDown[button];
         public static bool GetMouseButtonUp(int button) => buttonUp[button];
@@ -439,10 +420,8 @@ namespace UnityEngine
 
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isFocused => true;
         public static int targetFrameRate { get; set; } = -1;
         public static string dataPath => System.AppContext.BaseDirectory + "App/App_Data";
-        public static string persistentDataPath => System.AppContext.BaseDirectory + "App/Persistent";
 
         public static void Quit() => quitRequested = true;
 
@@ -479,12 +458,6 @@ namespace UnityEngine
         {
             Engine.Out.WriteLine("log " + message);
             Application.Log(message?.ToString(), "", LogType.Log);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Engine.Out.WriteLine("log warning " + message);
-            Application.Log(message?.ToString(), "", LogType.Warning);
         }
 
         public static void LogError(object message)

@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object x, Object y) => !(x == y);
 
-        public static implicit operator bool(Object o) => !IsNull(o);
-
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
 
         public override int GetHashCode() => base.GetHashCode();
@@ -142,19 +140,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            if (found != null) return found;
-            foreach (Transform child in m_Transform.children)
-            {
-                if (!child.gameObject.activeInHierarchy) continue;
-                found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default;
-        }
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(System.Type type)
@@ -217,18 +202,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
         public Component GetComponent(System.Type type) => m_GameObject.GetComponent(type);
-        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default;
-        }
     }
 
     public class Behaviour : Component
@@ -273,11 +246,10 @@ namespace UnityEngine
 
         public void StopAllCoroutines() => Engine.StopAllCoroutines(this);
 
-        public void Invoke(string methodName, float time) => StartCoroutine(Engine.InvokeLater(this, methodName, time));
-
-        public void CancelInvoke() => Engine.StopInvokes(this);
-
-        public static void print(object message) => Debug.Log(message);
+        /// <summary>Nothing here schedules Invoke calls, so there is none to cancel.</summary>
+        public void CancelInvoke()
+        {
+        }
     }
 
     /// <summary>

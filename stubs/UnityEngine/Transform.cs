@@ -47,8 +47,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public Transform root => m_Parent == null ? this : m_Parent.root;
-
         public int childCount => children.Count;
 
         public Transform GetChild(int index)
@@ -80,19 +78,6 @@ namespace UnityEngine
             m_Parent = null;
         }
 
-        public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.children.IndexOf(this);
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-        public void SetSiblingIndex(int index)
-        {
-            if (m_Parent == null) return;
-            m_Parent.children.Remove(this);
-            m_Parent.children.Insert(Mathf.Clamp(index, 0, m_Parent.children.Count), this);
-        }
-
         /// <summary>Finds a child by name, or by a path of names, among all children, active or not.</summary>
         public Transform Find(string n)
         {
@@ -108,16 +93,7 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-                if (t == parent) return true;
-            return false;
-        }
-
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
-
-        public void Translate(Vector3 translation) => position = position + translation;
     }
 
     public sealed class RectTransform : Transform

@@ -29,12 +29,21 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
         public float panStereo;
-        public bool isPlaying { get; private set; }
+        public void Play()
+        {
+        }
 
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void UnPause() => isPlaying = clip != null;
+        public void Stop()
+        {
+        }
+
+        public void Pause()
+        {
+        }
+
+        public void UnPause()
+        {
+        }
     }
 }
 
