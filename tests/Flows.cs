@@ -34,6 +34,9 @@ public static class Flows
         "wait 6.5",
     });
 
+    /// <summary>"a,b" as the JSON array items "a","b".</summary>
+    public static string Ids(string ids) => ids == "" ? "" : "\"" + ids.Replace(",", "\",\"") + "\"";
+
     public static string[] Join(params string[][] parts)
     {
         var all = new System.Collections.Generic.List<string>();

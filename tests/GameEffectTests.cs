@@ -1,5 +1,7 @@
 using System;
 using Xunit;
+using static Flows;
+using static Harness;
 
 /// <summary>
 /// Game jobs G12 (go / stop), G15 (nagari), G16 (mission), G17 (money update during play),
@@ -12,7 +14,6 @@ public class GameEffectTests
     const string Popups = "/Canvas/Game/PopupParent";
 
     /// <summary>"a,b" as the JSON strings "a","b".</summary>
-    static string Ids(string ids) => ids == "" ? "" : "\"" + ids.Replace(",", "\",\"") + "\"";
 
     /// <summary>A bet and its result, as the server sends them for one turn.</summary>
     static string[] Bet(int id, string card, string flipped, string taken, string takeTypes = "", int score = 0,
@@ -43,12 +44,6 @@ public class GameEffectTests
 
     /// <summary>Flows.Dealt with another ntNewCardInfo.</summary>
     static string[] DealtWith(string newCardInfo) => Array.ConvertAll(Flows.Dealt, c => c == Flows.NewCardInfo ? newCardInfo : c);
-
-    /// <summary>The line of the object named so in a show listing contains the fragment.</summary>
-    static void Shows(string output, string name, string fragment)
-    {
-        Assert.Contains(output.Split('\n'), l => l.TrimStart().StartsWith(name + " @") && l.Contains(fragment));
-    }
 
     [Fact]
     public void G12_GoStopPopupsSendTheChoiceAndShowTheGo()

@@ -1,5 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
+using static Flows;
+using static Harness;
 
 /// <summary>
 /// G7 two-card choices, G8 shake, G9 bomb and dummy cards, G10 bonus card, G11 moving the nine,
@@ -17,7 +19,6 @@ public class GameSpecialTests
     const string EndTurn = "server ntEndTurn {}";
     const string Popups = "show /Canvas/Game/PopupParent";
 
-    static string Ids(string cards) => cards == "" ? "" : "\"" + cards.Replace(",", "\",\"") + "\"";
 
     /// <summary>In the room with B, the deal sent and the first turn picked (the deal then runs).</summary>
     static string[] Start(string floor, string handA, string handB) => Flows.Join(Flows.EnterRoom, new[]
@@ -42,7 +43,6 @@ public class GameSpecialTests
     static string[] Turn(int id, string card, string flipped, string taken) =>
         new[] { Bet(id, 1, card), Result(id, flipped, taken), "wait 2", EndTurn, "wait 0.5" };
 
-    static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 
     [Fact]
     public void PlayerChoosesBetweenTwoFloorCardsAfterTheBetAndAfterTheFlip()

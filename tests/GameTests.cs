@@ -1,4 +1,6 @@
 using Xunit;
+using static Flows;
+using static Harness;
 
 /// <summary>
 /// G1-G6, G14, G19, G20: entering a room, the deal and its first-turn pick, plain turns of both
@@ -19,7 +21,6 @@ public class GameTests
 
     static readonly string[] Practice = Flows.Join(Flows.Login, Flows.MakeRoom, new[] { "click " + Game + "ButtonPractice", ComputerJoins, "wait 4" });
 
-    static string Ids(string ids) => ids.Length == 0 ? "" : "\"" + ids.Replace(",", "\",\"") + "\"";
 
     static string Bet(int mem, string id) => "server ntCardBet {\"mem_id\":" + mem + ",\"bet_type\":1,\"card_id_array\":[\"" + id + "\"]}";
 
@@ -319,13 +320,6 @@ public class GameTests
     }
 
     static string After(string text, string from) => text.Substring(text.IndexOf(from));
-
-    static int Count(string text, string part)
-    {
-        int n = 0;
-        for (int i = text.IndexOf(part); i >= 0; i = text.IndexOf(part, i + part.Length)) n++;
-        return n;
-    }
 
     /// <summary>The text from the first <paramref name="from"/> up to the next <paramref name="to"/> (or the end).</summary>
     static string Part(string text, string from, string to)

@@ -33,6 +33,15 @@ public sealed class Harness : IDisposable
         return output.ToString().Substring(start);
     }
 
+    /// <summary>How often the part stands in the text.</summary>
+    public static int Count(string text, string part) => text.Split(part).Length - 1;
+
+    /// <summary>The line of the object named so in a show listing contains the fragment.</summary>
+    public static void Shows(string output, string name, string fragment)
+    {
+        Assert.Contains(output.Split('\n'), l => l.TrimStart().StartsWith(name + " @") && l.Contains(fragment));
+    }
+
     public void Dispose()
     {
         Stubs.Runner.Out = Console.Out;

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// Lobby jobs L8-L13: the safe, the reward, the bell, the key and star, the jackpot winners ticker
@@ -19,12 +20,6 @@ public class LobbyRewardTests
         var h = new Harness();
         h.Run("wait 0.5", Login, "wait 2");
         return h;
-    }
-
-    /// <summary>The line of the object named so in a show listing contains the fragment.</summary>
-    static void Shows(string output, string name, string fragment)
-    {
-        Assert.Contains(output.Split('\n'), l => l.TrimStart().StartsWith(name + " @") && l.Contains(fragment));
     }
 
     [Fact]

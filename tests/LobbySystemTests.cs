@@ -1,6 +1,7 @@
 using System.IO;
 using System.Threading;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// Lobby jobs around the session: notice ticker, server check, game select, exit and idle logout.
@@ -13,7 +14,6 @@ public class LobbySystemTests
     const string GameSelect = "/Canvas/Lobby/PopupGameSelect(Clone)";
     const string Idle = "/Canvas/Lobby/PopupMessage(Clone)";
 
-    static int Count(string text, string part) => text.Split(part).Length - 1;
 
     [Fact]
     public void NoticeTickerScrollsAndTakesUpTheBroadcastNotice()
