@@ -181,6 +181,7 @@ public class Game : MonoBehaviour
         ChangeRoomMoveButton(false);
         ChangeGameOutButton(false);
         ChangeRoomMoveButton(false);
+        bRoomOut = false;
 
         // 이펙트 부모 초기화
         parentEffect.Init();
@@ -2370,16 +2371,17 @@ public class Game : MonoBehaviour
                     textChat.AddMessage("※ " + nickName + "님 : +" + (gameUpdateGameMoney.userList[0].big_take_money).ToString() + "백만알".ToString());
 
                     // Star 애니메이션
-                    if (gameUpdateGameMoney.userList[0].n_levelup_jp > 0)
+                    int nMy = (gameUpdateGameMoney.userList[0].n_id == myData.n_id) ? 0 : 1;
+                    if (gameUpdateGameMoney.userList[nMy].n_levelup_jp > 0)
                     {
                         objStarAnimationBottom = Instantiate(Resources.Load("Prefabs/Animation/Animation_StarBottom"), parentEffect.transform) as GameObject;
-                        objStarAnimationBottom.GetComponent<ObjectAnimationStar>().Set(gameUpdateGameMoney.userList[0].n_levelup_jp);
+                        objStarAnimationBottom.GetComponent<ObjectAnimationStar>().Set(gameUpdateGameMoney.userList[nMy].n_levelup_jp);
                     }
                     
-                    if(gameUpdateGameMoney.userList[1].n_levelup_jp > 0)
+                    if(gameUpdateGameMoney.userList[1 - nMy].n_levelup_jp > 0)
                     {
                         objStarAnimationTop = Instantiate(Resources.Load("Prefabs/Animation/Animation_StarTop"), parentEffect.transform) as GameObject;
-                        objStarAnimationTop.GetComponent<ObjectAnimationStar>().Set(gameUpdateGameMoney.userList[1].n_levelup_jp);
+                        objStarAnimationTop.GetComponent<ObjectAnimationStar>().Set(gameUpdateGameMoney.userList[1 - nMy].n_levelup_jp);
                     }
 
                     // Unity objects count as null once destroyed, so this waits until both star

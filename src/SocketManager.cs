@@ -830,7 +830,7 @@ public class SocketManager : MonoBehaviour
 		}
 		if (responseErrorData.ret_code == -9)
 		{
-			GameManager.Instance.ObjLobby.ShowMessage("출금 하려는 금액이 게임 머니보다 많습니다.");
+			GameManager.Instance.ObjLobby.ShowMessage("출금 하려는 금액이 금고 머니보다 많습니다.");
 		}
 		if (responseErrorData.ret_code == -1001)
 		{

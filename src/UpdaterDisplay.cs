@@ -43,7 +43,7 @@ public class UpdaterDisplay : MonoBehaviour
         }
         else
         {
-            textMyID.text = GameManager.Instance.ObjGame.myData.str_nickname;
+            textMyID.text = UserManager.Instance.str_nickname;
             // My money comes from UserManager, while the enemy's comes from enemyData.
             textMyMoney.text = string.Format("{0:N0}백만알", UserManager.Instance.n_money == 0 ? 0 : UserManager.Instance.n_money);
             objMyAvatar.Show();

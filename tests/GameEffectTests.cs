@@ -196,12 +196,14 @@ public class GameEffectTests
         Assert.Contains("emit requestEndTurn", output);
         Assert.DoesNotContain("Animation_Star", output);
 
-        // B's first ddadak, B's entry first.
+        // B's first ddadak, B's entry first, with a star jackpot for B: the star plays on B's side.
         output = h.Run(Flows.Join(new[] { "server ntEndTurn {}", "wait 1" }, TurnB, new[]
         {
-            Money(10, MoneyUser(202, 39700, 200), MoneyUser(101, 50300, 0)),
-            "wait 2", "show " + Game + "UpdaterDisplay/TextMyMoney", "show " + Game + "TextChat",
+            Money(10, MoneyUser(202, 39700, 200, 500), MoneyUser(101, 50300, 0)),
+            "wait 2", "show " + Game + "UpdaterDisplay/TextMyMoney", "show " + Game + "TextChat", "show " + Game + "EffectCanvas", "wait 5",
         }));
+        Assert.Contains("Animation_StarTop(Clone)", output);
+        Assert.DoesNotContain("Animation_StarBottom", output);
         Shows(output, "TextMyMoney", "text=\"50,300백만알\"");
         Shows(output, "Message(Clone)", "text=\"※ 첫 따닥\"");
         Shows(output, "Message(Clone)", "text=\"※ B님 : +200백만알\"");

@@ -256,8 +256,10 @@ public class GameTests
     {
         using var h = new Harness();
         h.Run(Flows.Join(Flows.Login, Flows.MakeRoom));
-        string room = h.Run("show " + Game + "ButtonPractice", "click " + Game + "ButtonPractice");
+        string room = h.Run("show " + Game + "ButtonPractice", "show " + Game + "UpdaterDisplay/TextMyID", "click " + Game + "ButtonPractice");
         Assert.Contains("ButtonPractice @(0,0) sprite=btn_practice", room);
+        // Alone in the made room: the own name is the one of the login.
+        Assert.Contains("TextMyID @(-400,-280) text=\"A\"", room);
         Assert.Contains("emit requestPractice", room);
 
         string deal = h.Run(ComputerJoins, "wait 0.5", "show " + FirstTurn, "wait 3.5", "show " + Game + "UpdaterDisplay", "show " + Game + "ObjCard_My/Slot0", "show " + Game + "TextChat", "show " + Game + "ButtonPractice", "show " + Game + "MyTurnBar");

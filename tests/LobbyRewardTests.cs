@@ -117,7 +117,7 @@ public class LobbyRewardTests
             "server responseError {\"ret_code\":-9}", "wait 0.1", "show " + Message, "click " + Message + "/ButtonClose",
             "show " + Safe + "/TapMoney/TextSafeMoney");
         Shows(output, "TextMessage", "text=\"입금 하려는 금액이 게임 머니보다 많습니다.\"");
-        Shows(output, "TextMessage", "text=\"출금 하려는 금액이 게임 머니보다 많습니다.\"");
+        Shows(output, "TextMessage", "text=\"출금 하려는 금액이 금고 머니보다 많습니다.\"");
         Shows(output, "TextSafeMoney", "text=\"5,000\"");
 
         // All out of an empty safe sends nothing.

@@ -78,6 +78,8 @@ public class LobbyTests
         Assert.Contains("ObjectRoomTypeB(Clone) @(0,437)", output);
         Assert.Matches("TextStakes @\\(0,437\\) text=\"\\d+ 백만알\"", output);
         Assert.Contains("TextUserCount @(0,437) text=\"2/2\"", output);
+        // Rooms start full: no row waits for its first change to show its seats.
+        Assert.DoesNotMatch("TextUserCount @\\([^)]*\\) text=\"\"", output);
 
         output = h.Run("click " + Rooms + "/ButtonRoomA", "press " + Rooms + "/ObjectRoomListA/Scrollbar down",
             "drag " + Rooms + "/ObjectRoomListA/Scrollbar 0 -166", "wait 0.1", "press " + Rooms + "/ObjectRoomListA/Scrollbar up",

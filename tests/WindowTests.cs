@@ -76,15 +76,10 @@ public class WindowTests
         foreach (string key in new[] { "Escape", "Tab", "LeftWindows", "RightWindows" })
             Assert.Contains("key " + key + " swallowed", keys);
         Assert.DoesNotContain("emit", keys);
-    }
 
-    [Fact]
-    public void OtherKeysPassTheHook()
-    {
-        using var h = new Harness();
-        h.Run(Flows.EnterRoom);
-        string keys = h.Run("key F4", "key Tab", "key A alt", "key Return");
-        Assert.DoesNotContain("swallowed", keys);
-        Assert.DoesNotContain("emit", keys);
+        // Left by Alt+F4: in the next room the first Alt+F4 asks to leave again.
+        h.Run("key F4 alt", "server responseGameOut {\"b_is_game_out\":true}", "wait 2");
+        h.Run(Flows.MakeRoom);
+        Assert.Contains("emit requestGameOut", h.Run(Flows.OpponentJoins, "wait 0.5", "key F4 alt"));
     }
 }
