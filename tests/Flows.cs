@@ -1,6 +1,7 @@
 /// <summary>
 /// Command sequences that several jobs start from: the login, entering a room and the deal of a
-/// consistent hand (user 101 "A" is the tester, 202 "B" the opponent).
+/// consistent hand (user 101 "A" is the tester, 202 "B" the opponent), and the server's messages of
+/// a bet and of a game's result.
 /// </summary>
 public static class Flows
 {
@@ -33,6 +34,22 @@ public static class Flows
         "server ntFirstSelect {\"n_id\":202,\"b_is_start_play\":true}",
         "wait 6.5",
     });
+
+    /// <summary>ntCardBet: the player bets the cards "a,b"; bet type 1 plays one card.</summary>
+    public static string Bet(int id, string cards, int type = 1) =>
+        $$"""server ntCardBet {"mem_id":{{id}},"bet_type":{{type}},"card_id_array":[{{Ids(cards)}}]}""";
+
+    /// <summary>ntCardBetResult of a bet: the flipped and taken cards, the scores and the counters.</summary>
+    public static string BetResult(int id, string flipped, string taken, string takeTypes = "", string bonus = "", int score = 0, int other = 0,
+        int goCount = 0, int stiff = 0, int bombs = 0, int shakes = 0, long money = 0, string winTypes = "") =>
+        $$"""server ntCardBetResult {"mem_id":{{id}},"take_type_array":[{{takeTypes}}],"flipped_card_id_array":[{{Ids(flipped)}}],"taken_card_id_array":[{{Ids(taken)}}],"bonus_card_id_array":[{{Ids(bonus)}}],"n_score":{{score}},"n_other_score":{{other}},"n_go_count":{{goCount}},"n_stiff_count":{{stiff}},"n_bomb_count":{{bombs}},"n_wave_count":{{shakes}},"n_final_score":{{score}},"big_take_money":{{money}},"array_win_types":[{{winTypes}}],"array_ohter_win_types":[]}""";
+
+    /// <summary>A player of ntGameResult: a score wins (and earns 900 reward), winner money gives grade 1.</summary>
+    public static string ResultUser(int id, string nick, int score, long take, long money, long winnerMoney = 0, long jp = 0, bool gameOut = false) =>
+        $$"""{"n_id":{{id}},"str_nickname":"{{nick}}","n_score":{{score}},"big_take_money":{{take}},"big_money":{{money}},"n_win":{{(score > 0 ? 1 : 0)}},"n_lose":{{(score > 0 ? 0 : 1)}},"n_reward":{{(score > 0 ? 900 : 0)}},"f_key_gauge":0,"f_star_gauge":0,"f_bell_gauge":0,"n_bell_count":0,"n_star_level":1,"b_is_move_nine_ten":false,"n_take_winner_money":{{winnerMoney}},"n_levelup_jp":{{jp}},"n_winner_grade":{{(winnerMoney > 0 ? 1 : 0)}},"b_is_game_out":{{(gameOut ? "true" : "false")}}}""";
+
+    public static string GameResult(string winTypes, int nagari, string first, string second) =>
+        $$"""server ntGameResult {"array_win_types":[{{winTypes}}],"n_nagari_count":{{nagari}},"userList":[{{first}},{{second}}]}""";
 
     /// <summary>"a,b" as the JSON array items "a","b".</summary>
     public static string Ids(string ids) => ids == "" ? "" : "\"" + ids.Replace(",", "\",\"") + "\"";

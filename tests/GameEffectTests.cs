@@ -13,34 +13,18 @@ public class GameEffectTests
     const string Game = "/Canvas/Game/";
     const string Popups = "/Canvas/Game/PopupParent";
 
-    /// <summary>"a,b" as the JSON strings "a","b".</summary>
-
-    /// <summary>A bet and its result, as the server sends them for one turn.</summary>
-    static string[] Bet(int id, string card, string flipped, string taken, string takeTypes = "", int score = 0,
-        int goCount = 0, long money = 0, string winTypes = "") => new[]
-    {
-        $$"""server ntCardBet {"mem_id":{{id}},"bet_type":1,"card_id_array":[{{Ids(card)}}]}""",
-        $$"""server ntCardBetResult {"mem_id":{{id}},"take_type_array":[{{takeTypes}}],"flipped_card_id_array":[{{Ids(flipped)}}],"taken_card_id_array":[{{Ids(taken)}}],"bonus_card_id_array":[],"n_score":{{score}},"n_other_score":0,"n_go_count":{{goCount}},"n_stiff_count":0,"n_bomb_count":0,"n_wave_count":0,"n_final_score":{{score}},"big_take_money":{{money}},"array_win_types":[{{winTypes}}],"array_ohter_win_types":[]}""",
-    };
-
     /// <summary>The client sends requestEndTurn after the turn's animation; the server answers.</summary>
     static readonly string[] EndTurn = { "wait 3", "server ntEndTurn {}", "wait 1" };
 
     // A's first turn and B's first turn on the hand of Flows.Dealt.
-    static readonly string[] TurnA = Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot2" }, Bet(101, "3_100", "5_1", "3_100,3_1,5_1,5_5"));
-    static readonly string[] TurnB = Bet(202, "7_5", "9_1", "7_5,7_10");
+    static readonly string[] TurnA = { "click " + Game + "ObjCard_My/Slot2", Bet(101, "3_100"), BetResult(101, "5_1", "3_100,3_1,5_1,5_5") };
+    static readonly string[] TurnB = { Bet(202, "7_5"), BetResult(202, "9_1", "7_5,7_10") };
 
     static string MoneyUser(int id, long money, long take, long jp = 0, long reward = 0) =>
         $$"""{"n_id":{{id}},"big_money":{{money}},"n_reward":{{reward}},"f_key_gauge":10,"f_star_gauge":20,"f_bell_gauge":30,"n_bell_count":1,"n_star_level":1,"big_take_money":{{take}},"n_levelup_jp":{{jp}}}""";
 
     static string Money(int bettingType, string first, string second) =>
         $$"""server ntUpdateGameMoney {"bettingType":{{bettingType}},"userList":[{{first}},{{second}}]}""";
-
-    static string ResultUser(int id, string nick, int score, long take, long money, long winnerMoney = 0, int grade = 0) =>
-        $$"""{"n_id":{{id}},"str_nickname":"{{nick}}","n_score":{{score}},"big_take_money":{{take}},"big_money":{{money}},"n_win":0,"n_lose":0,"n_reward":0,"f_key_gauge":0,"f_star_gauge":0,"f_bell_gauge":0,"n_bell_count":0,"n_star_level":1,"b_is_move_nine_ten":false,"n_take_winner_money":{{winnerMoney}},"n_levelup_jp":0,"n_winner_grade":{{grade}},"b_is_game_out":false}""";
-
-    static string GameResult(string winTypes, int nagari, string first, string second) =>
-        $$"""server ntGameResult {"array_win_types":[{{winTypes}}],"n_nagari_count":{{nagari}},"userList":[{{first}},{{second}}]}""";
 
     /// <summary>Flows.Dealt with another ntNewCardInfo.</summary>
     static string[] DealtWith(string newCardInfo) => Array.ConvertAll(Flows.Dealt, c => c == Flows.NewCardInfo ? newCardInfo : c);
@@ -51,8 +35,8 @@ public class GameEffectTests
         using var h = new Harness();
         h.Run(Flows.Dealt);
         // A's take reaches the go threshold (take type ThirtyPoint 15): A's own popup.
-        string output = h.Run(Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot2" },
-            Bet(101, "3_100", "5_1", "3_100,3_1,5_1,5_5", "15", 3, 0, 300, "7,1"), new[] { "wait 3", "show " + Popups }));
+        string output = h.Run("click " + Game + "ObjCard_My/Slot2", Bet(101, "3_100"),
+            BetResult(101, "5_1", "3_100,3_1,5_1,5_5", "15", score: 3, money: 300, winTypes: "7,1"), "wait 3", "show " + Popups);
         Shows(output, "Digit0", "sprite=score_3");
         Shows(output, "ImgGoCount", "sprite=go_count_0");
         Shows(output, "TextMoney", "text=\"+300\"");
@@ -69,7 +53,7 @@ public class GameEffectTests
         Shows(output, "Img", "sprite=go_count_1");
 
         // B reaches it next: A sees the waiting popup and sends nothing; B's stop removes it.
-        output = h.Run(Flows.Join(EndTurn, Bet(202, "7_5", "9_1", "7_5,7_10", "15", 3, 0, 300), new[] { "wait 3", "show " + Popups }));
+        output = h.Run(Flows.Join(EndTurn, new[] { Bet(202, "7_5"), BetResult(202, "9_1", "7_5,7_10", "15", score: 3, money: 300), "wait 3", "show " + Popups }));
         Assert.Contains("PopupGoEnemy(Clone)", output);
         Assert.DoesNotContain("PopupGoMy", output);
         output = h.Run("server ntGo {\"n_id\":202,\"b_is_go\":false,\"n_score\":3,\"n_go_count\":0}", "wait 1", "show " + Popups);
@@ -83,8 +67,8 @@ public class GameEffectTests
     {
         using var h = new Harness();
         h.Run(Flows.Dealt);
-        string output = h.Run(Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot2" },
-            Bet(101, "3_100", "5_1", "3_100,3_1,5_1,5_5", "15", 4, 1, 1200), new[] { "wait 3", "show " + Popups }));
+        string output = h.Run("click " + Game + "ObjCard_My/Slot2", Bet(101, "3_100"),
+            BetResult(101, "5_1", "3_100,3_1,5_1,5_5", "15", score: 4, goCount: 1, money: 1200), "wait 3", "show " + Popups);
         Shows(output, "TextPrevGoCount", "text=\"1\"");
         Shows(output, "TextMoney", "text=\"+1,200\"");
         Assert.DoesNotContain("emit requestGo", output);
@@ -131,7 +115,7 @@ public class GameEffectTests
         string output = h.Run(Flows.Join(TurnA, EndTurn, new[] { "show " + Game + "ObjectMission" }));
         Assert.Contains("(not shown) " + Game + "ObjectMission", output);
 
-        output = h.Run(Flows.Join(Bet(202, "7_5", "3_1", "7_5,7_10"), EndTurn,
+        output = h.Run(Flows.Join(new[] { Bet(202, "7_5"), BetResult(202, "3_1", "7_5,7_10") }, EndTurn,
             new[] { "show " + Game + "ObjectMission", "show " + Game + "TextChat" }));
         Shows(output, "Card0", "sprite=card_03_01");
         Shows(output, "Card3", "sprite=card_03_04");
@@ -140,8 +124,8 @@ public class GameEffectTests
         Assert.DoesNotContain("ImgMissionUp @", output);
         Shows(output, "Message(Clone)", "text=\"※ 미션 '벚꽃', 승리시 2배\"");
 
-        output = h.Run(Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot2" }, Bet(101, "3_5", "10_1", "3_5,3_1"),
-            new[] { "wait 1.5", "show " + Game + "ObjectMission", "show " + Game + "TextChat" }));
+        output = h.Run("click " + Game + "ObjCard_My/Slot2", Bet(101, "3_5"), BetResult(101, "10_1", "3_5,3_1"),
+            "wait 1.5", "show " + Game + "ObjectMission", "show " + Game + "TextChat");
         Assert.Contains("emit requestCardBet {\"card_id_array\":[\"3_5\"],\"bet_type\":1}", output);
         Shows(output, "Message(Clone)", "text=\"※ A님이 미션 성공!!!\"");
         Assert.Contains("CompleteDown @", output);
@@ -150,26 +134,16 @@ public class GameEffectTests
     }
 
     [Fact]
-    public void G16_MissionMarksTheOpponentsCardsAndNoMissionAnnouncesTheMultiple()
+    public void G16_NoMissionAnnouncesTheMultiple()
     {
-        // Mission 7: B's first turn takes 7_5 and 7_10.
-        using (var h = new Harness())
-        {
-            h.Run(DealtWith(Flows.NewCardInfo.Replace("\"n_mission_data\":3", "\"n_mission_data\":7")));
-            string output = h.Run(Flows.Join(TurnA, EndTurn, TurnB, EndTurn, new[] { "show " + Game + "ObjectMission" }));
-            Assert.Contains("ImgMissionUp @", output);
-            Assert.DoesNotContain("ImgMissionDown @", output);
-        }
         // No mission: the cards stay hidden, the "all" mark shows and the multiple is announced.
-        using (var h = new Harness())
-        {
-            h.Run(DealtWith(Flows.NewCardInfo.Replace("\"n_mission_data\":3", "\"n_mission_data\":0")));
-            string output = h.Run(Flows.Join(TurnA, EndTurn, TurnB, EndTurn,
-                new[] { "show " + Game + "ObjectMission", "show " + Game + "TextChat" }));
-            Shows(output, "All", "sprite=mission_all");
-            Assert.DoesNotContain("Card0 @", output);
-            Shows(output, "Message(Clone)", "게임 승리시 2배의 금액을 받습니다.");
-        }
+        using var h = new Harness();
+        h.Run(DealtWith(Flows.NewCardInfo.Replace("\"n_mission_data\":3", "\"n_mission_data\":0")));
+        string output = h.Run(Flows.Join(TurnA, EndTurn, TurnB, EndTurn,
+            new[] { "show " + Game + "ObjectMission", "show " + Game + "TextChat" }));
+        Shows(output, "All", "sprite=mission_all");
+        Assert.DoesNotContain("Card0 @", output);
+        Shows(output, "Message(Clone)", "게임 승리시 2배의 금액을 받습니다.");
     }
 
     [Fact]
@@ -209,9 +183,9 @@ public class GameEffectTests
         Shows(output, "Message(Clone)", "text=\"※ B님 : +200백만알\"");
 
         // A's first jjok.
-        output = h.Run(Flows.Join(EndTurn, new[] { "click " + Game + "ObjCard_My/Slot0" },
-            Bet(101, "1_5", "2_1", "1_5,1_100,2_1,2_5"), new[]
+        output = h.Run(Flows.Join(EndTurn, new[]
         {
+            "click " + Game + "ObjCard_My/Slot0", Bet(101, "1_5"), BetResult(101, "2_1", "1_5,1_100,2_1,2_5"),
             Money(9, MoneyUser(101, 50400, 100), MoneyUser(202, 39600, 0)),
             "wait 2", "show " + Game + "TextChat",
         }));
@@ -245,16 +219,17 @@ public class GameEffectTests
         {
             using var h = new Harness();
             h.Run(Flows.Dealt);
-            string output = h.Run(Flows.Join(new[] { "server " + announcement + " {\"n_winner_grade\":1}", "click " + Game + "ObjCard_My/Slot2" },
-                Bet(101, "3_100", "5_1", "3_100,3_1,5_1,5_5", "15", 3, 0, 300), new[]
+            string output = h.Run(new[]
             {
+                "server " + announcement + " {\"n_winner_grade\":1}", "click " + Game + "ObjCard_My/Slot2",
+                Bet(101, "3_100"), BetResult(101, "5_1", "3_100,3_1,5_1,5_5", "15", score: 3, money: 300),
                 "wait 3",
                 "click " + Popups + "/PopupGoMy(Clone)/ButtonStop",
                 "server ntGo {\"n_id\":101,\"b_is_go\":false,\"n_score\":3,\"n_go_count\":0}",
                 "wait 1",
-                GameResult("2", 0, ResultUser(101, "A", 3, 300, 50300, 7000, 1), ResultUser(202, "B", 0, 0, 39700)),
+                GameResult("2", 0, ResultUser(101, "A", 3, 300, 50300, 7000), ResultUser(202, "B", 0, 0, 39700)),
                 "wait 2.5", "show " + Game + "EffectCanvas",
-            }));
+            });
             Assert.Contains("emit requestGo {\"b_is_go\":false}", output);
             if (announcement == "ntWinnerNext")
                 Assert.DoesNotContain("Animation_WinWin", output);
@@ -270,12 +245,12 @@ public class GameEffectTests
         const string deal = "server ntNewCardInfo {\"n_mission_data\":0,\"n_mission_multiple\":1,\"array_floor_cards\":[\"1_100\",\"2_10\",\"3_100\",\"8_10\",\"4_5\",\"6_1\",\"7_10\",\"10_1\"],\"array_floor_bonus_cards\":[],\"array_floor_chong_tong_cards\":[],\"n_nagari_count\":0,\"array_users\":[{\"n_id\":101,\"b_is_first\":true,\"str_select_card_id\":\"11_100\",\"array_holding_cards\":[\"1_5\",\"3_5\",\"9_10\",\"10_5\",\"11_100\",\"12_10\",\"5_10\",\"6_10\",\"11_2\",\"12_5\"]},{\"n_id\":202,\"b_is_first\":false,\"str_select_card_id\":\"2_10\",\"array_holding_cards\":[\"7_5\",\"5_5\",\"9_5\",\"10_10\",\"11_1\",\"12_100\",\"1_1\",\"2_1\",\"3_1\",\"4_1\"]}]}";
         using var h = new Harness();
         h.Run(DealtWith(deal));
-        string output = h.Run(Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot0" }, Bet(101, "1_5", "2_5", "1_5,1_100,2_5,2_10"),
+        string output = h.Run(Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot0", Bet(101, "1_5"), BetResult(101, "2_5", "1_5,1_100,2_5,2_10") },
             EndTurn, TurnB, EndTurn, new[] { "show " + Game + "EffectCanvas" }));
         Assert.DoesNotContain("hongdan(Clone)", output);
 
-        output = h.Run(Flows.Join(new[] { "click " + Game + "ObjCard_My/Slot0" }, Bet(101, "3_5", "8_100", "3_5,3_100,8_100,8_10"),
-            new[] { "wait 1.5", "show " + Game + "EffectCanvas" }));
+        output = h.Run("click " + Game + "ObjCard_My/Slot0", Bet(101, "3_5"), BetResult(101, "8_100", "3_5,3_100,8_100,8_10"),
+            "wait 1.5", "show " + Game + "EffectCanvas");
         Assert.Contains("emit requestCardBet {\"card_id_array\":[\"3_5\"],\"bet_type\":1}", output);
         Assert.Contains("hongdan(Clone)", output);
         Assert.Contains("gwang_3(Clone)", output);

@@ -19,7 +19,6 @@ public class GameSpecialTests
     const string EndTurn = "server ntEndTurn {}";
     const string Popups = "show /Canvas/Game/PopupParent";
 
-
     /// <summary>In the room with B, the deal sent and the first turn picked (the deal then runs).</summary>
     static string[] Start(string floor, string handA, string handB) => Flows.Join(Flows.EnterRoom, new[]
     {
@@ -33,16 +32,9 @@ public class GameSpecialTests
     static string[] Dealt(string floor = Floor, string handA = HandA, string handB = HandB) =>
         Flows.Join(Start(floor, handA, handB), new[] { "wait 6.5" });
 
-    static string Bet(int id, int type, string cards) =>
-        $$"""server ntCardBet {"mem_id":{{id}},"bet_type":{{type}},"card_id_array":[{{Ids(cards)}}]}""";
-
-    static string Result(int id, string flipped, string taken, string takeTypes = "", string bonus = "", int score = 0, int bombs = 0, int shakes = 0) =>
-        $$"""server ntCardBetResult {"mem_id":{{id}},"take_type_array":[{{takeTypes}}],"flipped_card_id_array":[{{Ids(flipped)}}],"taken_card_id_array":[{{Ids(taken)}}],"bonus_card_id_array":[{{Ids(bonus)}}],"n_score":{{score}},"n_other_score":0,"n_go_count":0,"n_stiff_count":0,"n_bomb_count":{{bombs}},"n_wave_count":{{shakes}},"n_final_score":{{score}},"big_take_money":0,"array_win_types":[],"array_ohter_win_types":[]}""";
-
     /// <summary>A turn the test does not look into: bet, result, end of turn.</summary>
     static string[] Turn(int id, string card, string flipped, string taken) =>
-        new[] { Bet(id, 1, card), Result(id, flipped, taken), "wait 2", EndTurn, "wait 0.5" };
-
+        new[] { Bet(id, card), BetResult(id, flipped, taken), "wait 2", EndTurn, "wait 0.5" };
 
     [Fact]
     public void PlayerChoosesBetweenTwoFloorCardsAfterTheBetAndAfterTheFlip()
@@ -52,7 +44,7 @@ public class GameSpecialTests
         h.Run(Dealt("1_100,1_5,2_10,2_5,3_5,3_1,6_10,6_5", "1_1,4_5,7_10,8_100,9_10,10_10,11_100,12_100,12_10,4_10",
             "2_1,5_5,5_10,7_5,9_5,10_5,11_2,12_5,4_1,8_10"));
 
-        h.Run("click /Canvas/Game/ObjCard_My/Slot0", Bet(101, 1, "1_1"),
+        h.Run("click /Canvas/Game/ObjCard_My/Slot0", Bet(101, "1_1"),
             """server ntTakeBetCardSelect {"mem_id":101,"card_id_array":["1_100","1_5"]}""", "wait 1");
         string choice = h.Run(Popups, "key RightArrow", "key LeftArrow", "click /Canvas/Game/PopupParent/PopupCardSelectMy(Clone)/Card1");
         Assert.Contains("Card1 @(-50,0) sprite=card_01_01", choice);
@@ -68,18 +60,18 @@ public class GameSpecialTests
         Assert.Single(Regex.Matches(flip, "emit "));
         Assert.Contains("emit requestFloorCardSelect {\"card_id\":\"3_5\"}", flip);
 
-        string taken = h.Run("server ntSelectFloorCard {}", Result(101, "3_100", "1_1,1_5,3_100,3_5"), "wait 2",
+        string taken = h.Run("server ntSelectFloorCard {}", BetResult(101, "3_100", "1_1,1_5,3_100,3_5"), "wait 2",
             Popups, "show /Canvas/Game/ObjCard_MyPoint");
         Assert.DoesNotContain("PopupCardSelectMy", taken);
         Assert.Contains("sprite=card_01_02", taken);
         Assert.Contains("sprite=card_03_01", taken);
 
         // B's two choices show the waiting popup; A's keys send nothing.
-        string waiting = h.Run(EndTurn, "wait 0.5", Bet(202, 1, "2_1"),
+        string waiting = h.Run(EndTurn, "wait 0.5", Bet(202, "2_1"),
             """server ntTakeBetCardSelect {"mem_id":202,"card_id_array":["2_10","2_5"]}""", "wait 1", Popups, "key LeftArrow",
             "server ntSelectBetCard {}",
             """server ntTakeFloorCardSelect {"n_id":202,"array_flipped_cards":["6_1"],"array_select_cards":["6_10","6_5"]}""",
-            "wait 1", Popups, "server ntSelectFloorCard {}", Result(202, "6_1", "2_1,2_10,6_1,6_10"), "wait 2", Popups);
+            "wait 1", Popups, "server ntSelectFloorCard {}", BetResult(202, "6_1", "2_1,2_10,6_1,6_10"), "wait 2", Popups);
         Assert.Equal(2, Count(waiting, "PopupCardSelectEnemy_New(Clone)"));
         Assert.DoesNotContain("emit request", waiting.Replace("emit requestEndTurn", ""));
         Assert.EndsWith("PopupParent @(0,0)\n", waiting.Replace("\r", ""));
@@ -102,16 +94,16 @@ public class GameSpecialTests
         Assert.DoesNotContain("PopupShakeSelect", sent);
 
         // The server's shake: A's three 8s shown below, then gone; the shake count shown.
-        string shown = h.Run(Bet(101, 2, "8_10"), "wait 0.3", "show /Canvas/Game/PopupShake_Bottom(Clone)");
+        string shown = h.Run(Bet(101, "8_10", 2), "wait 0.3", "show /Canvas/Game/PopupShake_Bottom(Clone)");
         Assert.Contains("Card1 @(159,-92) sprite=card_08_02", shown);
         Assert.Contains("Card2 @(219,-92) sprite=card_08_01", shown);
-        string after = h.Run(Result(101, "11_2", "", shakes: 1), "wait 2", "show /Canvas/Game/PopupShake_Bottom(Clone)",
+        string after = h.Run(BetResult(101, "11_2", "", shakes: 1), "wait 2", "show /Canvas/Game/PopupShake_Bottom(Clone)",
             "show /Canvas/Game/UpdaterDisplay/MyShake");
         Assert.Contains("(not shown) /Canvas/Game/PopupShake_Bottom(Clone)", after);
         Assert.Contains("sprite=shake_count_1", after);
 
         // B's shake shows B's three 12s above.
-        string top = h.Run(EndTurn, "wait 0.5", Bet(202, 2, "12_5"), "wait 0.3", Popups);
+        string top = h.Run(EndTurn, "wait 0.5", Bet(202, "12_5", 2), "wait 0.3", Popups);
         Assert.Contains("PopupShake_Top(Clone)", top);
         Assert.Contains("Card1 @(159,115) sprite=card_12_03", top);
         Assert.Contains("sprite=card_12_02", top);
@@ -138,19 +130,19 @@ public class GameSpecialTests
         Assert.Contains("emit requestCardBet {\"card_id_array\":[\"1_5\",\"1_1\",\"1_1\"],\"bet_type\":3}", sent);
         Assert.DoesNotContain("PopupShakeSelect", sent);
 
-        string bomb = h.Run(Bet(101, 3, "1_5,1_1,1_1"), "wait 0.1", "show /Canvas/Game/EffectCanvas", "wait 0.5",
+        string bomb = h.Run(Bet(101, "1_5,1_1,1_1", 3), "wait 0.1", "show /Canvas/Game/EffectCanvas", "wait 0.5",
             "show /Canvas/Game/ObjCard_My");
         Assert.Contains("cannon(Clone)", bomb);
         Assert.Equal(2, Count(bomb, "sprite=card_14_01"));
-        string taken = h.Run(Result(101, "11_2", "1_5,1_1,1_1,1_100", bombs: 1), "wait 2", "show /Canvas/Game/ObjCard_MyPoint/Gwang",
+        string taken = h.Run(BetResult(101, "11_2", "1_5,1_1,1_1,1_100", bombs: 1), "wait 2", "show /Canvas/Game/ObjCard_MyPoint/Gwang",
             "show /Canvas/Game/UpdaterDisplay/MyShake");
         Assert.Contains("sprite=card_01_01", taken);
         Assert.Contains("sprite=shake_count_1", taken);
 
         // B bombs too and gets his two dummies.
-        string enemy = h.Run(EndTurn, "wait 0.5", Bet(202, 3, "3_100,3_1,3_1"), "wait 0.8", "show /Canvas/Game/ObjCard_Enemy");
+        string enemy = h.Run(EndTurn, "wait 0.5", Bet(202, "3_100,3_1,3_1", 3), "wait 0.8", "show /Canvas/Game/ObjCard_Enemy");
         Assert.Equal(2, Count(enemy, "sprite=card_14_01"));
-        h.Run(Result(202, "9_1", "3_100,3_1,3_1,3_5"), "wait 2", EndTurn, "wait 0.5");
+        h.Run(BetResult(202, "9_1", "3_100,3_1,3_1,3_5"), "wait 2", EndTurn, "wait 0.5");
 
         // A's dummies sit in slots 7 and 8: one is played as type 5 and leaves the hand.
         string dummy = h.Run("click /Canvas/Game/ObjCard_My/Slot8",
@@ -158,7 +150,7 @@ public class GameSpecialTests
         Assert.Contains("emit requestCardBet {\"card_id_array\":[\"\"],\"bet_type\":5}", dummy);
         Assert.Equal(1, Count(dummy, "sprite=card_14_01"));
 
-        string enemyDummy = h.Run(Result(101, "4_5", "4_5,4_10"), "wait 2", EndTurn, "wait 0.5",
+        string enemyDummy = h.Run(BetResult(101, "4_5", "4_5,4_10"), "wait 2", EndTurn, "wait 0.5",
             """server ntCardBet {"mem_id":202,"bet_type":5,"card_id_array":[""]}""", "wait 0.2", "show /Canvas/Game/ObjCard_Enemy");
         Assert.Equal(1, Count(enemyDummy, "sprite=card_14_01"));
     }
@@ -171,12 +163,12 @@ public class GameSpecialTests
         h.Run(Flows.Join(new[] { "click /Canvas/Game/ObjCard_My/Slot7" }, Turn(101, "10_10", "11_2", "10_10,10_5"),
             Turn(202, "2_1", "9_1", "2_1,2_10")));
 
-        string played = h.Run("click /Canvas/Game/ObjCard_My/Slot8", Bet(101, 4, "13_2"), "wait 0.3", "show /Canvas/Game/ObjCard_MyPoint/Pee");
+        string played = h.Run("click /Canvas/Game/ObjCard_My/Slot8", Bet(101, "13_2", 4), "wait 0.3", "show /Canvas/Game/ObjCard_MyPoint/Pee");
         Assert.Contains("emit requestCardBet {\"card_id_array\":[\"13_2\"],\"bet_type\":4}", played);
         Assert.Contains("sprite=card_13_01", played);
 
         // Take type 4: the flipped 4_5 comes into A's hand, B's 2_1 into A's pile.
-        string drawn = h.Run(Result(101, "4_5", "", "4", "2_1", score: 1), "wait 1.5", "show /Canvas/Game/ObjCard_My/Slot3",
+        string drawn = h.Run(BetResult(101, "4_5", "", "4", "2_1", score: 1), "wait 1.5", "show /Canvas/Game/ObjCard_My/Slot3",
             "show /Canvas/Game/ObjCard_MyPoint/Pee", "show /Canvas/Game/UpdaterDisplay/MyScore");
         Assert.Contains("sprite=card_04_02", drawn);
         Assert.Contains("sprite=card_02_0", drawn);
@@ -195,7 +187,7 @@ public class GameSpecialTests
         h.Run(Dealt());
         h.Run(Flows.Join(new[] { "click /Canvas/Game/ObjCard_My/Slot7" }, Turn(101, "10_10", "10_1", "10_10,10_5,10_1")));
 
-        string output = h.Run(Bet(202, 4, "13_3"), "wait 0.3", Result(202, "7_5", "", "4", "10_1"), "wait 1.5",
+        string output = h.Run(Bet(202, "13_3", 4), "wait 0.3", BetResult(202, "7_5", "", "4", "10_1"), "wait 1.5",
             "show /Canvas/Game/ObjCard_Enemy", "show /Canvas/Game/ObjCard_EnemyPoint/Pee");
         Assert.Equal(10, Count(output, "sprite=card_back"));
         Assert.Contains("sprite=card_13_02", output);
@@ -210,7 +202,7 @@ public class GameSpecialTests
         using var h = new Harness();
         h.Run(Dealt());
 
-        string popup = h.Run("click /Canvas/Game/ObjCard_My/Slot6", Bet(101, 1, "9_10"), Result(101, "9_1", "9_10,9_1", "14"), "wait 1.5", Popups);
+        string popup = h.Run("click /Canvas/Game/ObjCard_My/Slot6", Bet(101, "9_10"), BetResult(101, "9_1", "9_10,9_1", "14"), "wait 1.5", Popups);
         Assert.Contains("PopupNine(Clone)", popup);
         Assert.DoesNotContain("emit requestEndTurn", popup);
 
@@ -234,7 +226,7 @@ public class GameSpecialTests
         h.Run(Dealt(Floor, HandA.Replace("9_10", "9_5"), HandB.Replace("6_5", "9_10")));
         h.Run(Flows.Join(new[] { "click /Canvas/Game/ObjCard_My/Slot7" }, Turn(101, "10_10", "11_2", "10_10,10_5")));
 
-        string output = h.Run(Bet(202, 1, "9_10"), Result(202, "9_1", "9_10,9_1", "14"), "wait 1.5", Popups, "key LeftArrow",
+        string output = h.Run(Bet(202, "9_10"), BetResult(202, "9_1", "9_10,9_1", "14"), "wait 1.5", Popups, "key LeftArrow",
             """server ntMoveNine {"n_id":202,"b_is_move":false,"b_is_go":false,"n_score":0,"n_final_score":0,"big_take_money":0,"array_win_types":[],"array_other_win_types":[]}""",
             "wait 0.5", Popups, "show /Canvas/Game/ObjCard_EnemyPoint/Ggut");
         Assert.Contains("PopupNineEnemy(Clone)", output);

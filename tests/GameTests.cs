@@ -21,26 +21,10 @@ public class GameTests
 
     static readonly string[] Practice = Flows.Join(Flows.Login, Flows.MakeRoom, new[] { "click " + Game + "ButtonPractice", ComputerJoins, "wait 4" });
 
-
-    static string Bet(int mem, string id) => "server ntCardBet {\"mem_id\":" + mem + ",\"bet_type\":1,\"card_id_array\":[\"" + id + "\"]}";
-
-    static string BetResult(int mem, string flipped, string taken, int score, int other, int stiff = 0, string winTypes = "") =>
-        "server ntCardBetResult {\"mem_id\":" + mem + ",\"take_type_array\":[],\"flipped_card_id_array\":[" + Ids(flipped) + "],\"taken_card_id_array\":[" + Ids(taken) +
-        "],\"bonus_card_id_array\":[],\"n_score\":" + score + ",\"n_other_score\":" + other + ",\"n_go_count\":0,\"n_stiff_count\":" + stiff +
-        ",\"n_bomb_count\":0,\"n_wave_count\":0,\"n_final_score\":" + score + ",\"big_take_money\":0,\"array_win_types\":[" + winTypes + "],\"array_ohter_win_types\":[]}";
-
-    static string User(int id, string nick, int score, long take, long money, long winnerMoney = 0, long jp = 0, bool gameOut = false) =>
-        "{\"n_id\":" + id + ",\"str_nickname\":\"" + nick + "\",\"n_score\":" + score + ",\"big_take_money\":" + take + ",\"big_money\":" + money +
-        ",\"n_win\":" + (score > 0 ? 1 : 0) + ",\"n_lose\":" + (score > 0 ? 0 : 1) + ",\"n_reward\":" + (score > 0 ? 900 : 0) +
-        ",\"f_key_gauge\":0,\"f_star_gauge\":0,\"f_bell_gauge\":0,\"n_bell_count\":0,\"n_star_level\":1,\"b_is_move_nine_ten\":false,\"n_take_winner_money\":" + winnerMoney +
-        ",\"n_levelup_jp\":" + jp + ",\"n_winner_grade\":" + (winnerMoney > 0 ? 1 : 0) + ",\"b_is_game_out\":" + (gameOut ? "true" : "false") + "}";
-
-    static string GameResult(string first, string second) => "server ntGameResult {\"array_win_types\":[2],\"n_nagari_count\":0,\"userList\":[" + first + "," + second + "]}";
-
     // A's first play takes three points with 1_5: the hand ends at once (no go decision).
-    static readonly string[] WinningPlay = { "click " + Game + "ObjCard_My/Slot0", Bet(101, "1_5"), BetResult(101, "2_1", "1_5,1_100,2_1,2_5", 3, 0, winTypes: "2") };
+    static readonly string[] WinningPlay = { "click " + Game + "ObjCard_My/Slot0", Bet(101, "1_5"), BetResult(101, "2_1", "1_5,1_100,2_1,2_5", score: 3, winTypes: "2") };
 
-    static readonly string[] OpponentTurn = { Bet(202, "7_5"), BetResult(202, "9_1", "7_5,7_10", 2, 1), "wait 3", "server ntEndTurn {}", "wait 1" };
+    static readonly string[] OpponentTurn = { Bet(202, "7_5"), BetResult(202, "9_1", "7_5,7_10", score: 2, other: 1), "wait 3", "server ntEndTurn {}", "wait 1" };
 
     [Fact]
     public void G1_JoinByStakeShowsTheRoomAndTheOpponentComingAndGoing()
@@ -137,7 +121,7 @@ public class GameTests
         h.Run(Flows.Dealt);
         Assert.Contains("emit requestCardBet {\"card_id_array\":[\"12_10\"],\"bet_type\":1}", h.Run("key Alpha0"));
 
-        string mine = h.Run(Bet(101, "12_10"), BetResult(101, "5_1", "5_1,5_5", 1, 0, stiff: 1), "wait 3",
+        string mine = h.Run(Bet(101, "12_10"), BetResult(101, "5_1", "5_1,5_5", score: 1, stiff: 1), "wait 3",
             "show " + Game + "FieldList", "show " + Game + "ObjCard_MyPoint", "show " + Game + "UpdaterDisplay/MyScore", "show " + Game + "UpdaterDisplay/MyBbuk");
         Assert.Contains("sprite=card_12_02", Part(mine, "FieldList", "ObjCard_MyPoint"));
         Assert.DoesNotContain("card_05", Part(mine, "FieldList", "ObjCard_MyPoint"));
@@ -189,7 +173,7 @@ public class GameTests
     {
         using var h = new Harness();
         h.Run(Flows.Dealt);
-        string result = h.Run(Flows.Join(WinningPlay, new[] { GameResult(User(101, "A", 3, 300, 50300, winnerMoney: 500), User(202, "B", 0, 0, 39700, jp: 200)),
+        string result = h.Run(Flows.Join(WinningPlay, new[] { GameResult("2", 0, ResultUser(101, "A", 3, 300, 50300, winnerMoney: 500), ResultUser(202, "B", 0, 0, 39700, jp: 200)),
             "wait 1.5", "show " + Game + "PopupParent", "show " + Game + "ObjCard_Enemy", "show " + Game + "UpdaterDisplay" }));
         Assert.Contains("emit requestShowGameResult", result);
         Assert.Contains("Digit0 @(60,60) sprite=score_3", result);
@@ -282,7 +266,7 @@ public class GameTests
         Assert.Contains("emit requestCardBet", h.Run("click " + Game + "ObjCard_My/Slot2"));
         Assert.DoesNotContain("emit requestCardBet", h.Run("click " + Game + "ObjCard_My/Slot3", "key Alpha1"));
 
-        h.Run(Bet(101, "3_100"), BetResult(101, "5_1", "3_100,3_1,5_1,5_5", 0, 0), "wait 3", "server ntEndTurn {}", "wait 1");
+        h.Run(Bet(101, "3_100"), BetResult(101, "5_1", "3_100,3_1,5_1,5_5"), "wait 3", "server ntEndTurn {}", "wait 1");
         Assert.DoesNotContain("emit requestCardBet", h.Run("click " + Game + "ObjCard_My/Slot0", "key Keypad1", "wait 0.5"));
     }
 
@@ -291,7 +275,7 @@ public class GameTests
     {
         using var h = new Harness();
         h.Run(Flows.Dealt);
-        string result = h.Run(Flows.Join(WinningPlay, new[] { GameResult(User(202, "B", 5, 500, 40500), User(101, "A", 0, 0, 49500)),
+        string result = h.Run(Flows.Join(WinningPlay, new[] { GameResult("2", 0, ResultUser(202, "B", 5, 500, 40500), ResultUser(101, "A", 0, 0, 49500)),
             "wait 1.5", "show " + Game + "PopupParent", "show " + Game + "UpdaterDisplay/TextMyMoney" }));
         Assert.Contains("TextID @(0,100) text=\"B\"", result);
         Assert.Contains("sprite=score_5", result);
@@ -309,7 +293,7 @@ public class GameTests
         using var h = new Harness();
         h.Run(Flows.Dealt);
         h.Run("click " + Game + "ButtonGameOut", "server ntGameOut {\"n_id\":101,\"b_is_game_out\":false}");
-        string result = h.Run(Flows.Join(WinningPlay, new[] { GameResult(User(101, "A", 3, 300, 50300, gameOut: true), User(202, "B", 0, 0, 39700)),
+        string result = h.Run(Flows.Join(WinningPlay, new[] { GameResult("2", 0, ResultUser(101, "A", 3, 300, 50300, gameOut: true), ResultUser(202, "B", 0, 0, 39700)),
             "wait 1.5", "show " + Game + "PopupParent", "wait 2.5", "show " + Game + "PopupParent" }));
         Assert.Contains("Panel1 @(0,0) sprite=result_panel", result);
         Assert.Contains("PopupParent @(0,0)\n", After(result, "requestGameResultEnd"));

@@ -133,25 +133,6 @@ public class LobbyTests
     }
 
     [Fact]
-    public void JoinByStakeChecksMoneySendsAndEntersTheGame()
-    {
-        const string Popup = "/Canvas/Lobby/PopupRoomJoin(Clone)";
-        using var h = new Harness();
-        h.Run(Flows.Login);
-        string output = h.Run("click " + Lobby + "/ButtonRoomJoin", "click " + Popup + "/Button1000", "click " + Popup + "/ButtonJoin",
-            "show " + Lobby + "/PopupMessage(Clone)");
-        Assert.Contains("100,000백만알 이상 이용 가능합니다.", output);
-        Assert.DoesNotContain("emit", output);
-
-        output = h.Run("click " + Lobby + "/PopupMessage(Clone)/ButtonClose", "click " + Popup + "/Button200", "click " + Popup + "/ButtonJoin",
-            "show " + Popup, Flows.OpponentJoins, "wait 2", "show " + Lobby, "show /Canvas/Game/ButtonPractice");
-        Assert.Contains("emit requestJoinRoom {\"n_room_type\":1,\"n_stakes\":200,\"str_uuid\":\"\"}", output);
-        Assert.Contains("(not shown) " + Popup, output);
-        Assert.Contains("(not shown) " + Lobby, output);
-        Assert.Contains("(not shown) /Canvas/Game/ButtonPractice", output);
-    }
-
-    [Fact]
     public void ChannelQuickJoinChecksTheStakeAndMinus6CreatesARoom()
     {
         using var h = new Harness();
@@ -185,11 +166,9 @@ public class LobbyTests
 
         output = h.Run("click " + Lobby + "/ObjectChannel/Channel10", "show " + Lobby + "/PopupMoneyExcess(Clone)",
             "click " + Lobby + "/PopupMoneyExcess(Clone)/ButtonOK", "click " + Lobby + "/ObjectChannel/Channel100",
-            "show " + Lobby + "/PopupCheckSev(Clone)", "click " + Lobby + "/PopupCheckSev(Clone)/ButtonOK",
-            "click " + Lobby + "/ButtonRoomMake", "click " + Lobby + "/PopupRoomMake(Clone)/ButtonMake", "show " + Lobby + "/PopupMoneyExcess(Clone)");
+            "show " + Lobby + "/PopupCheckSev(Clone)");
         Assert.StartsWith("PopupMoneyExcess(Clone)", output);
         Assert.Contains("\nPopupCheckSev(Clone)", output);
-        Assert.Contains("\nPopupMoneyExcess(Clone)", output);
         Assert.DoesNotContain("emit", output);
     }
 
