@@ -12,25 +12,19 @@ namespace UnityEngine
     {
     }
 
-    [System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
-    public class HeaderAttribute : System.Attribute
+    // A heading over fields in the inspector; nothing reads it here.
+    public sealed class HeaderAttribute : System.Attribute
     {
-        public readonly string header;
-
-        public HeaderAttribute(string header)
+        public HeaderAttribute(string text)
         {
-            this.header = header;
         }
     }
 
-    [System.AttributeUsage(System.AttributeTargets.Field | System.AttributeTargets.Class | System.AttributeTargets.Struct, Inherited = true, AllowMultiple = true)]
-    public class SpaceAttribute : System.Attribute
+    // A gap above a field in the inspector; nothing reads it here.
+    public sealed class SpaceAttribute : System.Attribute
     {
-        public readonly float height;
-
-        public SpaceAttribute(float height)
+        public SpaceAttribute(float pixels)
         {
-            this.height = height;
         }
     }
 }

@@ -414,7 +414,8 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
         public static event System.Action quitting;
-        public static event System.Action<bool> focusChanged;
+        // The window here never gains or loses focus, so there is nothing to tell the subscribers.
+        public static event System.Action<bool> focusChanged { add { } remove { } }
 
         internal static bool quitRequested;
 
@@ -441,14 +442,11 @@ namespace UnityEngine
 
         internal static void RaiseQuitting() => quitting?.Invoke();
 
-        internal static void RaiseFocus(bool focus) => focusChanged?.Invoke(focus);
-
         internal static void Reset()
         {
             quitRequested = false;
             logMessageReceived = null;
             quitting = null;
-            focusChanged = null;
         }
     }
 

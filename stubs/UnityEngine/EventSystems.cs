@@ -72,20 +72,16 @@ namespace UnityEngine.EventSystems
     }
 
     /// <summary>Calls written like a button's onClick, made when the pointer events reach this object.</summary>
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IBeginDragHandler, IDragHandler
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
-        public string pointerEnter, pointerExit, pointerDown, pointerUp, beginDrag, drag;
+        public string pointerDown, pointerUp;
 
         void Call(string call)
         {
             if (!string.IsNullOrEmpty(call)) PersistentCall.Invoke(this, call);
         }
 
-        public void OnPointerEnter(PointerEventData eventData) => Call(pointerEnter);
-        public void OnPointerExit(PointerEventData eventData) => Call(pointerExit);
         public void OnPointerDown(PointerEventData eventData) => Call(pointerDown);
         public void OnPointerUp(PointerEventData eventData) => Call(pointerUp);
-        public void OnBeginDrag(PointerEventData eventData) => Call(beginDrag);
-        public void OnDrag(PointerEventData eventData) => Call(drag);
     }
 }

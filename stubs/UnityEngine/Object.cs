@@ -29,12 +29,10 @@ namespace UnityEngine
 
         public override string ToString() => name;
 
-        public static Object Instantiate(Object original) => Instantiate(original, null);
-
         public static Object Instantiate(Object original, Transform parent)
         {
             if (IsNull(original))
-                throw new System.ArgumentException("The Object you want to instantiate is null.");
+                throw new System.ArgumentException("Instantiate: nothing to copy");
             GameObject source = original is Component c ? c.gameObject : (GameObject)original;
             GameObject clone = Cloner.Clone(source);
             clone.transform.SetParent(parent, false);
@@ -44,8 +42,6 @@ namespace UnityEngine
                 return clone.GetComponent(comp.GetType());
             return clone;
         }
-
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original, null);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 
@@ -99,10 +95,6 @@ namespace UnityEngine
         }
 
         public GameObject(string name) : this(name, true)
-        {
-        }
-
-        public GameObject() : this("New Game Object", true)
         {
         }
 
@@ -201,7 +193,6 @@ namespace UnityEngine
         public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
 
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public Component GetComponent(System.Type type) => m_GameObject.GetComponent(type);
     }
 
     public class Behaviour : Component
@@ -234,7 +225,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("StartCoroutine: " + name + " is not active");
                 return null;
             }
             return Engine.StartCoroutine(this, routine);
@@ -325,19 +316,24 @@ namespace UnityEngine
     {
         static readonly Dictionary<System.Type, FieldInfo[]> cache = new Dictionary<System.Type, FieldInfo[]>();
 
-        /// <summary>The fields Unity serializes: public or [SerializeField], of this type and its bases.</summary>
+        /// <summary>
+        /// The fields Unity serializes, for Instantiate and JsonUtility alike: public or
+        /// [SerializeField], not static, readonly or [NonSerialized], of a serializable type; base
+        /// class fields first, each class's in declaration order.
+        /// </summary>
         public static FieldInfo[] Fields(System.Type type)
         {
             if (cache.TryGetValue(type, out FieldInfo[] fields)) return fields;
             var list = new List<FieldInfo>();
             for (System.Type t = type; t != null && t != typeof(Object); t = t.BaseType)
             {
+                int at = 0;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsDefined(typeof(System.NonSerializedAttribute), false)) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (!Serializable(f.FieldType)) continue;
-                    list.Add(f);
+                    list.Insert(at++, f);
                 }
             }
             return cache[type] = list.ToArray();

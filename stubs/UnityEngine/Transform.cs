@@ -52,7 +52,7 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             if (index < 0 || index >= children.Count)
-                throw new UnityException("Transform child out of bounds");
+                throw new UnityException("GetChild: no child at " + index);
             return children[index];
         }
 

@@ -72,8 +72,6 @@ namespace Stubs
         /// </summary>
         static int VirtualKey(KeyCode key)
         {
-            if (key >= KeyCode.A && key <= KeyCode.Z)
-                return 0x41 + (key - KeyCode.A);
             if (key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9)
                 return 0x30 + (key - KeyCode.Alpha0);
             if (key >= KeyCode.Keypad0 && key <= KeyCode.Keypad9)
@@ -81,18 +79,16 @@ namespace Stubs
 
             switch (key)
             {
-                case KeyCode.Backspace: return 0x08;
                 case KeyCode.Tab: return 0x09;
                 case KeyCode.Return: return 0x0D;
                 case KeyCode.Escape: return 0x1B;
                 case KeyCode.Space: return 0x20;
                 case KeyCode.LeftArrow: return 0x25;
                 case KeyCode.RightArrow: return 0x27;
+                case KeyCode.A: return 0x41;
                 case KeyCode.LeftWindows: return 0x5B;
                 case KeyCode.RightWindows: return 0x5C;
                 case KeyCode.F4: return 0x73;
-                case KeyCode.LeftAlt: return 0xA4;
-                case KeyCode.RightAlt: return 0xA5;
             }
             return 0;
         }

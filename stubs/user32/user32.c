@@ -1,5 +1,5 @@
 /* Stands in for the Windows user32 library: only the calls that KeyboardHook and TitleBarUpdater
- * import, each with the arguments and results their DllImport lines declare, over one plain
+ * make, each with the arguments and results their DllImport lines declare, over one plain
  * window (rect, style, shown state), the cursor position and the installed keyboard hook.
  * The stub_ calls are not Windows API: they let the stand-in host (Stubs.User32Host) press keys,
  * move the cursor and read the window. */
@@ -71,13 +71,6 @@ static int is_window(intptr_t hWnd)
 intptr_t GetActiveWindow(void)
 {
     return window();
-}
-
-int FindWindow(const char *lpClassName, const char *lpWindowName)
-{
-    (void)lpClassName;
-    (void)lpWindowName;
-    return (int)window();
 }
 
 int SetWindowPos(intptr_t hWnd, intptr_t hWndInsertAfter, int16_t X, int16_t Y, int16_t cx, int16_t cy, uint32_t uFlags)
@@ -177,15 +170,6 @@ int UnhookWindowsHookEx(intptr_t hhook)
         return 0;
     hook = 0;
     return 1;
-}
-
-int CallNextHookEx(intptr_t hhook, int code, intptr_t wParam, KBDLLHOOKSTRUCT *lParam)
-{
-    (void)hhook;
-    (void)code;
-    (void)wParam;
-    (void)lParam;
-    return 0;
 }
 
 /* The keys Windows marks as extended (LLKHF_EXTENDED): arrows, the Insert/Delete/Home/End/Page
