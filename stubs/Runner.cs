@@ -131,7 +131,12 @@ namespace Stubs
             string[] w = rest.Split(' ');
             KeyCode key = (KeyCode)System.Enum.Parse(typeof(KeyCode), w[0]);
             bool alt = w.Length > 1 && w[1] == "alt";
-            if (User32Host.Key(key, alt)) Out.WriteLine("key " + key + " swallowed");
+            // Only a key that the installed keyboard hook passes on reaches the scripts' Input.
+            if (User32Host.Key(key, alt))
+            {
+                Out.WriteLine("key " + key + " swallowed");
+                return;
+            }
             Input.keysDown.Add(key);
         }
 
