@@ -18,7 +18,6 @@ namespace UnityEngine
         Alpha7 = 55,
         Alpha8 = 56,
         Alpha9 = 57,
-        A = 97,
         Keypad0 = 256,
         Keypad1 = 257,
         Keypad2 = 258,

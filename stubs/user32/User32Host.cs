@@ -85,7 +85,6 @@ namespace Stubs
                 case KeyCode.Space: return 0x20;
                 case KeyCode.LeftArrow: return 0x25;
                 case KeyCode.RightArrow: return 0x27;
-                case KeyCode.A: return 0x41;
                 case KeyCode.LeftWindows: return 0x5B;
                 case KeyCode.RightWindows: return 0x5C;
                 case KeyCode.F4: return 0x73;
