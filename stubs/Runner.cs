@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: loads the scene data, runs frames and carries out the typed
-// commands of DESIGN.md (the server's events, clicks, keys, pointer events, waits and show).
+// commands of DESIGN.md (the server's events, clicks, keys, pointer events, window focus, waits
+// and show).
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -60,6 +61,7 @@ namespace Stubs
                     case "hover": Pointer(rest, "on", "off"); break;
                     case "press": Pointer(rest, "down", "up"); break;
                     case "drag": Drag(rest); break;
+                    case "focus": Focus(rest); break;
                     case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); return;
                     case "show": Out.Write(Show(rest)); return;
                     default: Out.WriteLine("unknown command " + w[0]); return;
@@ -169,6 +171,12 @@ namespace Stubs
             }
         }
 
+        static void Focus(string rest)
+        {
+            if (rest != "on" && rest != "off") throw new System.Exception("say on or off");
+            Engine.Guard(() => { Application.RaiseFocusChanged(rest == "on"); return null; });
+        }
+
         static GameObject dragging;
 
         static void Drag(string rest)
@@ -242,6 +250,7 @@ namespace Stubs
                         if (i.color.a < 1f) sb.Append(" alpha=").Append(i.color.a.ToString("0.##", CultureInfo.InvariantCulture));
                         break;
                     case Scrollbar s: sb.Append(" value=").Append(s.value.ToString("0.##", CultureInfo.InvariantCulture)); break;
+                    case AudioListener: sb.Append(" listener"); break;
                     case AudioSource a:
                         if (a.mute) sb.Append(" mute");
                         if (a.volume < 1f) sb.Append(" volume=").Append(a.volume.ToString("0.##", CultureInfo.InvariantCulture));

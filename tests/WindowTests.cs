@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// L21 the borderless window (TitleBarUpdater on the user32 stand-in, ScreenExpander) and L22 the
-/// keyboard hook (KeyboardHook).
+/// L21 the borderless window (TitleBarUpdater on the user32 stand-in, ScreenExpander), L22 the
+/// keyboard hook (KeyboardHook) and L23 the window focus (SoundManager).
 /// </summary>
 public class WindowTests
 {
@@ -81,5 +81,14 @@ public class WindowTests
         h.Run("key F4 alt", "server responseGameOut {\"b_is_game_out\":true}", "wait 2");
         h.Run(Flows.MakeRoom);
         Assert.Contains("emit requestGameOut", h.Run(Flows.OpponentJoins, "wait 0.5", "key F4 alt"));
+    }
+
+    [Fact]
+    public void L23_TheListenerFollowsTheWindowFocus()
+    {
+        using var h = new Harness();
+        h.Run(Flows.Login);
+        Assert.DoesNotContain("listener", h.Run("focus off", "show /Main Camera"));
+        Assert.Contains("Main Camera @(0,0) listener", h.Run("focus on", "show /Main Camera"));
     }
 }

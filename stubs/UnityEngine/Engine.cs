@@ -414,8 +414,7 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
         public static event System.Action quitting;
-        // The window here never gains or loses focus, so there is nothing to tell the subscribers.
-        public static event System.Action<bool> focusChanged { add { } remove { } }
+        public static event System.Action<bool> focusChanged;
 
         internal static bool quitRequested;
 
@@ -442,11 +441,14 @@ namespace UnityEngine
 
         internal static void RaiseQuitting() => quitting?.Invoke();
 
+        internal static void RaiseFocusChanged(bool focus) => focusChanged?.Invoke(focus);
+
         internal static void Reset()
         {
             quitRequested = false;
             logMessageReceived = null;
             quitting = null;
+            focusChanged = null;
         }
     }
 
