@@ -21,11 +21,12 @@ public class LobbySystemTests
         using var h = new Harness();
         h.Run(Flows.Login);
         string before = h.Run("server broadCastNotice {\"message\":\"점검 안내\"}", "show " + Notice);
-        Assert.Contains("text=\"즐거운 게임 되세요.\"", before);
+        // The ticker is a LabelTextEnter: its spaces are no-break, so it stays one line.
+        Assert.Contains("text=\"즐거운\u00A0게임\u00A0되세요.\"", before);
         string scrolled = h.Run("wait 1", "show " + Notice);
         Assert.NotEqual(before, scrolled);
-        Assert.Contains("text=\"즐거운 게임 되세요.\"", scrolled);
-        Assert.Contains("text=\"점검 안내\"", h.Run("wait 18", "show " + Notice));
+        Assert.Contains("text=\"즐거운\u00A0게임\u00A0되세요.\"", scrolled);
+        Assert.Contains("text=\"점검\u00A0안내\"", h.Run("wait 18", "show " + Notice));
     }
 
     [Fact]

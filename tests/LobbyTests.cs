@@ -1,8 +1,9 @@
 using Xunit;
 
 /// <summary>
-/// Lobby jobs L1-L7, L16 and L20: log in, player list, room list, channels, making and joining a
-/// room, the server's not-money popup, pushed money and the sound toggle.
+/// Lobby jobs L1-L7, L16, L20 and L24-L26: log in, player list, room list, channels, making and
+/// joining a room, the server's not-money popup, pushed money, the sound toggle, dragging a popup,
+/// the scrollbar handles and the difficulty icon's popup.
 /// </summary>
 public class LobbyTests
 {
@@ -217,5 +218,36 @@ public class LobbyTests
         Assert.Contains("(not shown) /Canvas/Game/ButtonSoundOff", output);
         Assert.Contains("ButtonSoundOn @(330,360) sprite=btn_sound_on", output);
         Assert.Contains("BGM @(0,0) mute volume=0", output);
+    }
+
+    [Fact]
+    public void L24_SafeMovesByTheDragsTravel()
+    {
+        using var h = new Harness();
+        h.Run(Flows.Login);
+        h.Run("click " + Lobby + "/ButtonSafe", "type " + Lobby + "/PopupSafePW(Clone)/InputPW 1234", "click " + Lobby + "/PopupSafePW(Clone)/ButtonYes",
+            "server responseConnectCoffer {\"mem_conn_coffer\":true,\"mem_coffers\":5000,\"mem_money\":123456}", "wait 0.1");
+        string output = h.Run("drag " + Lobby + "/PopupSafe/TapMoney 300 300", "drag " + Lobby + "/PopupSafe/TapMoney 360 270", "show " + Lobby + "/PopupSafe");
+        Assert.Contains("PopupSafe @(60,-30)", output);
+    }
+
+    [Fact]
+    public void L25_HandleShowsItsOverSpriteWhileHovered()
+    {
+        using var h = new Harness();
+        h.Run(Flows.Login);
+        string handle = Players + "/Scrollbar/Handle";
+        Assert.Contains("Handle @(0,0) sprite=scroll_handle_over", h.Run("hover " + handle + " on", "wait 0.1", "show " + handle));
+        Assert.Contains("Handle @(0,0) sprite=scroll_handle\n", h.Run("hover " + handle + " off", "wait 0.1", "show " + handle).Replace("\r", ""));
+    }
+
+    [Fact]
+    public void L26_DifficultyPopupShowsWhileHovered()
+    {
+        using var h = new Harness();
+        h.Run(Flows.Login);
+        const string icon = "/Canvas/TitleBar/ObjectDifficult";
+        Assert.Contains("Popup @(0,0) sprite=difficult_popup", h.Run("hover " + icon + " on", "show " + icon));
+        Assert.Contains("(not shown) " + icon + "/Popup", h.Run("hover " + icon + " off", "show " + icon + "/Popup"));
     }
 }
