@@ -18,6 +18,16 @@ public static class Flows
         "wait 2",
     };
 
+    /// <summary>From the lobby: the safe opened with the password 1234.</summary>
+    public static readonly string[] OpenSafe =
+    {
+        "click /Canvas/Lobby/ButtonSafe",
+        "type /Canvas/Lobby/PopupSafePW(Clone)/InputPW 1234",
+        "click /Canvas/Lobby/PopupSafePW(Clone)/ButtonYes",
+        "server responseConnectCoffer {\"mem_conn_coffer\":true,\"mem_coffers\":5000,\"mem_money\":123456}",
+        "wait 0.1",
+    };
+
     public const string OpponentJoins = "server ntJoinRoom {\"str_uuid\":\"r1\",\"str_name\":\"room\",\"n_room_type\":1,\"n_stakes\":100,\"n_state\":0,\"n_admission_game_money\":10000,\"n_mission_data\":0,\"n_mission_multiple\":1,\"array_floor_cards\":[],\"array_floor_bonus_cards\":[],\"array_floor_chong_tong_cards\":[],\"userList\":[{\"n_id\":101,\"n_level\":1,\"str_user_id\":\"tester\",\"str_nickname\":\"A\",\"n_avata\":1,\"n_star_level\":1,\"n_state\":0,\"f_star_gauge\":0,\"n_money\":50000,\"b_is_first\":false,\"str_select_card_id\":\"\",\"array_holding_cards\":[]},{\"n_id\":202,\"n_level\":1,\"str_user_id\":\"b\",\"str_nickname\":\"B\",\"n_avata\":2,\"n_star_level\":1,\"n_state\":0,\"f_star_gauge\":0,\"n_money\":40000,\"b_is_first\":false,\"str_select_card_id\":\"\",\"array_holding_cards\":[]}]}";
 
     public const string NewCardInfo = "server ntNewCardInfo {\"n_mission_data\":3,\"n_mission_multiple\":2,\"array_floor_cards\":[\"1_100\",\"2_5\",\"3_1\",\"4_10\",\"5_5\",\"6_1\",\"7_10\",\"8_1\"],\"array_floor_bonus_cards\":[],\"array_floor_chong_tong_cards\":[],\"n_nagari_count\":0,\"array_users\":[{\"n_id\":101,\"b_is_first\":true,\"str_select_card_id\":\"11_100\",\"array_holding_cards\":[\"3_100\",\"9_10\",\"10_5\",\"11_100\",\"12_10\",\"1_5\",\"2_1\",\"4_5\",\"6_10\",\"8_10\"]},{\"n_id\":202,\"b_is_first\":false,\"str_select_card_id\":\"2_10\",\"array_holding_cards\":[\"5_10\",\"7_5\",\"9_5\",\"10_10\",\"11_2\",\"12_5\",\"1_1\",\"2_10\",\"3_5\",\"4_1\"]}]}";

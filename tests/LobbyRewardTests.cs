@@ -26,11 +26,7 @@ public class LobbyRewardTests
     public void L8_SafeOpensMovesMoneyAndListsTheLog()
     {
         using Harness h = LoggedIn();
-        string output = h.Run("click /Canvas/Lobby/ButtonSafe",
-            "type /Canvas/Lobby/PopupSafePW(Clone)/InputPW 1234",
-            "click /Canvas/Lobby/PopupSafePW(Clone)/ButtonYes",
-            "server responseConnectCoffer {\"mem_conn_coffer\":true,\"mem_coffers\":5000,\"mem_money\":123456}",
-            "wait 0.1", "show /Canvas/Lobby/PopupSafePW(Clone)", "show " + Safe);
+        string output = h.Run(Flows.Join(Flows.OpenSafe, new[] { "show /Canvas/Lobby/PopupSafePW(Clone)", "show " + Safe }));
         Assert.Contains("emit requestConnectCoffer {\"mem_coffer_password\":\"1234\"}", output);
         Assert.Contains("(not shown) /Canvas/Lobby/PopupSafePW(Clone)", output);
         Shows(output, "TextGameMoney", "text=\"123,456\"");

@@ -224,9 +224,7 @@ public class LobbyTests
     public void L24_SafeMovesByTheDragsTravel()
     {
         using var h = new Harness();
-        h.Run(Flows.Login);
-        h.Run("click " + Lobby + "/ButtonSafe", "type " + Lobby + "/PopupSafePW(Clone)/InputPW 1234", "click " + Lobby + "/PopupSafePW(Clone)/ButtonYes",
-            "server responseConnectCoffer {\"mem_conn_coffer\":true,\"mem_coffers\":5000,\"mem_money\":123456}", "wait 0.1");
+        h.Run(Flows.Join(Flows.Login, Flows.OpenSafe));
         string output = h.Run("drag " + Lobby + "/PopupSafe/TapMoney 300 300", "drag " + Lobby + "/PopupSafe/TapMoney 360 270", "show " + Lobby + "/PopupSafe");
         Assert.Contains("PopupSafe @(60,-30)", output);
     }
