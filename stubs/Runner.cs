@@ -133,8 +133,9 @@ namespace Stubs
             string[] w = rest.Split(' ');
             KeyCode key = (KeyCode)System.Enum.Parse(typeof(KeyCode), w[0]);
             bool alt = w.Length > 1 && w[1] == "alt";
+            int repeats = w.Length > 1 && int.TryParse(w[^1], out int n) ? n : 0;
             // Only a key that the installed keyboard hook passes on reaches the scripts' Input.
-            if (User32Host.Key(key, alt))
+            if (User32Host.Key(key, alt, repeats))
             {
                 Out.WriteLine("key " + key + " swallowed");
                 return;

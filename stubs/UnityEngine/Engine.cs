@@ -420,6 +420,7 @@ namespace UnityEngine
 
         public static bool isEditor => false;
         public static bool isPlaying => true;
+        public static bool isFocused { get; private set; } = true;
         public static int targetFrameRate { get; set; } = -1;
         public static string dataPath => System.AppContext.BaseDirectory + "App/App_Data";
 
@@ -441,11 +442,16 @@ namespace UnityEngine
 
         internal static void RaiseQuitting() => quitting?.Invoke();
 
-        internal static void RaiseFocusChanged(bool focus) => focusChanged?.Invoke(focus);
+        internal static void RaiseFocusChanged(bool focus)
+        {
+            isFocused = focus;
+            focusChanged?.Invoke(focus);
+        }
 
         internal static void Reset()
         {
             quitRequested = false;
+            isFocused = true;
             logMessageReceived = null;
             quitting = null;
             focusChanged = null;

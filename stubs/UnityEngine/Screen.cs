@@ -1,4 +1,5 @@
-// Stand-in for Unity's Screen, Resolution and QualitySettings: a 1024x768 window on a 1920x1080 desktop.
+// Stand-in for Unity's Screen, Resolution and QualitySettings: a 1024x768 window on a 1920x1080 desktop,
+// which the player resizes (stubs/user32) when the resolution is set.
 namespace UnityEngine
 {
     public struct Resolution
@@ -23,6 +24,7 @@ namespace UnityEngine
             Screen.width = width;
             Screen.height = height;
             fullScreen = fullscreen;
+            Stubs.User32Host.Resolution(width, height, fullscreen);
         }
     }
 

@@ -1,5 +1,6 @@
 // Stands in for the Windows side around user32: points the game's user32 imports at libuser32.so
-// beside the app, presses keys for its keyboard hook, moves the cursor and reads the window.
+// beside the app, presses keys for its keyboard hook, moves the cursor, resizes the window for the
+// player and reads the window.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,13 +13,16 @@ namespace Stubs
     public static class User32Host
     {
         [DllImport("user32")]
-        static extern int stub_key(int vkCode, int alt);
+        static extern int stub_key(int vkCode, int alt, int repeats);
 
         [DllImport("user32")]
         static extern void stub_set_cursor(int x, int y);
 
         [DllImport("user32")]
         static extern int stub_window(out int x, out int y, out int w, out int h, out uint style, out int shown);
+
+        [DllImport("user32")]
+        static extern void stub_resolution(int width, int height, int fullscreen);
 
         [DllImport("user32")]
         static extern void stub_reset();
@@ -56,15 +60,15 @@ namespace Stubs
         }
 
         /// <summary>
-        /// The key goes down: the installed keyboard hook gets it (with Alt held when alt). Returns
-        /// true when the hook swallowed it.
+        /// The key is pressed, auto-repeated that many times and released: the installed keyboard
+        /// hook gets it (with Alt held when alt). Returns true when the hook swallowed the press.
         /// </summary>
-        public static bool Key(KeyCode key, bool alt)
+        public static bool Key(KeyCode key, bool alt, int repeats)
         {
             int vkCode = VirtualKey(key);
             if (vkCode == 0)
                 return false;
-            return stub_key(vkCode, alt ? 1 : 0) != 0;
+            return stub_key(vkCode, alt ? 1 : 0, repeats) != 0;
         }
 
         /// <summary>
@@ -98,6 +102,15 @@ namespace Stubs
         public static void SetCursor(int x, int y)
         {
             stub_set_cursor(x, y);
+        }
+
+        /// <summary>
+        /// The player's part of Screen.SetResolution: its window takes the new size, and full screen
+        /// covers the desktop.
+        /// </summary>
+        public static void Resolution(int width, int height, bool fullscreen)
+        {
+            stub_resolution(width, height, fullscreen ? 1 : 0);
         }
 
         /// <summary>

@@ -2,7 +2,7 @@
  * make, each with the arguments and results their DllImport lines declare, over one plain
  * window (rect, style, shown state), the cursor position and the installed keyboard hook.
  * The stub_ calls are not Windows API: they let the stand-in host (Stubs.User32Host) press keys,
- * move the cursor and read the window. */
+ * move the cursor, resize the window as the player does and read the window. */
 #include <stdint.h>
 
 typedef struct {
@@ -27,9 +27,12 @@ typedef struct {
 #define SWP_SHOWWINDOW 0x0040
 #define SWP_HIDEWINDOW 0x0080
 #define WM_KEYDOWN 0x0100
+#define WM_KEYUP 0x0101
 #define WM_SYSKEYDOWN 0x0104
+#define WM_SYSKEYUP 0x0105
 #define LLKHF_EXTENDED 0x01
 #define LLKHF_ALTDOWN 0x20
+#define LLKHF_UP 0x80
 
 /* shown: the nCmdShow values SW_HIDE, SW_SHOWNORMAL, SW_SHOWMINIMIZED, SW_SHOWMAXIMIZED */
 enum { SHOWN_HIDDEN = 0, SHOWN_NORMAL = 1, SHOWN_MINIMIZED = 2, SHOWN_MAXIMIZED = 3 };
@@ -172,6 +175,16 @@ int UnhookWindowsHookEx(intptr_t hhook)
     return 1;
 }
 
+/* The chain holds the one installed hook: after it the key goes on to the window (0). */
+int CallNextHookEx(intptr_t hhook, int code, intptr_t wParam, KBDLLHOOKSTRUCT *lParam)
+{
+    (void)hhook;
+    (void)code;
+    (void)wParam;
+    (void)lParam;
+    return 0;
+}
+
 /* The keys Windows marks as extended (LLKHF_EXTENDED): arrows, the Insert/Delete/Home/End/Page
  * block, the Windows and menu keys, right Ctrl and Alt, Num Lock, Print Screen and keypad '/'. */
 static int extended(int vkCode)
@@ -187,24 +200,46 @@ static int extended(int vkCode)
     return 0;
 }
 
-/* A key goes down: the installed hook gets it as Windows hands it over (HC_ACTION, WM_KEYDOWN, or
- * WM_SYSKEYDOWN with LLKHF_ALTDOWN while Alt is held). Returns the hook's result: nonzero means
- * the key was swallowed. Without a hook the key passes (0). */
-int stub_key(int vkCode, int alt)
+/* A key is pressed: the installed hook gets it as Windows hands it over (HC_ACTION, WM_KEYDOWN, or
+ * WM_SYSKEYDOWN with LLKHF_ALTDOWN while Alt is held), once more for each auto-repeat while it is
+ * held, then released (WM_KEYUP or WM_SYSKEYUP with LLKHF_UP). Returns the hook's result for the
+ * first key-down: nonzero means the key was swallowed. Without a hook the key passes (0). */
+int stub_key(int vkCode, int alt, int repeats)
 {
     KBDLLHOOKSTRUCT key = { 0 };
+    int swallowed;
 
     if (hook == 0)
         return 0;
     key.vkCode = (uint32_t)vkCode;
     key.flags = (extended(vkCode) ? LLKHF_EXTENDED : 0) | (alt ? LLKHF_ALTDOWN : 0);
-    return hook(0, alt ? WM_SYSKEYDOWN : WM_KEYDOWN, &key);
+    swallowed = hook(0, alt ? WM_SYSKEYDOWN : WM_KEYDOWN, &key);
+    while (repeats-- > 0 && hook != 0)
+        hook(0, alt ? WM_SYSKEYDOWN : WM_KEYDOWN, &key);
+    key.flags |= LLKHF_UP;
+    if (hook != 0)
+        hook(0, alt ? WM_SYSKEYUP : WM_KEYUP, &key);
+    return swallowed;
 }
 
 void stub_set_cursor(int x, int y)
 {
     cursor.x = x;
     cursor.y = y;
+}
+
+/* The player sets its resolution: full screen covers the desktop from its corner, windowed keeps
+ * the window's place. Nothing while the program has not asked for its window. */
+void stub_resolution(int width, int height, int fullscreen)
+{
+    if (!window_made)
+        return;
+    if (fullscreen) {
+        window_x = 0;
+        window_y = 0;
+    }
+    window_w = width;
+    window_h = height;
 }
 
 /* Reads the window. Returns 0 while the program has not asked for its window. */
