@@ -24,8 +24,10 @@ public class CardSpriteManager : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		// Clears the static reference so it never points at a destroyed object.
-		s_Instance = null;
+		// Clears the static reference so it never points at a destroyed object; a newer instance
+		// that has already replaced this one stays.
+		if (s_Instance == this)
+			s_Instance = null;
 	}
 
 	public Sprite GetCardSprite(int _nIdx)

@@ -300,7 +300,7 @@ public class Game : MonoBehaviour
     // 소리 끄기
     public void ButtonSoundOff()
     {
-        objSoundOn.GetComponent<MouseOverSprite>().Init();
+        objSoundOff.GetComponent<MouseOverSprite>().Init();
         SoundManager.Instance.SoundOff();
         objSoundOn.gameObject.SetActive(true);
         objSoundOff.gameObject.SetActive(false);

@@ -112,6 +112,10 @@ public class KeyboardHook : MonoBehaviour
 	/// it.
 	/// </summary>
 	private static HookProc m_hookProc;
+	/// <summary>
+	/// Set by an Alt+F4 key-down and cleared by the F4 key-up, so auto-repeat toggles nothing.
+	/// </summary>
+	private static bool m_bAltF4Down;
 
 
 
@@ -190,10 +194,17 @@ public class KeyboardHook : MonoBehaviour
 				// RightWin
 				return 1;
 			}
-			// Every Alt+F4 key-down, auto-repeat included, flips between a leave request and a
-			// cancel. GameManager.Instance.ObjGame must be non-null here.
-			if (lParam.vkCode == 115 && lParam.flags == 32) {
+			if (lParam.vkCode == 115 && (lParam.flags & 0x80) != 0) {
+				m_bAltF4Down = false;
+			}
+			// While this window has the focus, each Alt+F4 press flips between a leave request and
+			// a cancel. GameManager.Instance.ObjGame must be non-null here.
+			if (lParam.vkCode == 115 && lParam.flags == 32 && Application.isFocused) {
 				// Alt + f4
+				if (m_bAltF4Down) {
+					return 1;
+				}
+				m_bAltF4Down = true;
 				if (!GameManager.Instance.ObjGame.bRoomOut) {
 					Debug.Log("<color=red> 방 나가기 클릭 : 나가기 요청</color>");
 					SocketManager.Instance.RequestGameOut();
@@ -206,7 +217,7 @@ public class KeyboardHook : MonoBehaviour
 				return 1;
 			}
 		}
-		return 0;
+		return CallNextHookEx(m_hhook, nCode, wParam, ref lParam);
 	}
 
 	#region [유니티 함수]

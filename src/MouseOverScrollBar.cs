@@ -19,8 +19,8 @@ public class MouseOverScrollBar : MonoBehaviour, IPointerEnterHandler, IPointerE
 	}
 
 	/// <summary>
-	/// Update overrides the sprite that events set, every frame. While clicked with no sprClick,
-	/// the sprite is left unchanged.
+	/// Update overrides the sprite that events set, every frame. A state without its sprite leaves
+	/// the sprite unchanged.
 	/// </summary>
 	void Update () {
 		if (bMouseClick) {
@@ -30,10 +30,12 @@ public class MouseOverScrollBar : MonoBehaviour, IPointerEnterHandler, IPointerE
 			} 
 		} else {
 			if (bMouseOver) {
-				img.sprite = sprOver;
+				if (sprOver != null)
+					img.sprite = sprOver;
 				return;
 			} 
-			img.sprite = sprBasic;
+			if (sprBasic != null)
+				img.sprite = sprBasic;
 		}
 	}
 	/// <summary>

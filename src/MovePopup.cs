@@ -17,12 +17,11 @@ public class MovePopup : MonoBehaviour, IBeginDragHandler, IDragHandler
     float mousex;
     float mousey;
 
-    /// <summary>
-    /// OnDrag still moves the panel while locked, using the values left over from the last unlocked
-    /// begin.
-    /// </summary>
     public void OnDrag(PointerEventData eventData)
     {
+        if (isMoveLock)
+            return;
+
         float movedx = eventData.position.x - mousex;
         float movedy = eventData.position.y - mousey;
 

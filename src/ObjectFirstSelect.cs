@@ -22,7 +22,8 @@ public class ObjectFirstSelect : MonoBehaviour {
 	IEnumerator coroutineMoveCard;
 
 	/// <summary>
-	/// Stops any running move so a card reset mid-slide does not keep moving or leave bMove set.
+	/// Stops any running move so a card reset mid-slide does not keep moving, leave bMove set or
+	/// leave the parent blocking clicks.
 	/// </summary>
 	public void Init() {
 		bSelect = false;
@@ -35,6 +36,7 @@ public class ObjectFirstSelect : MonoBehaviour {
 
 		if( coroutineMoveCard != null ) {
 			StopCoroutine(coroutineMoveCard);
+			transform.parent.GetComponent<Image>().raycastTarget = true;
 		}
 	}
 

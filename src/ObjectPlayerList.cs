@@ -115,9 +115,8 @@ public class ObjectPlayerList : MonoBehaviour
 		}
 		else
 		{
-			// With nMaxNumber zero this divides by zero, giving NaN from 0/0 when nCurrentNumber
-			// is 0.
-			scrollBar.value = (float)nCurrentNumber / (float)nMaxNumber;
+			// A list that cannot scroll keeps the scrollbar at the top.
+			scrollBar.value = (float)nCurrentNumber / (float)Mathf.Max(nMaxNumber, 1);
 		}
 	}
 

@@ -28,9 +28,9 @@ public class ObjectRoomListA : MonoBehaviour
 
 	private void Update()
 	{
-		// Example: 160 children give (160-1)/4 = 39 lines, so 37 scroll positions past the first
+		// Example: 160 children give (160+3)/4 = 40 lines, so 38 scroll positions past the first
 		// two.
-		nMaxNumber = (parentContents.childCount - 1) / 4;
+		nMaxNumber = (parentContents.childCount + 3) / 4;
 		int _n = nMaxNumber - nSHOW_LINES;
 
 		// Clamping happens only when there is room to scroll; otherwise button presses keep

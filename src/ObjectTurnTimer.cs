@@ -112,7 +112,7 @@ public class ObjectTurnTimer : MonoBehaviour
                 float fTimeMod = fTime % 1;
                 if (fTimeMod > 0.8f)
                 {
-                    float fAlpha = Mathf.Lerp(1.0f, 0.7f, fTimeMod * 5);
+                    float fAlpha = Mathf.Lerp(1.0f, 0.7f, (fTimeMod - 0.8f) * 5);
                     imgMy.color = new Color(1, 1, 1, fAlpha);
                 }
                 else if(fTimeMod < 0.4f)

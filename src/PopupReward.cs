@@ -78,9 +78,8 @@ public class PopupReward : MonoBehaviour
         if(bDragStart)
             nCurrentNumber = (int)Mathf.Lerp(0, (float)nMaxNumber, scrollBar.value);
 
-        // When nMaxNumber is 0 or negative this divides by zero or less; objScroll is hidden in
-        // that case, but the value is still written.
-        scrollBar.value = (float)nCurrentNumber / (float)nMaxNumber;
+        // When nMaxNumber is 0 or negative objScroll is hidden, and the value written is 0.
+        scrollBar.value = (float)nCurrentNumber / (float)Mathf.Max(nMaxNumber, 1);
     }
 
     public void ButtonUse()

@@ -81,8 +81,8 @@ public class PopupSafe : MonoBehaviour
         // While dragging, the scrollbar sets the row; with nMaxNumber 8 and value 0.5 that is row
         // 4, because the int cast rounds down.
         if (bDragStart) nCurrentNumber = (int)Mathf.Lerp(0f, nMaxNumber, scrollBar.value);
-        // When nMaxNumber is 0 this divides 0 by 0, so the value written to the scrollbar is NaN.
-        scrollBar.value = (float)nCurrentNumber / (float)nMaxNumber;
+        // When nMaxNumber is 0 or less the value written to the scrollbar is 0.
+        scrollBar.value = (float)nCurrentNumber / (float)Mathf.Max(nMaxNumber, 1);
     }
 
     /// <summary>

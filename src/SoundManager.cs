@@ -89,6 +89,10 @@ public class SoundManager : Singleton<SoundManager>
         // Subscribed in Awake so the listener follows window focus from the first frame.
         Application.focusChanged += OnFocusChanged;
     }
+    protected override void OnFree()
+    {
+        Application.focusChanged -= OnFocusChanged;
+    }
     void Start()
     {
 
@@ -176,6 +180,8 @@ public class SoundManager : Singleton<SoundManager>
             return;
 
         bgmAudio.Stop();
+        // Cleared so that the same bgm can be started again.
+        bgmAudio.clip = null;
     }
 
     public void AdsMuteSound(bool _bMute)
@@ -189,7 +195,7 @@ public class SoundManager : Singleton<SoundManager>
         {
             AudioSource tempSource = transform.GetChild(i).GetComponent<AudioSource>();
             if (tempSource != null)
-                tempSource.mute = _bMute;
+                tempSource.mute = _bMute || !bSoundOn;
         }
     }
 
@@ -201,7 +207,7 @@ public class SoundManager : Singleton<SoundManager>
         
         for (int i = 0; i < transform.childCount; i++)
         {
-            transform.GetChild(i).GetComponent<AudioSource>().mute = false;
+            transform.GetChild(i).GetComponent<AudioSource>().mute = bMuteAds;
         }
     }
 

@@ -110,8 +110,9 @@ public class TitleBarUpdater : MonoBehaviour
     private void LateUpdate()
     {
         // Runs after Update each frame, so a pointDisplay changed by dragging moves the window
-        // here.
-        ShowWindowBorders(false);
+        // here. Full screen is left as it is.
+        if (bMaxWindow == false)
+            ShowWindowBorders(false);
     }
 
     // Update is called once per frame

@@ -48,6 +48,13 @@ public class fileLog : MonoBehaviour
         Application.quitting += Release;
     }
 
+    private void OnDestroy()
+    {
+        Application.logMessageReceived -= Application_logMessageReceived;
+        Application.quitting -= Release;
+        Release();
+    }
+
     private void Application_logMessageReceived(string condition, string stackTrace, LogType type)
     {
         switch (type)

@@ -61,6 +61,10 @@ public class LobbyTests
         Assert.Contains("Scrollbar @(0,0) value=1", output);
 
         Assert.Contains("emit requestUserList", h.Run("wait 10"));
+
+        // Six players fill the list exactly: nothing to scroll, the scrollbar stays at the top.
+        string six = EightPlayers.Replace(",{\"mem_nickname\":\"a7\",\"mem_money\":\"7\"},{\"mem_nickname\":\"a8\",\"mem_money\":\"8\"}", "");
+        Assert.Contains("Scrollbar @(0,0) value=0\n", h.Run(six, "wait 0.1", "show " + Players + "/Scrollbar").Replace("\r", ""));
     }
 
     [Fact]
@@ -84,8 +88,11 @@ public class LobbyTests
 
         output = h.Run("click " + Rooms + "/ButtonRoomA", "press " + Rooms + "/ObjectRoomListA/Scrollbar down",
             "drag " + Rooms + "/ObjectRoomListA/Scrollbar 0 -166", "wait 0.1", "press " + Rooms + "/ObjectRoomListA/Scrollbar up",
-            "wait 0.1", "show " + Rooms + "/ObjectRoomListA/Scrollbar");
+            "wait 0.1", "show " + Rooms + "/ObjectRoomListA/Scrollbar", "show " + Rooms + "/ObjectRoomListA/ScrollView");
         Assert.StartsWith("Scrollbar @(0,0) value=1", output);
+        // At the bottom the last line of four rooms shows as the lower of the two visible lines.
+        int lines = UnityEngine.GameObject.Find(Rooms + "/ObjectRoomListA/ScrollView/Contents").transform.childCount / 4;
+        Assert.Contains("ScrollView @(0," + (29 + (lines - 2) * 166) + ")", output);
     }
 
     [Fact]

@@ -38,8 +38,9 @@ public class WindowTests
         string during = h.Run("click /Canvas/TitleBar/ButtonMaxWindow", "wait 1", "show /Canvas/BlackScreen");
         Assert.Contains("BlackScreen @(0,0)\n", during);
         Assert.Contains("(not shown) /Canvas/BlackScreen", h.Run("wait 1.5", "show /Canvas/BlackScreen"));
-        // Full screen at 1920x1080: the lobby stretches to 16:9.
+        // Full screen at 1920x1080: the lobby stretches to 16:9, and the window stays full screen.
         Assert.Equal(1920f / 1080f / (1024f / 768f), LobbyStretch(), 3);
+        Assert.Contains("window x=0 y=0 w=1920 h=1080", h.Run("wait 1", "show"));
 
         during = h.Run("click /Canvas/TitleBar/ButtonMaxWindow", "wait 1", "show /Canvas/BlackScreen");
         Assert.Contains("BlackScreen @(0,0)\n", during);
@@ -65,8 +66,14 @@ public class WindowTests
     {
         using var h = new Harness();
         h.Run(Flows.EnterRoom);
-        string first = h.Run("key F4 alt");
-        Assert.Contains("emit requestGameOut", first);
+        // Another window has the focus: its Alt+F4 passes on.
+        string elsewhere = h.Run("focus off", "key F4 alt", "focus on");
+        Assert.DoesNotContain("emit", elsewhere);
+        Assert.DoesNotContain("swallowed", elsewhere);
+        // Held long enough to repeat: one leave request.
+        string first = h.Run("key F4 alt 3");
+        Assert.Equal(1, Harness.Count(first, "emit requestGameOut"));
+        Assert.DoesNotContain("emit requestCancelRvGameOut", first);
         Assert.Contains("key F4 swallowed", first);
         string second = h.Run("key F4 alt");
         Assert.Contains("emit requestCancelRvGameOut", second);
