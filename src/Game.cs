@@ -1008,7 +1008,7 @@ public class Game : MonoBehaviour
         // Bet types as this method sets them: 1 plain play, 2 shake and play one card, 3 three
         // same-month cards with that month already on the field, 4 a month-13 card, 5 a month-14
         // card.
-        int nBetType = 1;                                                                                               //쌌어전송
+        int nBetType = (int)BetType.basic;                                                                              //쌌어전송
         int nSameCount = 0;                                                                                             //3흔들기 갯수 확인용 변수
         int nSameMonth = GlobalStaticData.GetCardStringToMonth(myData.objHandCardList.GetField(_nIdx).transform.GetChild(0).GetComponent<ObjectCard>().GetCardState());       // 각 패의 월
 
@@ -1030,25 +1030,25 @@ public class Game : MonoBehaviour
         if (GlobalStaticData.GetCardStringToMonth(cardState[0]) == 13)
         {
             //뒤집기
-            nBetType = 4;
+            nBetType = (int)BetType.bonus;
         }
 
         if (GlobalStaticData.GetCardStringToMonth(cardState[0]) == 14)
         {
             //트래쉬
-            nBetType = 5;
+            nBetType = (int)BetType.bombback;
             // A month-14 card is sent with an empty card id. The server reply later identifies it
             // by the literal "14".
             cardState[0] = "";
         }
 
         // 자리에 카드 3장 이상일 때 3흔들기 타입으로 바꾸고 선택해서 보냄
-        if (nBetType == 1 && nSameCount >= 3)
+        if (nBetType == (int)BetType.basic && nSameCount >= 3)
         {
             if (objFieldList.FindCardMonth(nSameMonth))
             {
                 //그냥 놓기 흔들기 한장 제출
-                nBetType = 3;
+                nBetType = (int)BetType.bomb;
                 // All same-month cards are sent together. The array is sized 3, so exactly three
                 // matches are expected here.
                 cardState = new string[3];
@@ -1102,7 +1102,7 @@ public class Game : MonoBehaviour
                 if (objMyTimer.IsTimeOver())
                 {
                     //그냥 놓기 흔들기 한장 제출
-                    nBetType = 2;
+                    nBetType = (int)BetType.shake;
                     SocketManager.Instance.RequestCardBet(cardState, nBetType);
                     actionTimeOver = null;
                 }
@@ -1116,33 +1116,33 @@ public class Game : MonoBehaviour
                     popup.SetAction(() =>
                     {
                         //1개는 낼거야 -> 그냥놓기
-                        nBetType = 2;
+                        nBetType = (int)BetType.shake;
                         SocketManager.Instance.RequestCardBet(cardState, nBetType);
                         actionTimeOver = null;
                     }, () =>
                     {
                         //흔들지 않을게
-                        nBetType = 1;
+                        nBetType = (int)BetType.basic;
                         SocketManager.Instance.RequestCardBet(cardState, nBetType);
                         actionTimeOver = null;
                     }, () =>
                     {
                         //1장 냄 ->그냥 놓기
-                        nBetType = 2;
+                        nBetType = (int)BetType.shake;
                         SocketManager.Instance.RequestCardBet(cardState, nBetType);
                         actionTimeOver = null;
                     }, () =>
                     {
                         //2장 냄-> 그냥 놓기
                         cardState[0] = objCard[1].GetCardState();
-                        nBetType = 2;
+                        nBetType = (int)BetType.shake;
                         SocketManager.Instance.RequestCardBet(cardState, nBetType);
                         actionTimeOver = null;
                     }, () =>
                     {
                         //3장 냄-> 그냥 놓기
                         cardState[0] = objCard[2].GetCardState();
-                        nBetType = 2;
+                        nBetType = (int)BetType.shake;
                         SocketManager.Instance.RequestCardBet(cardState, nBetType);
                         actionTimeOver = null;
                     });
@@ -1215,7 +1215,7 @@ public class Game : MonoBehaviour
 
         // For a shake by either player, the bet card and the other two same-month cards in that
         // player's hand are shown in the shake popup.
-        if (gameCardBetData.bet_type == 2)                  //흔들기
+        if (gameCardBetData.bet_type == (int)BetType.shake) //흔들기
         {
             ObjectCard[] objCard = new ObjectCard[3];
             int nIdx = 1;
@@ -1267,7 +1267,7 @@ public class Game : MonoBehaviour
         }
 
         // 뒤집기
-        if(gameCardBetData.bet_type == 4)
+        if(gameCardBetData.bet_type == (int)BetType.bonus)
         {
             if(gameCardBetData.mem_id == myData.n_id)
             {
@@ -1292,7 +1292,7 @@ public class Game : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
         }
         // 그냥놓기
-        else if(gameCardBetData.bet_type == 5)
+        else if(gameCardBetData.bet_type == (int)BetType.bombback)
         {
             // Type 5 sends the month-14 card to the trash pile, not to the field.
             if(gameCardBetData.mem_id == myData.n_id)
@@ -1316,7 +1316,7 @@ public class Game : MonoBehaviour
                 int nIdx = objFieldList.GetIndex(GlobalStaticData.GetCardStringToMonth(gameCardBetData.card_id_array[i]), false);
 
                 // 흔들기 일때 포탄 치는 거
-                if (gameCardBetData.bet_type == 3 && i == 0)
+                if (gameCardBetData.bet_type == (int)BetType.bomb && i == 0)
                 {
                     // soundeffect : 펑.
                     SoundManager.Instance.PlaySE(SoundManager.SE.bomb);
@@ -1329,16 +1329,16 @@ public class Game : MonoBehaviour
                     ObjectCard objC = myData.objHandCardList.FindHandCard(gameCardBetData.card_id_array[i]);
                     objC.SetParent(objFieldList.GetField(nIdx).transform);
                     // 흔들기, 그냥놓기
-                    if(gameCardBetData.bet_type == 3)
+                    if(gameCardBetData.bet_type == (int)BetType.bomb)
                         objC.BetMovePosition(objFieldList.GetPositionOffset(nIdx), SoundManager.SE.card4);
                     else
                         objC.BetMovePosition(objFieldList.GetPositionOffset(nIdx), SoundManager.SE.card3);
 
                     // Animation type 8 from the animation data is applied to every bet card. The
                     // routine then waits one extra second below to let it finish.
-                    if(gameAnimationData != null && gameAnimationData.n_bet_type == 8)
+                    if(gameAnimationData != null && gameAnimationData.n_bet_type == (int)BetType.jabbuk)
                     {
-                        objC.SetAnimation(8);
+                        objC.SetAnimation((int)BetType.jabbuk);
                     }
                 }
                 else
@@ -1347,14 +1347,14 @@ public class Game : MonoBehaviour
                     //영 처리
                     ObjectCard objC = enemyData.objHandCardList.FindHandCard(gameCardBetData.card_id_array[i]);
                     objC.SetParent(objFieldList.GetField(nIdx).transform);
-                    if (gameCardBetData.bet_type == 3)
+                    if (gameCardBetData.bet_type == (int)BetType.bomb)
                         objC.BetMovePosition(objFieldList.GetPositionOffset(nIdx), SoundManager.SE.card4);
                     else
                         objC.BetMovePosition(objFieldList.GetPositionOffset(nIdx), SoundManager.SE.card3);
 
-                    if (gameAnimationData != null && gameAnimationData.n_bet_type == 8)
+                    if (gameAnimationData != null && gameAnimationData.n_bet_type == (int)BetType.jabbuk)
                     {
-                        objC.SetAnimation(8);
+                        objC.SetAnimation((int)BetType.jabbuk);
                     }
                     objC.SetOpen(true);
                     enemyData.objHandCardList.SortCardPosition(false);
@@ -1368,14 +1368,14 @@ public class Game : MonoBehaviour
         myData.objHandCardList.SortCardPosition(true);
         enemyData.objHandCardList.SortCardPosition(false);
 
-        if (gameAnimationData != null && gameAnimationData.n_bet_type == 8)
+        if (gameAnimationData != null && gameAnimationData.n_bet_type == (int)BetType.jabbuk)
         {
             yield return new WaitForSeconds(1f);
         }
 
         //순서의 중요성... ntCardBet에서 뻑, 쪽 확인 후 ntCardBetResult에서는 자폭카드 돌리기, ntCardBetResult 총통일 경우 하나 돌리기
         //3뻑의 경우는 낸 까드 신경 X 해당 위치에 2장 있기만 하면 됨, 다른 경우 3장 이상 있으면 안됨!
-        if (gameCardBetData.bet_type == 3)
+        if (gameCardBetData.bet_type == (int)BetType.bomb)
         {
             Instantiate(Resources.Load<GameObject>("Prefabs/Animation/cannon"), parentEffect.transform).gameObject.SetActive(false);
             yield return new WaitForSeconds(0.2f);
@@ -1383,7 +1383,7 @@ public class Game : MonoBehaviour
 
 
         //흔들기 돌리고 -> 뒤집어진 패 돌리는 거
-        if (gameCardBetData.bet_type == 3)
+        if (gameCardBetData.bet_type == (int)BetType.bomb)
         {
             //자폭 무료패
             if (gameCardBetData.mem_id == myData.n_id)
@@ -1577,7 +1577,7 @@ public class Game : MonoBehaviour
         }
 
         // 자폭 돌리기
-        if (gameCardBetResultData.take_type_array.Length != 0 && gameCardBetResultData.take_type_array[0] == 4)
+        if (gameCardBetResultData.take_type_array.Length != 0 && gameCardBetResultData.take_type_array[0] == (int)TakeType.SpecialDestroyAult)
         {
             // 더미 가져오기
             if (gameCardBetResultData.mem_id == myData.n_id)
@@ -1792,21 +1792,21 @@ public class Game : MonoBehaviour
                             // 마지막으로 뒤집힌 패에 애니메이션
                             if (i == gameCardBetResultData.flipped_card_id_array.Length - 1)
                             {
-                                if (gameCardBetResultData.take_type_array[j] == 6)
+                                if (gameCardBetResultData.take_type_array[j] == (int)BetType.jjok)
                                 {
-                                    objC.SetAnimation(6);
+                                    objC.SetAnimation((int)BetType.jjok);
                                 }
-                                if (gameCardBetResultData.take_type_array[j] == 7)
+                                if (gameCardBetResultData.take_type_array[j] == (int)BetType.bbuk)
                                 {
-                                    objC.SetAnimation(7);
+                                    objC.SetAnimation((int)BetType.bbuk);
                                 }
-                                if (gameCardBetResultData.take_type_array[j] == 16)
+                                if (gameCardBetResultData.take_type_array[j] == (int)BetType.jabbuk_back)
                                 {
-                                    objC.SetAnimation(8);
+                                    objC.SetAnimation((int)BetType.jabbuk);
                                 }
-                                if (gameCardBetResultData.take_type_array[j] == 10)
+                                if (gameCardBetResultData.take_type_array[j] == (int)BetType.daddak)
                                 {
-                                    objC.SetAnimation(10);
+                                    objC.SetAnimation((int)BetType.daddak);
                                 }
                             }
                         }
@@ -1820,12 +1820,12 @@ public class Game : MonoBehaviour
             // 후처리 - 자 폭탄
             for (int i = 0; i < gameCardBetResultData.take_type_array.Length; ++i)
             {
-                if (gameCardBetResultData.take_type_array[i] == 6)
+                if (gameCardBetResultData.take_type_array[i] == (int)BetType.jjok)
                 {
                     yield return new WaitForSeconds(0.7f);
                 }
 
-                if (gameCardBetResultData.take_type_array[i] == 7)
+                if (gameCardBetResultData.take_type_array[i] == (int)BetType.bbuk)
                 {
                     yield return new WaitForSeconds(0.8f);
                 }
@@ -1840,7 +1840,7 @@ public class Game : MonoBehaviour
                 }
 
                 // 4뻑, 폭탄
-                if (gameCardBetResultData.take_type_array[i] == 10)
+                if (gameCardBetResultData.take_type_array[i] == (int)BetType.daddak)
                 {
                     yield return new WaitForSeconds(1f);
                 }
@@ -2453,7 +2453,7 @@ public class Game : MonoBehaviour
             // is shown instead of the result.
             for (int i = 0; i < gameResultData.array_win_types.Length; ++i)
             {
-                if (gameResultData.array_win_types[i] == 9) { FirstEvent = true; }
+                if (gameResultData.array_win_types[i] == (int)WinType.nagari) { FirstEvent = true; }
             }
             if (!FirstEvent)
             {
