@@ -102,9 +102,9 @@ public class Game : MonoBehaviour
 
     #region :: Game Set Function
     // 받은 패 정보 셋팅
-    public void SetGameCardBetResultData(ntCardBetResultData _ntCardBetData)
+    public void SetGameCardBetResultData(ntCardBetResultData _gameCardBetResultData)
     {
-        gameCardBetResultData = _ntCardBetData;
+        gameCardBetResultData = _gameCardBetResultData;
     }
 
     // 뜯은 바닥패 중 선택한 패 선택
@@ -124,7 +124,7 @@ public class Game : MonoBehaviour
     }
 
     // 초기화
-    public void Init(bool n_nagari = false)
+    public void Init(bool _bNagari = false)
     {
         fileLog.Get.Log("Game.cs Init");
 
@@ -163,7 +163,7 @@ public class Game : MonoBehaviour
 
         DestroyPopup();
         // The nagari icon stays visible into a new game only when Init is called with true.
-        Nagariicon.SetActive(n_nagari);
+        Nagariicon.SetActive(_bNagari);
         
         GameManager.Instance.ObjGame.ShowFirstSelect(false);
 
@@ -1392,18 +1392,18 @@ public class Game : MonoBehaviour
                 // are later played as type 5.
                 for (int i = 0; i < 2; ++i)
                 {
-                    ObjectCard qg = Instantiate(Resources.Load<GameObject>("Prefabs/Object/ObjCard"), myData.objHandCardList.GetField(myData.objHandCardList.GetIndexBlank()).transform).GetComponent<ObjectCard>();
-                    qg.transform.localPosition = new Vector3(0, 0, 0);
-                    qg.Set("14", true);
+                    ObjectCard objFreeCard = Instantiate(Resources.Load<GameObject>("Prefabs/Object/ObjCard"), myData.objHandCardList.GetField(myData.objHandCardList.GetIndexBlank()).transform).GetComponent<ObjectCard>();
+                    objFreeCard.transform.localPosition = new Vector3(0, 0, 0);
+                    objFreeCard.Set("14", true);
                 }
             }
             else
             {
                 for (int i = 0; i < 2; ++i)
                 {
-                    ObjectCard qg = Instantiate(Resources.Load<GameObject>("Prefabs/Object/ObjCard"), enemyData.objHandCardList.GetField(enemyData.objHandCardList.GetIndexBlank()).transform).GetComponent<ObjectCard>();
-                    qg.transform.localPosition = new Vector3(0, 0, 0);
-                    qg.Set("14", true);
+                    ObjectCard objFreeCard = Instantiate(Resources.Load<GameObject>("Prefabs/Object/ObjCard"), enemyData.objHandCardList.GetField(enemyData.objHandCardList.GetIndexBlank()).transform).GetComponent<ObjectCard>();
+                    objFreeCard.transform.localPosition = new Vector3(0, 0, 0);
+                    objFreeCard.Set("14", true);
                 }
             }
         }
@@ -1694,7 +1694,7 @@ public class Game : MonoBehaviour
             else
             {
                 // The sound check runs only for the first flipped card.
-                bool FirstEvent = true;
+                bool bFirstFlip = true;
                 for (int i = 0; i < gameCardBetResultData.flipped_card_id_array.Length; ++i)
                 {
                     // 뒤집혀진 카드인데 그 패와 같은 자리에 안놓고, 될 패 중에 낸 카드와 같은 뻑 위치에 놓기
@@ -1711,11 +1711,11 @@ public class Game : MonoBehaviour
                     ObjectCard objC = objCardBack.GetObjectCardList().GetObjectCard(objCardBack.GetObjectCardList().GetCardCount() - 1);                        // 자리에 카드 옮기기
                     objC.SetParent(objFieldList.GetField(index).transform);
 
-                    SoundManager.SE soundEffact = SoundManager.SE.card3;
+                    SoundManager.SE soundEffect = SoundManager.SE.card3;
 
-                    if (FirstEvent)
+                    if (bFirstFlip)
                     {
-                        FirstEvent = false;
+                        bFirstFlip = false;
                         int nChoDan = 0;
                         int nHongdan = 0;
                         int nChungdan = 0;
@@ -1745,7 +1745,7 @@ public class Game : MonoBehaviour
                             }
                             if (myData.objPoint.IsChoDan(nChoDan) || myData.objPoint.IsChungDan(nChungdan) || myData.objPoint.IsHongDan(nHongdan) || myData.objPoint.IsGwang3(nGwang3))
                             {
-                                soundEffact = SoundManager.SE.card6;
+                                soundEffect = SoundManager.SE.card6;
                             }
                         }
                         else
@@ -1771,14 +1771,14 @@ public class Game : MonoBehaviour
                             }
                             if (enemyData.objPoint.IsChoDan(nChoDan) || enemyData.objPoint.IsChungDan(nChungdan) || enemyData.objPoint.IsHongDan(nHongdan) || enemyData.objPoint.IsGwang3(nGwang3))
                             {
-                                soundEffact = SoundManager.SE.card6;
+                                soundEffect = SoundManager.SE.card6;
                             }
                         }
                     }
 
 
 
-                    objC.BetMovePosition(objFieldList.GetPositionOffset(index), soundEffact);
+                    objC.BetMovePosition(objFieldList.GetPositionOffset(index), soundEffect);
 
                     objCardBack.GetObjectCardList().RemoveCardList(objC);
 
@@ -2448,14 +2448,14 @@ public class Game : MonoBehaviour
             yield return new WaitForSeconds(0.05f);
 
             // 나가리 체크
-            bool FirstEvent = false;
+            bool bNagari = false;
             // The code treats win type 9 in the result as a nagari outcome, and the nagari popup
             // is shown instead of the result.
             for (int i = 0; i < gameResultData.array_win_types.Length; ++i)
             {
-                if (gameResultData.array_win_types[i] == (int)WinType.nagari) { FirstEvent = true; }
+                if (gameResultData.array_win_types[i] == (int)WinType.nagari) { bNagari = true; }
             }
-            if (!FirstEvent)
+            if (!bNagari)
             {
                 // 9>10으로 바뀐 케이스
                 for (int i = 0; i < gameResultData.userList.Length; ++ i)
@@ -2498,7 +2498,7 @@ public class Game : MonoBehaviour
 
             // 나가리 팝업 보여주기
             // 값을 다 받으면, 팝업창 뜸
-            if (FirstEvent)
+            if (bNagari)
             {
                 bResultPopup = true;
 
@@ -2658,17 +2658,17 @@ public class Game : MonoBehaviour
                 }
                 textChat.AddMessage(szNick + " : " + nScore.ToString() + "점 승리");
 
-                bool ThreeEvent = false;
+                bool bRewardEvent = false;
                 // 돈 획득
                 for (int i = 0; i < gameResultData.userList.Length; ++i)
                 {
                     if (gameResultData.userList[i].n_take_winner_money > 0)
                     {
-                        ThreeEvent = true;
+                        bRewardEvent = true;
                     }
                     if(gameResultData.userList[i].n_levelup_jp > 0)
                     {
-                        ThreeEvent = true;
+                        bRewardEvent = true;
                     }
                 }
 
@@ -2678,7 +2678,7 @@ public class Game : MonoBehaviour
                     //게임 나가는 경우 결과 패널 숨기기
                     if (gameResultData.userList[i].b_is_game_out && gameResultData.userList[i].n_id == UserManager.Instance.n_id)
                     {
-                        if (!ThreeEvent)
+                        if (!bRewardEvent)
                         {
                             popupResult.HidePanel();
                         }
@@ -2809,17 +2809,17 @@ public class Game : MonoBehaviour
 
         if (!bIsGameEnd)
         {
-            bool bTakeFour = false;
+            bool bKeepTurn = false;
             for (int i = 0; i < gameCardBetResultData.take_type_array.Length; ++i)
             {
                 // A SpecialDestroyAult take gives the same player another turn. Otherwise the turn
                 // passes to the other player.
                 if (gameCardBetResultData.take_type_array[i] == (int)TakeType.SpecialDestroyAult)
                 {
-                    bTakeFour = true;
+                    bKeepTurn = true;
                 }
             }
-            if (!bTakeFour)
+            if (!bKeepTurn)
             {
                 bMyTurn = !bMyTurn;
             }
