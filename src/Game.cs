@@ -1377,7 +1377,7 @@ public class Game : MonoBehaviour
         //3뻑의 경우는 낸 까드 신경 X 해당 위치에 2장 있기만 하면 됨, 다른 경우 3장 이상 있으면 안됨!
         if (gameCardBetData.bet_type == (int)BetType.bomb)
         {
-            Instantiate(Resources.Load<GameObject>("Prefabs/Animation/cannon"), parentEffect.transform).gameObject.SetActive(false);
+            Instantiate(Resources.Load<GameObject>("Prefabs/Animation/cannon"), parentEffect.transform).SetActive(false);
             yield return new WaitForSeconds(0.2f);
         }
 
@@ -2368,7 +2368,7 @@ public class Game : MonoBehaviour
                     textChat.AddMessage(result);
                     // The announced gain always comes from userList[0], paired with the nickname
                     // chosen above.
-                    textChat.AddMessage("※ " + nickName + "님 : +" + (gameUpdateGameMoney.userList[0].big_take_money).ToString() + "백만알".ToString());
+                    textChat.AddMessage("※ " + nickName + "님 : +" + gameUpdateGameMoney.userList[0].big_take_money.ToString() + "백만알");
 
                     // Star 애니메이션
                     int nMy = (gameUpdateGameMoney.userList[0].n_id == myData.n_id) ? 0 : 1;
@@ -2431,7 +2431,7 @@ public class Game : MonoBehaviour
             // 내가 나라면 적패 오픈
             GameObject.Find("ObjCard_Enemy").GetComponent<ObjectHandCardList>().ShowHandCard();
             // 더미 카드 개별 뒤집기 표시
-            if (objCardBack.transform.GetChild(0).transform.childCount > 0)
+            if (objCardBack.transform.GetChild(0).childCount > 0)
             {
                 objCardBack.transform.GetChild(0).GetComponent<ObjectCardList>().ShowRandomCard();
             }
