@@ -58,44 +58,44 @@ public class SocketManager : MonoBehaviour
 		// These handlers stay registered for the component's lifetime. One-shot responses (login,
 		// room creation, lists, coffer connect, reward use, jackpot, logs, room move, game out)
 		// are registered in their Request methods and removed after the first response.
-		m_Socket.On("open", (Action<SocketIOEvent>)callbackOpen);
-		m_Socket.On("error", (Action<SocketIOEvent>)callbackError);
-		m_Socket.On("close", (Action<SocketIOEvent>)callbackClose);
-		m_Socket.On("connect", (Action<SocketIOEvent>)callbackConnect);
-		m_Socket.On("ntJoinRoom", (Action<SocketIOEvent>)callbackntJoinRoom);
-		m_Socket.On("ntFirstSelect", (Action<SocketIOEvent>)callbackntFirstSelect);
-		m_Socket.On("ntCardBet", (Action<SocketIOEvent>)callbackntCardBet);
-		m_Socket.On("ntAnimation", (Action<SocketIOEvent>)callbackntAnimation);
-		m_Socket.On("ntCardBetResult", (Action<SocketIOEvent>)callbackntCardBetResult);
-		m_Socket.On("ntTakeBetCardSelect", (Action<SocketIOEvent>)callbackntTakeBetCardSelect);
-		m_Socket.On("ntSelectBetCard", (Action<SocketIOEvent>)callbackntSelectBetCard);
-		m_Socket.On("ntTakeFloorCardSelect", (Action<SocketIOEvent>)callbackntTakeFloorCardSelect);
-		m_Socket.On("ntSelectFloorCard", (Action<SocketIOEvent>)callbackntSelectFloorCard);
-		m_Socket.On("ntGameResult", (Action<SocketIOEvent>)callbackntGameResult);
-		m_Socket.On("ntMoveNine", (Action<SocketIOEvent>)callbackntMoveNine);
-		m_Socket.On("ntGo", (Action<SocketIOEvent>)callbackntGo);
-		m_Socket.On("ntNewCardInfo", (Action<SocketIOEvent>)callbackntNewCardInfo);
-		m_Socket.On("ntChonTongGameEnd", (Action<SocketIOEvent>)callbackntChonTongGameEnd);
-		m_Socket.On("ntChongTongGo", (Action<SocketIOEvent>)callbackntChongTongGo);
-		m_Socket.On("ntMoveRoom", (Action<SocketIOEvent>)callbackntMoveRoom);
-		m_Socket.On("ntGameOut", (Action<SocketIOEvent>)callbackntGameOut);
-		m_Socket.On("responseError", (Action<SocketIOEvent>)callbackResponseError);
-		m_Socket.On("broadCastCreateRoom", (Action<SocketIOEvent>)callbackBroadCastCreateRoom);
-		m_Socket.On("broadCastJackPotMoney", (Action<SocketIOEvent>)callbackBroadCastJackPotMoney);
-		m_Socket.On("broadCastNotice", (Action<SocketIOEvent>)callbackBroadCastNotice);
-		m_Socket.On("broadCastDeleteRoom", (Action<SocketIOEvent>)callbackbroadCastDeleteRoom);
-		m_Socket.On("ntEndTurn", (Action<SocketIOEvent>)callbackntEndTurn);
-		m_Socket.On("ntUpdateGameMoney", (Action<SocketIOEvent>)callbackntUpdateGameMoney);
-		m_Socket.On("ntWinnerNext", (Action<SocketIOEvent>)callbackntWinnerNext);
-		m_Socket.On("ntWinnerCurrent", (Action<SocketIOEvent>)callbackntWinnerCurrent);
-		m_Socket.On("broadCastPracticeInfo", (Action<SocketIOEvent>)callbackbroadCastPracticeInfo);
-		m_Socket.On("ntPushGameMoney", (Action<SocketIOEvent>)callbackntPushGameMoney);
-		m_Socket.On("ntCheckServer", (Action<SocketIOEvent>)callbackntCheckServer);
-		m_Socket.On("responseCoffersDeposit", (Action<SocketIOEvent>)callbackResponseCoffersDeposit);
-		m_Socket.On("responseCoffersWithDraw", (Action<SocketIOEvent>)callbackResponseCoffersWithDraw);
-		m_Socket.On("responseCancelRvGameOut", (Action<SocketIOEvent>)responseCancelRvGameOut);
-		m_Socket.On("responseCancelRvMoveOut", (Action<SocketIOEvent>)responseCancelRvMoveOut);
-		m_Socket.On("ntShowGameResult", (Action<SocketIOEvent>)callbackResponsentGameShowResult);
+		m_Socket.On("open", callbackOpen);
+		m_Socket.On("error", callbackError);
+		m_Socket.On("close", callbackClose);
+		m_Socket.On("connect", callbackConnect);
+		m_Socket.On("ntJoinRoom", callbackntJoinRoom);
+		m_Socket.On("ntFirstSelect", callbackntFirstSelect);
+		m_Socket.On("ntCardBet", callbackntCardBet);
+		m_Socket.On("ntAnimation", callbackntAnimation);
+		m_Socket.On("ntCardBetResult", callbackntCardBetResult);
+		m_Socket.On("ntTakeBetCardSelect", callbackntTakeBetCardSelect);
+		m_Socket.On("ntSelectBetCard", callbackntSelectBetCard);
+		m_Socket.On("ntTakeFloorCardSelect", callbackntTakeFloorCardSelect);
+		m_Socket.On("ntSelectFloorCard", callbackntSelectFloorCard);
+		m_Socket.On("ntGameResult", callbackntGameResult);
+		m_Socket.On("ntMoveNine", callbackntMoveNine);
+		m_Socket.On("ntGo", callbackntGo);
+		m_Socket.On("ntNewCardInfo", callbackntNewCardInfo);
+		m_Socket.On("ntChonTongGameEnd", callbackntChonTongGameEnd);
+		m_Socket.On("ntChongTongGo", callbackntChongTongGo);
+		m_Socket.On("ntMoveRoom", callbackntMoveRoom);
+		m_Socket.On("ntGameOut", callbackntGameOut);
+		m_Socket.On("responseError", callbackResponseError);
+		m_Socket.On("broadCastCreateRoom", callbackBroadCastCreateRoom);
+		m_Socket.On("broadCastJackPotMoney", callbackBroadCastJackPotMoney);
+		m_Socket.On("broadCastNotice", callbackBroadCastNotice);
+		m_Socket.On("broadCastDeleteRoom", callbackbroadCastDeleteRoom);
+		m_Socket.On("ntEndTurn", callbackntEndTurn);
+		m_Socket.On("ntUpdateGameMoney", callbackntUpdateGameMoney);
+		m_Socket.On("ntWinnerNext", callbackntWinnerNext);
+		m_Socket.On("ntWinnerCurrent", callbackntWinnerCurrent);
+		m_Socket.On("broadCastPracticeInfo", callbackbroadCastPracticeInfo);
+		m_Socket.On("ntPushGameMoney", callbackntPushGameMoney);
+		m_Socket.On("ntCheckServer", callbackntCheckServer);
+		m_Socket.On("responseCoffersDeposit", callbackResponseCoffersDeposit);
+		m_Socket.On("responseCoffersWithDraw", callbackResponseCoffersWithDraw);
+		m_Socket.On("responseCancelRvGameOut", responseCancelRvGameOut);
+		m_Socket.On("responseCancelRvMoveOut", responseCancelRvMoveOut);
+		m_Socket.On("ntShowGameResult", callbackResponsentGameShowResult);
 	}
 
 	private void callbackOpen(SocketIOEvent e)
@@ -436,7 +436,7 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("RequestMoveRoom : ");
 		global::UnityEngine.Debug.Log("RequestMoveRoom : ");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("RequestMoveRoom : ");
-		m_Socket.On("responseMoveRoom", (Action<SocketIOEvent>)callbackResponseMoveRoom);
+		m_Socket.On("responseMoveRoom", callbackResponseMoveRoom);
 	}
 
 	public void callbackntMoveRoom(SocketIOEvent e)
@@ -500,7 +500,7 @@ public class SocketManager : MonoBehaviour
 			GameManager.Instance.ObjGame.textChat.ResetMessage();
 		}
 		// Removed whether or not the move succeeded.
-		removeSocket("responseMoveRoom", (Action<SocketIOEvent>)callbackResponseMoveRoom);
+		removeSocket("responseMoveRoom", callbackResponseMoveRoom);
 	}
 
 	public void RequestGameOut()
@@ -509,7 +509,7 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("requestGameOut : ");
 		fileLog.Get.Log("requestGameOut : ");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestGameOut : ");
-		m_Socket.On("responseGameOut", (Action<SocketIOEvent>)callbackResponseGameOut);
+		m_Socket.On("responseGameOut", callbackResponseGameOut);
 	}
 
 	public void callbackntGameOut(SocketIOEvent e)
@@ -562,7 +562,7 @@ public class SocketManager : MonoBehaviour
 			GameManager.Instance.ObjGame.textChat.ResetMessage();
 		}
 		// Removed whether or not the exit succeeded.
-		removeSocket("responseGameOut", (Action<SocketIOEvent>)callbackResponseGameOut);
+		removeSocket("responseGameOut", callbackResponseGameOut);
 	}
 
 	public void requestShowGameResult()
@@ -680,7 +680,7 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("Start / RequestSocketLogin");
 		m_Socket.Emit("requestSocketLogin", new JSONObject(JsonUtility.ToJson(data)));
 		// The response handler is added after the emit and is removed by the response itself.
-		m_Socket.On("responseSocketLogin", (Action<SocketIOEvent>)callbackResponseSocketLogin);
+		m_Socket.On("responseSocketLogin", callbackResponseSocketLogin);
 	}
 
 	public void RequestCreateRoom(string _szRoomName, int _nStakes, int _nMoney)
@@ -692,7 +692,7 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("Start / requestCreateRoom" + JsonUtility.ToJson(requestCreateRoomData));
 		fileLog.Get.Log("Start / requestCreateRoom" + JsonUtility.ToJson(requestCreateRoomData));
 		m_Socket.Emit("requestCreateRoom", new JSONObject(JsonUtility.ToJson(requestCreateRoomData)));
-		m_Socket.On("responseCreateRoom", (Action<SocketIOEvent>)callbackresponseCreateRoom);
+		m_Socket.On("responseCreateRoom", callbackresponseCreateRoom);
 	}
 
 	public void RequestJoinRoom(int _nRoomType, int _nStakes, string _str_uuid)
@@ -740,13 +740,13 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("Start / RequestRoomList");
 		requestRoomListData requestRoomListData = new requestRoomListData(GlobalStaticData.roomtype);
 		m_Socket.Emit("requestRoomList", new JSONObject(JsonUtility.ToJson(requestRoomListData)));
-		m_Socket.On("responseRoomList", (Action<SocketIOEvent>)callbackResponseRoomList);
+		m_Socket.On("responseRoomList", callbackResponseRoomList);
 	}
 
 	public void RequestUserList()
 	{
 		// Unlike the other requests, the handler is added before the emit.
-		m_Socket.On("responseUserList", (Action<SocketIOEvent>)callbackResponseUserList);
+		m_Socket.On("responseUserList", callbackResponseUserList);
 		global::UnityEngine.Debug.Log("Start / RequestUserList");
 		fileLog.Get.Log("Start / RequestUserList");
 		m_Socket.Emit("requestUserList");
@@ -781,7 +781,7 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("Start / RequestUseReward : " + _nAmount);
 		requestUseRewardData requestUseRewardData = new requestUseRewardData(_nAmount);
 		m_Socket.Emit("requestUseReward", new JSONObject(JsonUtility.ToJson(requestUseRewardData)));
-		m_Socket.On("responseUseReward", (Action<SocketIOEvent>)callbackResponseUseReward);
+		m_Socket.On("responseUseReward", callbackResponseUseReward);
 	}
 
 	public void RequestExit()
@@ -796,7 +796,7 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("requestConnectCoffer");
 		requestConnectCofferData requestConnectCofferData = new requestConnectCofferData(_szPW);
 		m_Socket.Emit("requestConnectCoffer", new JSONObject(JsonUtility.ToJson(requestConnectCofferData)));
-		m_Socket.On("responseConnectCoffer", (Action<SocketIOEvent>)callbackResponseConnectCoffer);
+		m_Socket.On("responseConnectCoffer", callbackResponseConnectCoffer);
 	}
 
 	private void callbackResponseError(SocketIOEvent e)
@@ -821,7 +821,7 @@ public class SocketManager : MonoBehaviour
 		{
 			// This attempt gets no success response, so its connect-coffer handler is removed here
 			// instead of in callbackResponseConnectCoffer.
-			removeSocket("responseConnectCoffer", (Action<SocketIOEvent>)callbackResponseConnectCoffer);
+			removeSocket("responseConnectCoffer", callbackResponseConnectCoffer);
 			GameManager.Instance.ObjLobby.ShowMessage("금고 비번이 틀립니다.");
 		}
 		if (responseErrorData.ret_code == -7)
@@ -845,7 +845,7 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("Socket : responseSocketLogin : " + e.data.Print());
 		responseSocketLoginData data = JsonUtility.FromJson<responseSocketLoginData>(e.data.Print());
 		// Removal is deferred, so the fields below are still filled in during this same call.
-		removeSocket("responseSocketLogin", (Action<SocketIOEvent>)callbackResponseSocketLogin);
+		removeSocket("responseSocketLogin", callbackResponseSocketLogin);
 		UserManager.Instance.n_id = data.n_id;
 		UserManager.Instance.str_userid = data.str_userid;
 		UserManager.Instance.str_nickname = data.str_nickname;
@@ -889,7 +889,7 @@ public class SocketManager : MonoBehaviour
 		GameManager.Instance.GoGame();
 		GameManager.Instance.ObjGame.ShowButtonPractics(true);
 		GameManager.Instance.ObjGame.ShowFirstSelect(false);
-		removeSocket("responseCreateRoom", (Action<SocketIOEvent>)callbackresponseCreateRoom);
+		removeSocket("responseCreateRoom", callbackresponseCreateRoom);
 	}
 
 	private void callbackntJoinRoom(SocketIOEvent e)
@@ -993,14 +993,14 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("Socket : callbackResponseUserList : " + e.data.Print());
 		responseUserListData data = JsonUtility.FromJson<responseUserListData>(e.data.Print());
 		GameManager.Instance.ObjLobby.SetUser(data);
-		removeSocket("responseUserList", (Action<SocketIOEvent>)callbackResponseUserList);
+		removeSocket("responseUserList", callbackResponseUserList);
 	}
 
 	private void callbackResponseRoomList(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseRoomList = " + e.data.Print());
 		global::UnityEngine.Debug.Log("Socket : callbackResponseRoomList : " + e.data.Print());
-		removeSocket("responseRoomList", (Action<SocketIOEvent>)callbackResponseRoomList);
+		removeSocket("responseRoomList", callbackResponseRoomList);
 	}
 
 	private void callbackResponseCoffersDeposit(SocketIOEvent e)
@@ -1040,7 +1040,7 @@ public class SocketManager : MonoBehaviour
 		GameManager.Instance.ObjLobby.ShowPopupRewardMessage(data.mem_money - UserManager.Instance.n_money, data.mem_money);
 		UserManager.Instance.n_money = data.mem_money;
 		UserManager.Instance.n_reward = data.mem_reward;
-		removeSocket("responseUseReward", (Action<SocketIOEvent>)callbackResponseUseReward);
+		removeSocket("responseUseReward", callbackResponseUseReward);
 	}
 
 	private void callbackBroadCastCreateRoom(SocketIOEvent e)
@@ -1069,7 +1069,7 @@ public class SocketManager : MonoBehaviour
 		UserManager.Instance.n_coffers = data.mem_coffers;
 		UserManager.Instance.n_money = data.mem_money;
 		GameManager.Instance.ObjLobby.ShowSafe();
-		removeSocket("responseConnectCoffer", (Action<SocketIOEvent>)callbackResponseConnectCoffer);
+		removeSocket("responseConnectCoffer", callbackResponseConnectCoffer);
 	}
 
 	private void callbackResponseDisconnectCoffer(SocketIOEvent e)
@@ -1083,7 +1083,7 @@ public class SocketManager : MonoBehaviour
 		global::UnityEngine.Debug.Log("requestGetJackpot");
 		requestGetJackpotData requestGetJackpotData = new requestGetJackpotData(_ntype);
 		m_Socket.Emit("requestGetJackpot", new JSONObject(JsonUtility.ToJson(requestGetJackpotData)));
-		m_Socket.On("responseGetJackpot", (Action<SocketIOEvent>)callbackResponseGetJackpot);
+		m_Socket.On("responseGetJackpot", callbackResponseGetJackpot);
 	}
 
 	private void callbackResponseGetJackpot(SocketIOEvent e)
@@ -1108,7 +1108,7 @@ public class SocketManager : MonoBehaviour
 			UserManager.Instance.f_key_gauge = data.f_key_gauge;
 			GameManager.Instance.ObjLobby.ShowAnimationKey(data.n_take_money);
 		}
-		removeSocket("responseGetJackpot", (Action<SocketIOEvent>)callbackResponseGetJackpot);
+		removeSocket("responseGetJackpot", callbackResponseGetJackpot);
 	}
 
 	private void callbackntLevelUpJackpot(SocketIOEvent e)
@@ -1163,7 +1163,7 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("requestCoffersLog = ");
 		global::UnityEngine.Debug.Log("requestCoffersLog");
 		m_Socket.Emit("requestCoffersLog");
-		m_Socket.On("responseCoffersLog", (Action<SocketIOEvent>)responseCoffersLog);
+		m_Socket.On("responseCoffersLog", responseCoffersLog);
 	}
 
 	public void responseCoffersLog(SocketIOEvent e)
@@ -1173,7 +1173,7 @@ public class SocketManager : MonoBehaviour
 		responseCoffersLogData data = JsonUtility.FromJson<responseCoffersLogData>(e.data.Print());
 		// Needs an active PopupSafe object, as the deposit and withdraw handlers do.
 		GameObject.Find("PopupSafe").GetComponent<PopupSafe>().SetLog(data);
-		removeSocket("responseCoffersLog", (Action<SocketIOEvent>)responseCoffersLog);
+		removeSocket("responseCoffersLog", responseCoffersLog);
 	}
 
 	public void requestRewardLog()
@@ -1181,7 +1181,7 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("requestRewardLog = ");
 		global::UnityEngine.Debug.Log("requestRewardLog");
 		m_Socket.Emit("requestRewardLog");
-		m_Socket.On("responseRewardLog", (Action<SocketIOEvent>)responseRewardLog);
+		m_Socket.On("responseRewardLog", responseRewardLog);
 	}
 
 	public void responseRewardLog(SocketIOEvent e)
@@ -1191,7 +1191,7 @@ public class SocketManager : MonoBehaviour
 		responseRewardLogData data = JsonUtility.FromJson<responseRewardLogData>(e.data.Print());
 		// Needs an active object named PopupReward with a PopupReward component.
 		GameObject.Find("PopupReward").GetComponent<PopupReward>().SetLog(data);
-		removeSocket("responseRewardLog", (Action<SocketIOEvent>)responseRewardLog);
+		removeSocket("responseRewardLog", responseRewardLog);
 	}
 
 	public void callbackntPushGameMoney(SocketIOEvent e)
