@@ -23,11 +23,11 @@ public class SocketManager : MonoBehaviour
 
 	private static bool callbackntJackpotResetFirst;
 
-	public static SocketManager Instance => SocketManager.s_Instance;
+	public static SocketManager Instance => s_Instance;
 
 	public static bool IsInstance()
 	{
-		return SocketManager.s_Instance != null;
+		return s_Instance != null;
 	}
 
 	/// <summary>
@@ -35,8 +35,8 @@ public class SocketManager : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		global::UnityEngine.Debug.Log(Application.dataPath);
-		SocketManager.s_Instance = this;
+		Debug.Log(Application.dataPath);
+		s_Instance = this;
 	}
 
 	/// <summary>
@@ -45,8 +45,8 @@ public class SocketManager : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		SocketManager.s_Instance = null;
-		global::UnityEngine.Object.Destroy(m_Socket.gameObject);
+		s_Instance = null;
+		Destroy(m_Socket.gameObject);
 	}
 
 	private void Update()
@@ -100,27 +100,27 @@ public class SocketManager : MonoBehaviour
 
 	private void callbackOpen(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("callbackOpen : " + e.data);
+		Debug.Log("callbackOpen : " + e.data);
 		GameManager.Instance.ObjGame.textDebug.AddMessage(" !!!!!!!!!!!!!!! Socket Open / Socket Open / Socket Open");
 	}
 
 	private void callbackError(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("callbackError : " + e.data.Print());
+		Debug.Log("callbackError : " + e.data.Print());
 		fileLog.Get.Log("!!!!!!!!!!!!!!! callbackError : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage(" !!!!!!!!!!!!!!! Socket Error / Socket Error / Socket Error");
 	}
 
 	private void callbackClose(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("callbackClose : " + e.data);
+		Debug.Log("callbackClose : " + e.data);
 		fileLog.Get.Log("!!!!!!!!!!!!!!! callbackClose : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage(" !!!!!!!!!!!!!!! Socket Close / Socket Close / Socket Close");
 	}
 
 	private void callbackConnect(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("Socket : Connect");
+		Debug.Log("Socket : Connect");
 		// bLogin is never reset in this class, so a later connect event on the same instance does
 		// not log in again.
 		if (!bLogin)
@@ -149,7 +149,7 @@ public class SocketManager : MonoBehaviour
 
 	public void RequestFirstSelect()
 	{
-		global::UnityEngine.Debug.Log("RequestFirstSelect : ");
+		Debug.Log("RequestFirstSelect : ");
 		m_Socket.Emit("requestFirstSelect");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestFirstSelect : ");
 		fileLog.Get.Log("RequestFirstSelect : ");
@@ -159,7 +159,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntFirstSelectData data = JsonUtility.FromJson<ntFirstSelectData>(e.data.Print());
 		fileLog.Get.Log("callbackntFirstSelect : " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntFirstSelect : " + e.data.Print());
+		Debug.Log("ntFirstSelect : " + e.data.Print());
 		if (data.n_id == GameManager.Instance.ObjGame.enemyData.n_id)
 		{
 			GameManager.Instance.ObjGame.objFirstTurn.EnemyFirstSelect();
@@ -180,7 +180,7 @@ public class SocketManager : MonoBehaviour
 		requestCardBetData requestCardBetData = new requestCardBetData(_card_id_array, _bet_type);
 		m_Socket.Emit("requestCardBet", new JSONObject(JsonUtility.ToJson(requestCardBetData)));
 		fileLog.Get.Log("requestCardBet = " + JsonUtility.ToJson(requestCardBetData) + " // " + UserManager.Instance.n_id);
-		global::UnityEngine.Debug.Log("requestCardBet : " + JsonUtility.ToJson(requestCardBetData) + " // " + UserManager.Instance.n_id);
+		Debug.Log("requestCardBet : " + JsonUtility.ToJson(requestCardBetData) + " // " + UserManager.Instance.n_id);
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestCardBet : " + JsonUtility.ToJson(requestCardBetData) + " // " + UserManager.Instance.n_id);
 	}
 
@@ -189,7 +189,7 @@ public class SocketManager : MonoBehaviour
 		ntAnimationData gameAnimationData = JsonUtility.FromJson<ntAnimationData>(e.data.Print());
 		GameManager.Instance.ObjGame.gameAnimationData = gameAnimationData;
 		fileLog.Get.Log("ntAnimation = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntAnimation : " + e.data.Print());
+		Debug.Log("ntAnimation : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntAnimation : " + e.data.Print());
 	}
 
@@ -200,7 +200,7 @@ public class SocketManager : MonoBehaviour
 		GameManager.Instance.ObjGame.StartAction();
 		GameManager.Instance.ObjGame.gameCardBetData = gameCardBetData;
 		fileLog.Get.Log("ntCardBet = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntCardBet = " + e.data.Print());
+		Debug.Log("ntCardBet = " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntCardBet : " + e.data.Print());
 	}
 
@@ -209,7 +209,7 @@ public class SocketManager : MonoBehaviour
 		ntCardBetResultData data = JsonUtility.FromJson<ntCardBetResultData>(e.data.Print());
 		GameManager.Instance.ObjGame.SetGameCardBetResultData(data);
 		fileLog.Get.Log("ntCardBetResult = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntCardBetResult : " + e.data.Print());
+		Debug.Log("ntCardBetResult : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntCardBetResult : " + e.data.Print());
 	}
 
@@ -218,7 +218,7 @@ public class SocketManager : MonoBehaviour
 		ntTakeBetCardSelectData gameTakeBetCardSelectData = JsonUtility.FromJson<ntTakeBetCardSelectData>(e.data.Print());
 		GameManager.Instance.ObjGame.gameTakeBetCardSelectData = gameTakeBetCardSelectData;
 		fileLog.Get.Log("ntTakeBetCardSelect = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntTakeBetCardSelect : " + e.data.Print());
+		Debug.Log("ntTakeBetCardSelect : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntTakeBetCardSelect : " + e.data.Print());
 	}
 
@@ -227,7 +227,7 @@ public class SocketManager : MonoBehaviour
 		requestBetCardSelectData requestBetCardSelectData = new requestBetCardSelectData(_szCardState);
 		m_Socket.Emit("requestBetCardSelect", new JSONObject(JsonUtility.ToJson(requestBetCardSelectData)));
 		fileLog.Get.Log("requestBetCardSelect: " + JsonUtility.ToJson(requestBetCardSelectData));
-		global::UnityEngine.Debug.Log("requestBetCardSelect : " + JsonUtility.ToJson(requestBetCardSelectData));
+		Debug.Log("requestBetCardSelect : " + JsonUtility.ToJson(requestBetCardSelectData));
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestBetCardSelect : " + JsonUtility.ToJson(requestBetCardSelectData));
 	}
 
@@ -236,7 +236,7 @@ public class SocketManager : MonoBehaviour
 		ntSelectBetCardData gameSelectBetCard = JsonUtility.FromJson<ntSelectBetCardData>(e.data.Print());
 		GameManager.Instance.ObjGame.gameSelectBetCard = gameSelectBetCard;
 		fileLog.Get.Log("ntSelectBetCard = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntSelectBetCard : " + e.data.Print());
+		Debug.Log("ntSelectBetCard : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntSelectBetCard : " + e.data.Print());
 	}
 
@@ -245,7 +245,7 @@ public class SocketManager : MonoBehaviour
 		ntTakeFloorCardSelectData data = JsonUtility.FromJson<ntTakeFloorCardSelectData>(e.data.Print());
 		GameManager.Instance.ObjGame.SetgameTakeFloorCardSelectData(data);
 		fileLog.Get.Log("ntTakeFloorCardSelect = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntTakeFloorCardSelect : " + e.data.Print());
+		Debug.Log("ntTakeFloorCardSelect : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntTakeFloorCardSelect : " + e.data.Print());
 	}
 
@@ -254,7 +254,7 @@ public class SocketManager : MonoBehaviour
 		requestFloorCardSelectData requestFloorCardSelectData = new requestFloorCardSelectData(_szCardState);
 		m_Socket.Emit("requestFloorCardSelect", new JSONObject(JsonUtility.ToJson(requestFloorCardSelectData)));
 		fileLog.Get.Log("requestFloorCardSelect = " + JsonUtility.ToJson(requestFloorCardSelectData));
-		global::UnityEngine.Debug.Log("requestFloorCardSelect : " + JsonUtility.ToJson(requestFloorCardSelectData));
+		Debug.Log("requestFloorCardSelect : " + JsonUtility.ToJson(requestFloorCardSelectData));
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestFloorCardSelect : " + JsonUtility.ToJson(requestFloorCardSelectData));
 	}
 
@@ -263,7 +263,7 @@ public class SocketManager : MonoBehaviour
 		ntSelectFloorCardData gameSelectFloorCardData = JsonUtility.FromJson<ntSelectFloorCardData>(e.data.Print());
 		GameManager.Instance.ObjGame.gameSelectFloorCardData = gameSelectFloorCardData;
 		fileLog.Get.Log("ntSelectFloorCard = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntSelectFloorCard : " + e.data.Print());
+		Debug.Log("ntSelectFloorCard : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntSelectFloorCard : " + e.data.Print());
 	}
 
@@ -272,7 +272,7 @@ public class SocketManager : MonoBehaviour
 		requestMoveNineData requestMoveNineData = new requestMoveNineData(_bMove);
 		m_Socket.Emit("requestMoveNine", new JSONObject(JsonUtility.ToJson(requestMoveNineData)));
 		fileLog.Get.Log("requestMoveNine = " + JsonUtility.ToJson(requestMoveNineData));
-		global::UnityEngine.Debug.Log("requestMoveNine : " + JsonUtility.ToJson(requestMoveNineData));
+		Debug.Log("requestMoveNine : " + JsonUtility.ToJson(requestMoveNineData));
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestMoveNine : " + JsonUtility.ToJson(requestMoveNineData));
 	}
 
@@ -281,7 +281,7 @@ public class SocketManager : MonoBehaviour
 		ntMoveNineData gameMoveNineData = JsonUtility.FromJson<ntMoveNineData>(e.data.Print());
 		GameManager.Instance.ObjGame.gameMoveNineData = gameMoveNineData;
 		fileLog.Get.Log("ntMoveNine = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntMoveNine : " + e.data.Print());
+		Debug.Log("ntMoveNine : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntMoveNine : " + e.data.Print());
 	}
 
@@ -290,7 +290,7 @@ public class SocketManager : MonoBehaviour
 		requestGoData requestGoData = new requestGoData(_bGo);
 		m_Socket.Emit("requestGo", new JSONObject(JsonUtility.ToJson(requestGoData)));
 		fileLog.Get.Log("requestGo = " + JsonUtility.ToJson(requestGoData));
-		global::UnityEngine.Debug.Log("requestGo : " + JsonUtility.ToJson(requestGoData));
+		Debug.Log("requestGo : " + JsonUtility.ToJson(requestGoData));
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestGo : " + JsonUtility.ToJson(requestGoData));
 	}
 
@@ -299,7 +299,7 @@ public class SocketManager : MonoBehaviour
 		ntGoData gameGoData = JsonUtility.FromJson<ntGoData>(e.data.Print());
 		GameManager.Instance.ObjGame.gameGoData = gameGoData;
 		fileLog.Get.Log("ntGo = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntGo : " + e.data.Print());
+		Debug.Log("ntGo : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntGo : " + e.data.Print());
 	}
 
@@ -307,7 +307,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntChonTongGameEndData data = JsonUtility.FromJson<ntChonTongGameEndData>(e.data.Print());
 		fileLog.Get.Log("ntChonTongGameEnd = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntChonTongGameEnd : " + e.data.Print());
+		Debug.Log("ntChonTongGameEnd : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntChonTongGameEnd : " + e.data.Print());
 		// The data is handed to ObjGame only after it has been logged.
 		GameManager.Instance.ObjGame.SetChoTonGameEndData(data);
@@ -318,7 +318,7 @@ public class SocketManager : MonoBehaviour
 		requestChogTongGoData requestChogTongGoData = new requestChogTongGoData(card_id, _go);
 		m_Socket.Emit("requestChogTongGo", new JSONObject(JsonUtility.ToJson(requestChogTongGoData)));
 		fileLog.Get.Log("requestChogTongGo = " + JsonUtility.ToJson(requestChogTongGoData));
-		global::UnityEngine.Debug.Log("requestChogTongGo : " + JsonUtility.ToJson(requestChogTongGoData));
+		Debug.Log("requestChogTongGo : " + JsonUtility.ToJson(requestChogTongGoData));
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestChogTongGo : " + JsonUtility.ToJson(requestChogTongGoData));
 	}
 
@@ -326,7 +326,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntChongTongGoData gameChongTongGoData = JsonUtility.FromJson<ntChongTongGoData>(e.data.Print());
 		fileLog.Get.Log("ntChongTongGo = " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntChongTongGo : " + e.data.Print());
+		Debug.Log("ntChongTongGo : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntChongTongGo : " + e.data.Print());
 		GameManager.Instance.ObjGame.gameChongTongGoData = gameChongTongGoData;
 	}
@@ -344,18 +344,18 @@ public class SocketManager : MonoBehaviour
 		{
 			UserManager.Instance.n_lose = gameResultData.userList[1].n_lose;
 		}
-		global::UnityEngine.Debug.Log("ntGameResult : " + e.data.Print());
+		Debug.Log("ntGameResult : " + e.data.Print());
 		fileLog.Get.Log("ntGameResult : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntGameResult : " + e.data.Print());
 	}
 
 	public void RequestGameResultEnd(int mem_id)
 	{
-		global::UnityEngine.Debug.Log(" mem_id :  " + mem_id);
+		Debug.Log(" mem_id :  " + mem_id);
 		requestGameResultEndData requestGameResultEndData = new requestGameResultEndData(mem_id);
 		m_Socket.Emit("requestGameResultEnd", new JSONObject(JsonUtility.ToJson(requestGameResultEndData)));
 		fileLog.Get.Log("requestGameResultEnd : " + JsonUtility.ToJson(requestGameResultEndData));
-		global::UnityEngine.Debug.Log("requestGameResultEnd : " + JsonUtility.ToJson(requestGameResultEndData));
+		Debug.Log("requestGameResultEnd : " + JsonUtility.ToJson(requestGameResultEndData));
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestGameResultEnd : " + JsonUtility.ToJson(requestGameResultEndData));
 	}
 
@@ -364,7 +364,7 @@ public class SocketManager : MonoBehaviour
 		GameManager.Instance.ObjGame.NoEv = false;
 		ntNewCardInfoData data = JsonUtility.FromJson<ntNewCardInfoData>(e.data.Print());
 		fileLog.Get.Log("ntNewCardInfo : " + e.data.Print());
-		global::UnityEngine.Debug.Log("ntNewCardInfo : " + e.data.Print());
+		Debug.Log("ntNewCardInfo : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntNewCardInfo : " + e.data.Print());
 		// Running actions are stopped before the new deal's room and player data are copied in and
 		// Init runs.
@@ -434,7 +434,7 @@ public class SocketManager : MonoBehaviour
 	{
 		m_Socket.Emit("requestMoveRoom");
 		fileLog.Get.Log("RequestMoveRoom : ");
-		global::UnityEngine.Debug.Log("RequestMoveRoom : ");
+		Debug.Log("RequestMoveRoom : ");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("RequestMoveRoom : ");
 		m_Socket.On("responseMoveRoom", callbackResponseMoveRoom);
 	}
@@ -442,7 +442,7 @@ public class SocketManager : MonoBehaviour
 	public void callbackntMoveRoom(SocketIOEvent e)
 	{
 		ntMoveRoomData data = JsonUtility.FromJson<ntMoveRoomData>(e.data.Print());
-		global::UnityEngine.Debug.Log("ntMoveRoom : " + e.data.Print());
+		Debug.Log("ntMoveRoom : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntMoveRoom : " + e.data.Print());
 		fileLog.Get.Log("ntMoveRoom : " + e.data.Print());
 		// For the local user, the flag decides between rejoining and the button state. For anyone
@@ -481,7 +481,7 @@ public class SocketManager : MonoBehaviour
 	public void callbackResponseMoveRoom(SocketIOEvent e)
 	{
 		responseMoveRoomData data = JsonUtility.FromJson<responseMoveRoomData>(e.data.Print());
-		global::UnityEngine.Debug.Log("responseMoveRoom : " + e.data.Print());
+		Debug.Log("responseMoveRoom : " + e.data.Print());
 		fileLog.Get.Log("responseMoveRoom : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("responseMoveRoom : " + e.data.Print());
 		if (data.b_is_move_room)
@@ -506,7 +506,7 @@ public class SocketManager : MonoBehaviour
 	public void RequestGameOut()
 	{
 		m_Socket.Emit("requestGameOut");
-		global::UnityEngine.Debug.Log("requestGameOut : ");
+		Debug.Log("requestGameOut : ");
 		fileLog.Get.Log("requestGameOut : ");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestGameOut : ");
 		m_Socket.On("responseGameOut", callbackResponseGameOut);
@@ -516,7 +516,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntGameOutData data = JsonUtility.FromJson<ntGameOutData>(e.data.Print());
 		fileLog.Get.Log("ntGameOut :" + e.data.Print());
-		global::UnityEngine.Debug.Log("ntGameOut : " + e.data.Print());
+		Debug.Log("ntGameOut : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntGameOut : " + e.data.Print());
 		// Same split as ntMoveRoom. For the local user, the flag chooses between going to the
 		// lobby and the button state. For the other user, only a completed exit matters.
@@ -552,7 +552,7 @@ public class SocketManager : MonoBehaviour
 	{
 		responseGameOutData data = JsonUtility.FromJson<responseGameOutData>(e.data.Print());
 		fileLog.Get.Log("responseGameOut :" + e.data.Print());
-		global::UnityEngine.Debug.Log("responseGameOut : " + e.data.Print());
+		Debug.Log("responseGameOut : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("responseGameOut : " + e.data.Print());
 		if (data.b_is_game_out)
 		{
@@ -585,7 +585,7 @@ public class SocketManager : MonoBehaviour
 	{
 		m_Socket.Emit("requestCancelRvMoveOut");
 		fileLog.Get.Log("requestCancelRvMoveOut :");
-		global::UnityEngine.Debug.Log("requestCancelRvMoveOut");
+		Debug.Log("requestCancelRvMoveOut");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestCancelRvMoveOut : ");
 	}
 
@@ -593,7 +593,7 @@ public class SocketManager : MonoBehaviour
 	{
 		m_Socket.Emit("requestCancelRvGameOut");
 		fileLog.Get.Log("requestCancelRvGameOut :");
-		global::UnityEngine.Debug.Log("requestCancelRvGameOut");
+		Debug.Log("requestCancelRvGameOut");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("requestCancelRvGameOut : ");
 	}
 
@@ -602,7 +602,7 @@ public class SocketManager : MonoBehaviour
 		// Calls the same button change as a refused move, but with false.
 		GameManager.Instance.ObjGame.ChangeRoomMoveButton(false);
 		fileLog.Get.Log("responseCancelRvMoveOut");
-		global::UnityEngine.Debug.Log("responseCancelRvMoveOut");
+		Debug.Log("responseCancelRvMoveOut");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("responseCancelRvMoveOut");
 	}
 
@@ -611,7 +611,7 @@ public class SocketManager : MonoBehaviour
 		// Calls the same button change as a refused exit, but with false.
 		GameManager.Instance.ObjGame.ChangeGameOutButton(false);
 		fileLog.Get.Log("responseCancelRvGameOut");
-		global::UnityEngine.Debug.Log("responseCancelRvGameOut");
+		Debug.Log("responseCancelRvGameOut");
 		GameManager.Instance.ObjGame.textDebug.AddMessage("responseCancelRvGameOut");
 	}
 
@@ -619,7 +619,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntEndTurn ntEndTurn = new ntEndTurn();
 		m_Socket.Emit("requestEndTurn", JsonUtility.ToJson(ntEndTurn));
-		global::UnityEngine.Debug.Log("requestEndTurn");
+		Debug.Log("requestEndTurn");
 		fileLog.Get.Log("requestEndTurn :" + ntEndTurn.ToString());
 	}
 
@@ -627,7 +627,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntEndTurn ntEndTurn = JsonUtility.FromJson<ntEndTurn>(e.data.Print());
 		GameManager.Instance.ObjGame.ntEndTurn = ntEndTurn;
-		global::UnityEngine.Debug.Log("callbackntEndTurn :" + e.data.Print());
+		Debug.Log("callbackntEndTurn :" + e.data.Print());
 		fileLog.Get.Log("callbackntEndTurn :" + e.data.Print());
 	}
 
@@ -639,7 +639,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntUpdateGameMoneyData gameUpdateGameMoney = JsonUtility.FromJson<ntUpdateGameMoneyData>(e.data.Print());
 		fileLog.Get.Log("ntUpdateGameMoney :" + e.data.Print());
-		global::UnityEngine.Debug.Log("ntUpdateGameMoney: " + e.data.Print());
+		Debug.Log("ntUpdateGameMoney: " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntUpdateGameMoney : " + e.data.Print());
 		GameManager.Instance.ObjGame.gameUpdateGameMoney = gameUpdateGameMoney;
 	}
@@ -648,7 +648,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntWinnerNextData data = JsonUtility.FromJson<ntWinnerNextData>(e.data.Print());
 		fileLog.Get.Log("ntWinnerNext :" + e.data.Print());
-		global::UnityEngine.Debug.Log("ntWinnerNext : " + e.data.Print());
+		Debug.Log("ntWinnerNext : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntWinnerNext : " + e.data.Print());
 		GameManager.Instance.ObjGame.ShowWinWinGame(1, data.n_winner_grade);
 	}
@@ -657,7 +657,7 @@ public class SocketManager : MonoBehaviour
 	{
 		ntWinnerCurrentData data = JsonUtility.FromJson<ntWinnerCurrentData>(e.data.Print());
 		fileLog.Get.Log("ntWinnerCurrent :" + e.data.Print());
-		global::UnityEngine.Debug.Log("ntWinnerCurrent : " + e.data.Print());
+		Debug.Log("ntWinnerCurrent : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntWinnerCurrent : " + e.data.Print());
 		GameManager.Instance.ObjGame.ShowWinWinGame(0, data.n_winner_grade);
 	}
@@ -677,7 +677,7 @@ public class SocketManager : MonoBehaviour
 			data = new requestSocketLoginData("USER_ID_PLACEHOLDER", "PASSWORD_PLACEHOLDER", GlobalStaticData.roomtype);
 		}
 		fileLog.Get.Log("Start / RequestSocketLogin");
-		global::UnityEngine.Debug.Log("Start / RequestSocketLogin");
+		Debug.Log("Start / RequestSocketLogin");
 		m_Socket.Emit("requestSocketLogin", new JSONObject(JsonUtility.ToJson(data)));
 		// The response handler is added after the emit and is removed by the response itself.
 		m_Socket.On("responseSocketLogin", callbackResponseSocketLogin);
@@ -689,7 +689,7 @@ public class SocketManager : MonoBehaviour
 		// The opponent is cleared before the room exists, so the previous one is not carried into
 		// the new room.
 		GameManager.Instance.ObjGame.enemyData = null;
-		global::UnityEngine.Debug.Log("Start / requestCreateRoom" + JsonUtility.ToJson(requestCreateRoomData));
+		Debug.Log("Start / requestCreateRoom" + JsonUtility.ToJson(requestCreateRoomData));
 		fileLog.Get.Log("Start / requestCreateRoom" + JsonUtility.ToJson(requestCreateRoomData));
 		m_Socket.Emit("requestCreateRoom", new JSONObject(JsonUtility.ToJson(requestCreateRoomData)));
 		m_Socket.On("responseCreateRoom", callbackresponseCreateRoom);
@@ -730,13 +730,13 @@ public class SocketManager : MonoBehaviour
 		}
 		requestJoinRoomData requestJoinRoomData = new requestJoinRoomData(_nRoomType, _nStakes, _str_uuid);
 		fileLog.Get.Log("Start / RequestJoinRoom" + JsonUtility.ToJson(requestJoinRoomData));
-		global::UnityEngine.Debug.Log("Start / RequestJoinRoom" + JsonUtility.ToJson(requestJoinRoomData));
+		Debug.Log("Start / RequestJoinRoom" + JsonUtility.ToJson(requestJoinRoomData));
 		m_Socket.Emit("requestJoinRoom", new JSONObject(JsonUtility.ToJson(requestJoinRoomData)));
 	}
 
 	public void RequestRoomList()
 	{
-		global::UnityEngine.Debug.Log("Start / RequestRoomList");
+		Debug.Log("Start / RequestRoomList");
 		fileLog.Get.Log("Start / RequestRoomList");
 		requestRoomListData requestRoomListData = new requestRoomListData(GlobalStaticData.roomtype);
 		m_Socket.Emit("requestRoomList", new JSONObject(JsonUtility.ToJson(requestRoomListData)));
@@ -747,7 +747,7 @@ public class SocketManager : MonoBehaviour
 	{
 		// Unlike the other requests, the handler is added before the emit.
 		m_Socket.On("responseUserList", callbackResponseUserList);
-		global::UnityEngine.Debug.Log("Start / RequestUserList");
+		Debug.Log("Start / RequestUserList");
 		fileLog.Get.Log("Start / RequestUserList");
 		m_Socket.Emit("requestUserList");
 	}
@@ -758,7 +758,7 @@ public class SocketManager : MonoBehaviour
 	/// </summary>
 	public void RequestCoffersDeposit(long _nAmount)
 	{
-		global::UnityEngine.Debug.Log("Start / RequestCoffersDeposit" + _nAmount);
+		Debug.Log("Start / RequestCoffersDeposit" + _nAmount);
 		fileLog.Get.Log("Start / RequestCoffersDeposit" + _nAmount);
 		requestCoffersDepositData requestCoffersDepositData = new requestCoffersDepositData(_nAmount);
 		m_Socket.Emit("requestCoffersDeposit", new JSONObject(JsonUtility.ToJson(requestCoffersDepositData)));
@@ -769,7 +769,7 @@ public class SocketManager : MonoBehaviour
 	/// </summary>
 	public void RequestCoffersWithDraw(long _nAmount)
 	{
-		global::UnityEngine.Debug.Log("Start / RequestCoffersWithDraw" + _nAmount);
+		Debug.Log("Start / RequestCoffersWithDraw" + _nAmount);
 		fileLog.Get.Log("Start / RequestCoffersWithDraw" + _nAmount);
 		requestCoffersWithDrawData requestCoffersWithDrawData = new requestCoffersWithDrawData(_nAmount);
 		m_Socket.Emit("requestCoffersWithDraw", new JSONObject(JsonUtility.ToJson(requestCoffersWithDrawData)));
@@ -778,7 +778,7 @@ public class SocketManager : MonoBehaviour
 	public void RequestUseReward(long _nAmount)
 	{
 		fileLog.Get.Log("Start / RequestUseReward : " + _nAmount);
-		global::UnityEngine.Debug.Log("Start / RequestUseReward : " + _nAmount);
+		Debug.Log("Start / RequestUseReward : " + _nAmount);
 		requestUseRewardData requestUseRewardData = new requestUseRewardData(_nAmount);
 		m_Socket.Emit("requestUseReward", new JSONObject(JsonUtility.ToJson(requestUseRewardData)));
 		m_Socket.On("responseUseReward", callbackResponseUseReward);
@@ -792,7 +792,7 @@ public class SocketManager : MonoBehaviour
 
 	public void RequestConnectCoffer(string _szPW)
 	{
-		global::UnityEngine.Debug.Log("requestConnectCoffer");
+		Debug.Log("requestConnectCoffer");
 		fileLog.Get.Log("requestConnectCoffer");
 		requestConnectCofferData requestConnectCofferData = new requestConnectCofferData(_szPW);
 		m_Socket.Emit("requestConnectCoffer", new JSONObject(JsonUtility.ToJson(requestConnectCofferData)));
@@ -801,7 +801,7 @@ public class SocketManager : MonoBehaviour
 
 	private void callbackResponseError(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("Socket : responseError : " + e.data.Print());
+		Debug.Log("Socket : responseError : " + e.data.Print());
 		responseErrorData responseErrorData = JsonUtility.FromJson<responseErrorData>(e.data.Print());
 		fileLog.Get.Log("Socket : responseError : " + e.data.Print());
 		// Each code is tested in its own if. Codes not listed here are only logged.
@@ -815,7 +815,7 @@ public class SocketManager : MonoBehaviour
 		}
 		if (responseErrorData.ret_code == 2)
 		{
-			global::UnityEngine.Object.Instantiate(popupNotMoney, new Vector2(0f, 0f), Quaternion.identity);
+			Instantiate(popupNotMoney, new Vector2(0f, 0f), Quaternion.identity);
 		}
 		if (responseErrorData.ret_code == -12)
 		{
@@ -842,7 +842,7 @@ public class SocketManager : MonoBehaviour
 	private void callbackResponseSocketLogin(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseSocketLogin : " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : responseSocketLogin : " + e.data.Print());
+		Debug.Log("Socket : responseSocketLogin : " + e.data.Print());
 		responseSocketLoginData data = JsonUtility.FromJson<responseSocketLoginData>(e.data.Print());
 		// Removal is deferred, so the fields below are still filled in during this same call.
 		removeSocket("responseSocketLogin", callbackResponseSocketLogin);
@@ -877,7 +877,7 @@ public class SocketManager : MonoBehaviour
 	private void callbackresponseCreateRoom(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseCreateRoom = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackresponseCreateRoom : " + e.data.Print());
+		Debug.Log("Socket : callbackresponseCreateRoom : " + e.data.Print());
 		responseCreateRoomData data = JsonUtility.FromJson<responseCreateRoomData>(e.data.Print());
 		RoomManager.Instance.str_uuid = data.uuid;
 		RoomManager.Instance.n_stakes = data.stakes;
@@ -896,7 +896,7 @@ public class SocketManager : MonoBehaviour
 	{
 		fileLog.Get.Log("Socket : ntJoinRoom = " + e.data.Print());
 		ntJoinRoomData data = JsonUtility.FromJson<ntJoinRoomData>(e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackntJoinRoom : " + e.data);
+		Debug.Log("Socket : callbackntJoinRoom : " + e.data);
 		GameManager.Instance.ObjGame.Init(false);
 		if (UserManager.Instance.isLobby)
 		{
@@ -990,7 +990,7 @@ public class SocketManager : MonoBehaviour
 
 	private void callbackResponseUserList(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("Socket : callbackResponseUserList : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseUserList : " + e.data.Print());
 		responseUserListData data = JsonUtility.FromJson<responseUserListData>(e.data.Print());
 		GameManager.Instance.ObjLobby.SetUser(data);
 		removeSocket("responseUserList", callbackResponseUserList);
@@ -999,14 +999,14 @@ public class SocketManager : MonoBehaviour
 	private void callbackResponseRoomList(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseRoomList = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackResponseRoomList : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseRoomList : " + e.data.Print());
 		removeSocket("responseRoomList", callbackResponseRoomList);
 	}
 
 	private void callbackResponseCoffersDeposit(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseCoffersDeposit = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackResponseCoffersDeposit : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseCoffersDeposit : " + e.data.Print());
 		responseCoffersDepositData data = JsonUtility.FromJson<responseCoffersDepositData>(e.data.Print());
 		GameManager.Instance.ObjLobby.ShowPopupSafeDepositMessage(data.n_amount);
 		// Balances come from the server reply, not from adjusting by n_amount locally.
@@ -1021,7 +1021,7 @@ public class SocketManager : MonoBehaviour
 	private void callbackResponseCoffersWithDraw(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseCoffersWithDraw = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackResponseCoffersWithDraw : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseCoffersWithDraw : " + e.data.Print());
 		responseCoffersWithDrawData data = JsonUtility.FromJson<responseCoffersWithDrawData>(e.data.Print());
 		GameManager.Instance.ObjLobby.ShowPopupSafeWithDrawMessage(data.n_amount);
 		UserManager.Instance.n_money = data.mem_money;
@@ -1032,7 +1032,7 @@ public class SocketManager : MonoBehaviour
 	private void callbackResponseUseReward(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseUseReward = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackResponseUseReward : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseUseReward : " + e.data.Print());
 		responseUseRewardData data = JsonUtility.FromJson<responseUseRewardData>(e.data.Print());
 		// The gain is computed from the old balance before the next line overwrites it. With
 		// n_money 5000 and mem_money 8000, the popup gets 3000 and 8000. Swapping the two lines
@@ -1050,20 +1050,20 @@ public class SocketManager : MonoBehaviour
 
 	private void callbackBroadCastJackPotMoney(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("Socket : callbackBroadCastJackPotMoney : " + e.data.Print());
+		Debug.Log("Socket : callbackBroadCastJackPotMoney : " + e.data.Print());
 	}
 
 	private void callbackBroadCastNotice(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : BroadCastNotice = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackBroadCastNotice : " + e.data.Print());
+		Debug.Log("Socket : callbackBroadCastNotice : " + e.data.Print());
 		GlobalStaticData.NOTICE_TEXT = JsonUtility.FromJson<broadCastNoticeData>(e.data.Print()).message;
 	}
 
 	private void callbackResponseConnectCoffer(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseConnectCoffer = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackResponseConnectCoffer : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseConnectCoffer : " + e.data.Print());
 		responseConnectCofferData data = JsonUtility.FromJson<responseConnectCofferData>(e.data.Print());
 		// Both balances are stored before ShowSafe runs.
 		UserManager.Instance.n_coffers = data.mem_coffers;
@@ -1074,13 +1074,13 @@ public class SocketManager : MonoBehaviour
 
 	private void callbackResponseDisconnectCoffer(SocketIOEvent e)
 	{
-		global::UnityEngine.Debug.Log("Socket : callbackResponseDisconnectCoffer : " + e.data.Print());
+		Debug.Log("Socket : callbackResponseDisconnectCoffer : " + e.data.Print());
 	}
 
 	public void RequestGetJackpot(int _ntype)
 	{
 		fileLog.Get.Log("requestGetJackpot = _ntype" + _ntype);
-		global::UnityEngine.Debug.Log("requestGetJackpot");
+		Debug.Log("requestGetJackpot");
 		requestGetJackpotData requestGetJackpotData = new requestGetJackpotData(_ntype);
 		m_Socket.Emit("requestGetJackpot", new JSONObject(JsonUtility.ToJson(requestGetJackpotData)));
 		m_Socket.On("responseGetJackpot", callbackResponseGetJackpot);
@@ -1089,7 +1089,7 @@ public class SocketManager : MonoBehaviour
 	private void callbackResponseGetJackpot(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseGetJackpot = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : responseGetJackpot : " + e.data.Print());
+		Debug.Log("Socket : responseGetJackpot : " + e.data.Print());
 		responseGetJackpotData data = JsonUtility.FromJson<responseGetJackpotData>(e.data.Print());
 		// big_money replaces the balance for every type. Only types 0 and 1 change counters or
 		// gauges and play an animation.
@@ -1118,21 +1118,21 @@ public class SocketManager : MonoBehaviour
 	public void RequestPractice()
 	{
 		fileLog.Get.Log("RequestPractice = ");
-		global::UnityEngine.Debug.Log("Socket : requestPractice");
+		Debug.Log("Socket : requestPractice");
 		m_Socket.Emit("requestPractice");
 	}
 
 	private void callbackbroadCastPracticeInfo(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : callbackbroadCastPracticeInfo = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackbroadCastPracticeInfo");
+		Debug.Log("Socket : callbackbroadCastPracticeInfo");
 		// Practice info is acted on only when the local user's level is 10. Otherwise it is only
 		// logged.
 		if (UserManager.Instance.n_level != 10)
 		{
 			return;
 		}
-		global::UnityEngine.Debug.Log("Socket : callbackbroadCastPracticeInfo Next");
+		Debug.Log("Socket : callbackbroadCastPracticeInfo Next");
 	}
 
 	public void RequestJackpotMoney()
@@ -1143,7 +1143,7 @@ public class SocketManager : MonoBehaviour
 	public void callbackntJackpotReset(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : callbackntJackpotReset = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackntJackpotReset : " + e.data.Print());
+		Debug.Log("Socket : callbackntJackpotReset : " + e.data.Print());
 		ntJackpotResetData data = JsonUtility.FromJson<ntJackpotResetData>(e.data.Print());
 		// A reset is listed only when the name differs from the fixed name compared here and
 		// n_jackpot_money is nonzero. An empty name with nonzero money is still listed.
@@ -1161,7 +1161,7 @@ public class SocketManager : MonoBehaviour
 	public void requestCoffersLog()
 	{
 		fileLog.Get.Log("requestCoffersLog = ");
-		global::UnityEngine.Debug.Log("requestCoffersLog");
+		Debug.Log("requestCoffersLog");
 		m_Socket.Emit("requestCoffersLog");
 		m_Socket.On("responseCoffersLog", responseCoffersLog);
 	}
@@ -1169,7 +1169,7 @@ public class SocketManager : MonoBehaviour
 	public void responseCoffersLog(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseCoffersLog = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : responseCoffersLog : " + e.data.Print());
+		Debug.Log("Socket : responseCoffersLog : " + e.data.Print());
 		responseCoffersLogData data = JsonUtility.FromJson<responseCoffersLogData>(e.data.Print());
 		// Needs an active PopupSafe object, as the deposit and withdraw handlers do.
 		GameObject.Find("PopupSafe").GetComponent<PopupSafe>().SetLog(data);
@@ -1179,7 +1179,7 @@ public class SocketManager : MonoBehaviour
 	public void requestRewardLog()
 	{
 		fileLog.Get.Log("requestRewardLog = ");
-		global::UnityEngine.Debug.Log("requestRewardLog");
+		Debug.Log("requestRewardLog");
 		m_Socket.Emit("requestRewardLog");
 		m_Socket.On("responseRewardLog", responseRewardLog);
 	}
@@ -1187,7 +1187,7 @@ public class SocketManager : MonoBehaviour
 	public void responseRewardLog(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : responseRewardLog = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : responseRewardLog : " + e.data.Print());
+		Debug.Log("Socket : responseRewardLog : " + e.data.Print());
 		responseRewardLogData data = JsonUtility.FromJson<responseRewardLogData>(e.data.Print());
 		// Needs an active object named PopupReward with a PopupReward component.
 		GameObject.Find("PopupReward").GetComponent<PopupReward>().SetLog(data);
@@ -1197,7 +1197,7 @@ public class SocketManager : MonoBehaviour
 	public void callbackntPushGameMoney(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : ntPushGameMoney = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : ntPushGameMoney : " + e.data.Print());
+		Debug.Log("Socket : ntPushGameMoney : " + e.data.Print());
 		ntPushGameMoneyData data = JsonUtility.FromJson<ntPushGameMoneyData>(e.data.Print());
 		// Either target may be absent, so each is updated only when present.
 		if (GameManager.Instance.ObjGame.myData != null)
@@ -1213,7 +1213,7 @@ public class SocketManager : MonoBehaviour
 	public void callbackntCheckServer(SocketIOEvent e)
 	{
 		fileLog.Get.Log("Socket : ntCheckServer = " + e.data.Print());
-		global::UnityEngine.Debug.Log("Socket : callbackntCheckServer : " + e.data.Print());
+		Debug.Log("Socket : callbackntCheckServer : " + e.data.Print());
 		ntCheckServerData data = JsonUtility.FromJson<ntCheckServerData>(e.data.Print());
 		GameManager.Instance.PopupCheckServer(data.dt_remain_time);
 	}
