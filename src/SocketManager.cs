@@ -650,7 +650,7 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("ntWinnerNext :" + e.data.Print());
 		Debug.Log("ntWinnerNext : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntWinnerNext : " + e.data.Print());
-		GameManager.Instance.ObjGame.ShowWinWinGame(1, data.n_winner_grade);
+		GameManager.Instance.ObjGame.ShowWinWinGame((int)WinWinTurnType.NextGame, data.n_winner_grade);
 	}
 
 	public void callbackntWinnerCurrent(SocketIOEvent e)
@@ -659,7 +659,7 @@ public class SocketManager : MonoBehaviour
 		fileLog.Get.Log("ntWinnerCurrent :" + e.data.Print());
 		Debug.Log("ntWinnerCurrent : " + e.data.Print());
 		GameManager.Instance.ObjGame.textDebug.AddMessage("ntWinnerCurrent : " + e.data.Print());
-		GameManager.Instance.ObjGame.ShowWinWinGame(0, data.n_winner_grade);
+		GameManager.Instance.ObjGame.ShowWinWinGame((int)WinWinTurnType.CurrentGame, data.n_winner_grade);
 	}
 
 	public void RequestSocketLogin()
@@ -805,7 +805,7 @@ public class SocketManager : MonoBehaviour
 		responseErrorData responseErrorData = JsonUtility.FromJson<responseErrorData>(e.data.Print());
 		fileLog.Get.Log("Socket : responseError : " + e.data.Print());
 		// Each code is tested in its own if. Codes not listed here are only logged.
-		if (responseErrorData.ret_code == -6)
+		if (responseErrorData.ret_code == (int)retCode.FAIL_JOIN_ROOM)
 		{
 			// Uses the stakes and money stored by RequestJoinRoom, so the values are only
 			// meaningful after a join attempt. The room is created with an empty name, and
@@ -813,26 +813,26 @@ public class SocketManager : MonoBehaviour
 			RequestCreateRoom("", UserManager.Instance.nCreateStakes, UserManager.Instance.nCreateMoney);
 			RoomManager.Instance.n_stakes = UserManager.Instance.nCreateStakes;
 		}
-		if (responseErrorData.ret_code == 2)
+		if (responseErrorData.ret_code == (int)retCode.FAIL_USER_NOT_MONEY)
 		{
 			Instantiate(popupNotMoney, new Vector2(0f, 0f), Quaternion.identity);
 		}
-		if (responseErrorData.ret_code == -12)
+		if (responseErrorData.ret_code == (int)retCode.FAIL_NOT_MATCH_COFFER_PASSWORD)
 		{
 			// This attempt gets no success response, so its connect-coffer handler is removed here
 			// instead of in callbackResponseConnectCoffer.
 			removeSocket("responseConnectCoffer", callbackResponseConnectCoffer);
 			GameManager.Instance.ObjLobby.ShowMessage("금고 비번이 틀립니다.");
 		}
-		if (responseErrorData.ret_code == -7)
+		if (responseErrorData.ret_code == (int)retCode.FAIL_SHORTAGE_GAME_MONEY)
 		{
 			GameManager.Instance.ObjLobby.ShowMessage("입금 하려는 금액이 게임 머니보다 많습니다.");
 		}
-		if (responseErrorData.ret_code == -9)
+		if (responseErrorData.ret_code == (int)retCode.FAIL_SHORTAGE_COFFERS)
 		{
 			GameManager.Instance.ObjLobby.ShowMessage("출금 하려는 금액이 금고 머니보다 많습니다.");
 		}
-		if (responseErrorData.ret_code == -1001)
+		if (responseErrorData.ret_code == (int)retCode.CHECK_SERVER)
 		{
 			// ret_code -1001 ends the application.
 			Application.Quit();
