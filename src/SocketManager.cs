@@ -95,7 +95,7 @@ public class SocketManager : MonoBehaviour
 		m_Socket.On("responseCoffersWithDraw", callbackResponseCoffersWithDraw);
 		m_Socket.On("responseCancelRvGameOut", responseCancelRvGameOut);
 		m_Socket.On("responseCancelRvMoveOut", responseCancelRvMoveOut);
-		m_Socket.On("ntShowGameResult", callbackResponsentGameShowResult);
+		m_Socket.On("ntShowGameResult", callbackntShowGameResult);
 	}
 
 	private void callbackOpen(SocketIOEvent e)
@@ -571,7 +571,7 @@ public class SocketManager : MonoBehaviour
 		m_Socket.Emit("requestShowGameResult");
 	}
 
-	public void callbackResponsentGameShowResult(SocketIOEvent e)
+	public void callbackntShowGameResult(SocketIOEvent e)
 	{
 	}
 
