@@ -45,11 +45,11 @@ public class ObjectRoomManager : MonoBehaviour
 		// In this room mode the grid gets 160 empty placeholders and no rooms are simulated.
 		if (GlobalStaticData.roomtype == 0 || (gdata.Length > 3 && gdata[3] == "0"))
 		{
-			MakeEmptyRoom(160);
+			MakeEmptyRoom(GlobalStaticData.RoomMaxCount);
 		}
 		else
 		{
-			while (listRoom.Count < 160)
+			while (listRoom.Count < GlobalStaticData.RoomMaxCount)
 			{
 				MakeRoom();
 			}
@@ -76,8 +76,8 @@ public class ObjectRoomManager : MonoBehaviour
 			// is a coin flip.
 			switch (listRoom.Count)
 			{
-				case 152: MakeRoom();		break;
-				case 160: RemoveRoom();		break;
+				case GlobalStaticData.RoomMinCount: MakeRoom();		break;
+				case GlobalStaticData.RoomMaxCount: RemoveRoom();		break;
 				default:
 					if (UnityEngine.Random.Range(0, 2) == 0)
 						MakeRoom();
