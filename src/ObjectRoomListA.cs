@@ -31,24 +31,24 @@ public class ObjectRoomListA : MonoBehaviour
 		// Example: 160 children give (160+3)/4 = 40 lines, so 38 scroll positions past the first
 		// two.
 		nMaxNumber = (parentContents.childCount + 3) / 4;
-		int _n = nMaxNumber - nSHOW_LINES;
+		int nMaxScroll = nMaxNumber - nSHOW_LINES;
 
 		// Clamping happens only when there is room to scroll; otherwise button presses keep
 		// changing the index unchecked.
-		if (_n > 0)
+		if (nMaxScroll > 0)
 		{
-			nCurrentNumber = Mathf.Clamp(nCurrentNumber, 0, _n);
+			nCurrentNumber = Mathf.Clamp(nCurrentNumber, 0, nMaxScroll);
 		}
 
 		parentScrollView.localPosition = new Vector3(parentScrollView.localPosition.x, fSCROLL_MIN + (nCurrentNumber * fGAP), 0);
 
 		if (bDragStart == true)
 		{
-			nCurrentNumber = (int)Mathf.Lerp(0, _n, scrollBar.value);
+			nCurrentNumber = (int)Mathf.Lerp(0, nMaxScroll, scrollBar.value);
 		}
 		else
 		{
-			scrollBar.value = (float)nCurrentNumber / (float)_n;
+			scrollBar.value = (float)nCurrentNumber / nMaxScroll;
 		}
 	}
 

@@ -29,25 +29,25 @@ public class ObjectRoomListB : MonoBehaviour
 
 	private void Update()
 	{
-		// Example: 160 rooms give 147 scroll positions; with 13 or fewer rooms _n is zero or less
-		// and the index is not clamped.
+		// Example: 160 rooms give 147 scroll positions; with 13 or fewer rooms nMaxScroll is zero
+		// or less and the index is not clamped.
 		nMaxNumber = parentContents.childCount;
-		int _n = nMaxNumber - nSHOW_OBJECT;
+		int nMaxScroll = nMaxNumber - nSHOW_OBJECT;
 
-		if (_n > 0)
+		if (nMaxScroll > 0)
 		{
-			nCurrentNumber = Mathf.Clamp(nCurrentNumber, 0, _n);
+			nCurrentNumber = Mathf.Clamp(nCurrentNumber, 0, nMaxScroll);
 		}
 
 		parentScrollView.localPosition = new Vector3(parentScrollView.localPosition.x, fSCROLL_MIN + (nCurrentNumber * fGAP), 0);
 
 		if (bDragStart == true)
 		{
-			nCurrentNumber = (int)Mathf.Lerp(0, _n, scrollBar.value);
+			nCurrentNumber = (int)Mathf.Lerp(0, nMaxScroll, scrollBar.value);
 		}
 		else
 		{
-			scrollBar.value = (float)nCurrentNumber / (float)_n;
+			scrollBar.value = (float)nCurrentNumber / nMaxScroll;
 		}
 	}
 
