@@ -85,7 +85,7 @@ public class ObjectPlayerList : MonoBehaviour
 
 		// Six rows are visible, so the top index ranges 0..Count-6; with six or fewer players this
 		// is zero or negative.
-		nMaxNumber = objPlayerList.Count - 6;
+		nMaxNumber = objPlayerList.Count - nSHOW_OBJECT;
 	}
 
 	private void Update()
@@ -116,7 +116,7 @@ public class ObjectPlayerList : MonoBehaviour
 		else
 		{
 			// A list that cannot scroll keeps the scrollbar at the top.
-			scrollBar.value = (float)nCurrentNumber / (float)Mathf.Max(nMaxNumber, 1);
+			scrollBar.value = (float)nCurrentNumber / Mathf.Max(nMaxNumber, 1);
 		}
 	}
 
