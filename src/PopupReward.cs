@@ -76,10 +76,10 @@ public class PopupReward : MonoBehaviour
 
         // 스크롤바 이동
         if(bDragStart)
-            nCurrentNumber = (int)Mathf.Lerp(0, (float)nMaxNumber, scrollBar.value);
+            nCurrentNumber = (int)Mathf.Lerp(0, nMaxNumber, scrollBar.value);
 
         // When nMaxNumber is 0 or negative objScroll is hidden, and the value written is 0.
-        scrollBar.value = (float)nCurrentNumber / (float)Mathf.Max(nMaxNumber, 1);
+        scrollBar.value = (float)nCurrentNumber / Mathf.Max(nMaxNumber, 1);
     }
 
     public void ButtonUse()

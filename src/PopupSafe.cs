@@ -82,7 +82,7 @@ public class PopupSafe : MonoBehaviour
         // 4, because the int cast rounds down.
         if (bDragStart) nCurrentNumber = (int)Mathf.Lerp(0f, nMaxNumber, scrollBar.value);
         // When nMaxNumber is 0 or less the value written to the scrollbar is 0.
-        scrollBar.value = (float)nCurrentNumber / (float)Mathf.Max(nMaxNumber, 1);
+        scrollBar.value = (float)nCurrentNumber / Mathf.Max(nMaxNumber, 1);
     }
 
     /// <summary>
