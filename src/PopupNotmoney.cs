@@ -4,9 +4,9 @@ using UnityEngine.UI;
 public class PopupNotMoney : MonoBehaviour 
 {
     public Text text;
-	public void Set(string Text)
+	public void Set(string _szText)
 	{
-		text.text = Text;
+		text.text = _szText;
 	}
 
 	public void OnClick()
