@@ -9,7 +9,7 @@ public class TextChat : MonoBehaviour
     [SerializeField] private Transform parentContent;
     private RectTransform parentContentTransform;
 
-    private List<Text> listString = new List<Text>();
+    private List<Text> listText = new List<Text>();
 
 
     private void Awake()
@@ -24,10 +24,10 @@ public class TextChat : MonoBehaviour
     {
         // Each Text object is destroyed and also removed from the list, so the list never holds
         // destroyed entries.
-        while(listString.Count > 0)
+        while(listText.Count > 0)
         {
-            Destroy(listString[0].gameObject);
-            listString.RemoveAt(0);
+            Destroy(listText[0].gameObject);
+            listText.RemoveAt(0);
         }
     }
 
@@ -45,10 +45,10 @@ public class TextChat : MonoBehaviour
 
     public void AddMessage(string _str)
     {
-        Text str = Instantiate(textMessage, parentContent);
+        Text objText = Instantiate(textMessage, parentContent);
 
-        str.gameObject.SetActive(true);
-        str.text = _str;
-        listString.Add(str);
+        objText.gameObject.SetActive(true);
+        objText.text = _str;
+        listText.Add(objText);
     }
 }
