@@ -100,9 +100,9 @@ public class JackpotStringManager : MonoBehaviour
         }
 
         // The wait between changes is (4..13) × 5, giving 20 to 65 seconds in multiples of 5.
-        float nWaitTime = UnityEngine.Random.Range(nMinTime, nMaxTime) * fMultipleTime;
+        float fWaitTime = UnityEngine.Random.Range(nMinTime, nMaxTime) * fMultipleTime;
 
-        yield return new WaitForSeconds(nWaitTime);
+        yield return new WaitForSeconds(fWaitTime);
 
         
         bJackpotChange = false;
