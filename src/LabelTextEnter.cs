@@ -18,8 +18,7 @@ public class LabelTextEnter : Text
 		{
 			if (m_DisableWordWrap)
 			{
-				string str = value.Replace(' ', '\u00A0');
-				base.text = str;
+				base.text = value.Replace(' ', '\u00A0');
 			}
 			else base.text = value;
 		}

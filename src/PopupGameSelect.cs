@@ -110,7 +110,7 @@ public class PopupGameSelect : MonoBehaviour
     public void ButtonPoker()
     {
         // Opens the ready popup under this one instead of leaving the game.
-        GameObject obj = Instantiate(Resources.Load("Prefabs/PopupUI/PopupReady") as GameObject, transform);
+        Instantiate(Resources.Load("Prefabs/PopupUI/PopupReady") as GameObject, transform);
     }
 
 
