@@ -201,8 +201,8 @@ public class Lobby : MonoBehaviour
 
     public void ButtonReward()
     {
-        PopupReward rePopupReward = Instantiate(Resources.Load("Prefabs/PopupUI/PopupReward") as GameObject, transform).GetComponent<PopupReward>();
-        rePopupReward.name = "PopupReward";
+        PopupReward popupReward = Instantiate(Resources.Load("Prefabs/PopupUI/PopupReward") as GameObject, transform).GetComponent<PopupReward>();
+        popupReward.name = "PopupReward";
     }
 
     public void ButtonBell()
