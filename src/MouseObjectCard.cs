@@ -13,13 +13,13 @@ public class MouseObjectCard : MonoBehaviour, IPointerEnterHandler, IPointerExit
 			return;
 		}
 
-		GetComponent<Canvas> ().sortingOrder = 22;
+		GetComponent<Canvas> ().sortingOrder = GlobalStaticData.UP_CARD_LAYER_NUM;
 	}
 	public void OnPointerExit (PointerEventData eventData) {
 		if (GetComponent<ObjectCard> ().IsMove ()) {
 			return;
 		}
 
-		GetComponent<Canvas> ().sortingOrder = 20;
+		GetComponent<Canvas> ().sortingOrder = GlobalStaticData.DOWN_CARD_LAYER_NUM;
 	}
 }

@@ -85,12 +85,12 @@ public class ObjectCard : MonoBehaviour
 	{
 		// Drops the two-character "_A"/"_B" suffix, so "1_1_A" returns "1_1"; GetCardStateFull
 		// keeps it.
-		string text = cardState;
-		if (text.Contains("A") || text.Contains("B"))
+		string szState = cardState;
+		if (szState.Contains("A") || szState.Contains("B"))
 		{
-			text = text.Substring(0, text.Length - 2);
+			szState = szState.Substring(0, szState.Length - 2);
 		}
-		return text;
+		return szState;
 	}
 
 	public string GetCardStateFull()
@@ -129,7 +129,7 @@ public class ObjectCard : MonoBehaviour
 		bMove = true;
 		// Raised sort order keeps the moving card above resting cards; it drops back to 20 on
 		// arrival.
-		myCanvas.sortingOrder = 22;
+		myCanvas.sortingOrder = GlobalStaticData.UP_CARD_LAYER_NUM;
 		// Stops within 1 unit and then snaps, so a final step is never overshot or repeated.
 		while (Vector3.Distance(base.transform.localPosition, targetPos) > 1f)
 		{
@@ -142,7 +142,7 @@ public class ObjectCard : MonoBehaviour
 		{
 			SetOpen(true);
 		}
-		myCanvas.sortingOrder = 20;
+		myCanvas.sortingOrder = GlobalStaticData.DOWN_CARD_LAYER_NUM;
 	}
 
 	public void BetMovePosition(Vector3 _v, SoundManager.SE _sound)
@@ -162,7 +162,7 @@ public class ObjectCard : MonoBehaviour
 		int nCount = base.transform.parent.childCount;
 		bMoveActionStart = true;
 		bMove = true;
-		myCanvas.sortingOrder = 22;
+		myCanvas.sortingOrder = GlobalStaticData.UP_CARD_LAYER_NUM;
 		// Pushes z back by the sibling count so later cards sit in front.
 		_v += new Vector3(0f, 0f, -base.transform.parent.childCount);
 		if (nCount > 1)
@@ -183,7 +183,7 @@ public class ObjectCard : MonoBehaviour
 		{
 			// Both the landing card and the one below shift by the bet offset for a brief knock,
 			// undone after 0.03 seconds below.
-			base.transform.parent.GetChild(nCount - 2).localPosition = base.transform.parent.GetChild(nCount - 2).localPosition + ObjectFieldList.vCardOffestBet;
+			base.transform.parent.GetChild(nCount - 2).localPosition += ObjectFieldList.vCardOffestBet;
 		}
 		if (nAnimation != 0)
 		{
@@ -227,7 +227,7 @@ public class ObjectCard : MonoBehaviour
 			base.transform.parent.GetChild(nCount - 2).localPosition -= ObjectFieldList.vCardOffestBet;
 		}
 		bMove = false;
-		myCanvas.sortingOrder = 20;
+		myCanvas.sortingOrder = GlobalStaticData.DOWN_CARD_LAYER_NUM;
 	}
 
 	/// <summary>
