@@ -97,9 +97,9 @@ public class ObjectCardList : MonoBehaviour
 		{
 			if (listCardOrder[i].Contains(_szState))
 			{
-				string[] array = listCardOrder[i].Split('_');
-				string[] array2 = _szState.Split('_');
-				if (array[0] == array2[0] && array[1] == array2[1])
+				string[] orderParts = listCardOrder[i].Split('_');
+				string[] stateParts = _szState.Split('_');
+				if (orderParts[0] == stateParts[0] && orderParts[1] == stateParts[1])
 				{
 					// Takes the full suffixed state and removes it from the pool so a duplicate
 					// deal gets a different entry; with no match the state is used unchanged.
@@ -116,7 +116,7 @@ public class ObjectCardList : MonoBehaviour
 	{
 		// Throws if the pool is empty, since Random.Range(0, 0) returns 0.
 		Sprite cardSprite = CardSpriteManager.Instance.GetCardSprite(listCardOrder[Random.Range(0, listCardOrder.Count)]);
-		Component lastCardObject = GetLastCardObject();
+		ObjectCard lastCardObject = GetLastCardObject();
 		lastCardObject.GetComponent<Image>().sprite = cardSprite;
 		lastCardObject.GetComponent<Canvas>().sortingOrder++;
 		foreach (ObjectCard listCard in listCards)

@@ -64,12 +64,12 @@ public class ObjectField : MonoBehaviour
 	public ObjectCard FindObjectCard(string _cardState)
 	{
 		// Searches from the top card down and returns the first match by suffix-free state.
-		for (int num = base.transform.childCount - 1; num >= 0; num--)
+		for (int i = base.transform.childCount - 1; i >= 0; i--)
 		{
-			ObjectCard component = base.transform.GetChild(num).GetComponent<ObjectCard>();
-			if (component.GetCardState() == _cardState)
+			ObjectCard objectCard = base.transform.GetChild(i).GetComponent<ObjectCard>();
+			if (objectCard.GetCardState() == _cardState)
 			{
-				return component;
+				return objectCard;
 			}
 		}
 		return null;
