@@ -61,8 +61,8 @@ public class ObjectTurnTimer : MonoBehaviour
     {
         if (bStart)
         {
-            // isTimeStop is 0 while WaitForfOneSecond runs, which freezes the countdown.
-            fTime -= Time.deltaTime * isTimeStop;
+            // fTimeScale is 0 while WaitForfOneSecond runs, which freezes the countdown.
+            fTime -= Time.deltaTime * fTimeScale;
 
             // When time runs out the image is hidden and IsTimeOver reports true until InitTimer
             // or EndTimer.
@@ -128,15 +128,15 @@ public class ObjectTurnTimer : MonoBehaviour
         }
     }
 
-    private float isTimeStop = 1;   
+    private float fTimeScale = 1;   
 
     /// <summary>
     /// Must be started with StartCoroutine to take effect.
     /// </summary>
     public IEnumerator WaitForfOneSecond()
     {
-        isTimeStop = 0;
+        fTimeScale = 0;
         yield return new WaitForSeconds(1);
-        isTimeStop = 1;
+        fTimeScale = 1;
     }
 }
