@@ -107,15 +107,15 @@ public class FirstTurn : MonoBehaviour
 
 	public void EnemyFirstSelect()
 	{
-		int num;
+		int nIdx;
 		// Retries random indices until it finds an unselected card, so it never returns if all 8
 		// are selected.
 		do
 		{
-			num = Random.Range(0, 8);
+			nIdx = Random.Range(0, 8);
 		}
-		while (objFirstSelect[num].IsSelect());
-		objFirstSelect[num].EnemyButtonSelect();
+		while (objFirstSelect[nIdx].IsSelect());
+		objFirstSelect[nIdx].EnemyButtonSelect();
 	}
 
 	public bool IsFirstTurnSelect()
