@@ -74,51 +74,51 @@ public class ObjectStar : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
 
 		// Progress is the gauge as a percentage of the level's required exp, clamped to 0-100; a
 		// zero requirement would give infinity or NaN, and the clamp does not catch NaN.
-		float vPara = UserManager.Instance.f_star_gauge / UserManager.Instance.GetStarLevelExp(_star_level) * 100;
+		float fPercent = UserManager.Instance.f_star_gauge / UserManager.Instance.GetStarLevelExp(_star_level) * 100;
 
-		if (vPara < 0)
-			vPara = 0;
+		if (fPercent < 0)
+			fPercent = 0;
 
-		if (vPara > 100)
-			vPara = 100;
+		if (fPercent > 100)
+			fPercent = 100;
 
 		// Each star covers 20 percent. Example: 70 fills three stars and gives star four
 		// (70-60)/20 = 0.5.
-		if (vPara > 80) //4
+		if (fPercent > 80) //4
 		{
 			imgStar1.fillAmount = 1;
 			imgStar2.fillAmount = 1;
 			imgStar3.fillAmount = 1;
 			imgStar4.fillAmount = 1;
-			imgStar5.fillAmount = (vPara - 80) / 20;
+			imgStar5.fillAmount = (fPercent - 80) / 20;
 		}
-		else if (vPara > 60) //3
+		else if (fPercent > 60) //3
 		{
 			imgStar1.fillAmount = 1;
 			imgStar2.fillAmount = 1;
 			imgStar3.fillAmount = 1;
-			imgStar4.fillAmount = (vPara - 60) / 20;
+			imgStar4.fillAmount = (fPercent - 60) / 20;
 			imgStar5.fillAmount = 0;
 		}
-		else if (vPara > 40)
+		else if (fPercent > 40)
 		{
 			imgStar1.fillAmount = 1;
 			imgStar2.fillAmount = 1;
-			imgStar3.fillAmount = (vPara - 40) / 20;
+			imgStar3.fillAmount = (fPercent - 40) / 20;
 			imgStar4.fillAmount = 0;
 			imgStar5.fillAmount = 0;
 		}
-		else if (vPara > 20)
+		else if (fPercent > 20)
 		{
 			imgStar1.fillAmount = 1;
-			imgStar2.fillAmount = (vPara - 20) / 20;
+			imgStar2.fillAmount = (fPercent - 20) / 20;
 			imgStar3.fillAmount = 0;
 			imgStar4.fillAmount = 0;
 			imgStar5.fillAmount = 0;
 		}
 		else
 		{
-			imgStar1.fillAmount = vPara / 20;
+			imgStar1.fillAmount = fPercent / 20;
 			imgStar2.fillAmount = 0;
 			imgStar3.fillAmount = 0;
 			imgStar4.fillAmount = 0;
@@ -132,7 +132,7 @@ public class ObjectStar : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
 			textPercent1.text = text1 + UserManager.Instance.n_star_level.ToString() + "단계";
 			// "00.00" pads to two integer digits, e.g. 5.3 becomes "05.30"; 100 prints as
 			// "100.00".
-			textPercent2.text = text2 + "(" + vPara.ToString("00.00") + "%)";
+			textPercent2.text = text2 + "(" + fPercent.ToString("00.00") + "%)";
 		}
 		else
 		{
