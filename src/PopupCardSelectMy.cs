@@ -9,18 +9,18 @@ public class PopupCardSelectMy : MonoBehaviour
     [SerializeField] ObjectCard objCard2;
 
     /// <summary>
-    /// IsFirst makes the choice one-shot, so only the first press sends a request. bFirst picks
-    /// which request type is sent.
+    /// bSelectable makes the choice one-shot, so only the first press sends a request. bBetCard
+    /// picks which request type is sent.
     /// </summary>
-    bool IsFirst = true;
-    bool bFirst = false;
+    bool bSelectable = true;
+    bool bBetCard = false;
 
-    public void Set(string szCard1, string szCard2, bool _bFirst)
+    public void Set(string szCard1, string szCard2, bool _bBetCard)
     {
         objCard1.Set(szCard1, true);
         objCard2.Set(szCard2, true);
 
-        bFirst = _bFirst;
+        bBetCard = _bBetCard;
     }
 
 
@@ -34,13 +34,13 @@ public class PopupCardSelectMy : MonoBehaviour
 
     public void ButtonCard1()
     {
-        if (IsFirst == false)
+        if (bSelectable == false)
             return;
 
-        IsFirst = false;
+        bSelectable = false;
         
-        // A bet card select is sent when set with _bFirst true, and a floor card select otherwise.
-        if (bFirst)
+        // A bet card select is sent when set with _bBetCard true, and a floor card select otherwise.
+        if (bBetCard)
         {
             SocketManager.Instance.RequestBetCardSelect(objCard1.GetCardState());
         }
@@ -52,12 +52,12 @@ public class PopupCardSelectMy : MonoBehaviour
     
     public void ButtonCard2()
     {
-        if (IsFirst == false)
+        if (bSelectable == false)
             return;
 
-        IsFirst = false;
+        bSelectable = false;
 
-        if (bFirst)
+        if (bBetCard)
         {
             SocketManager.Instance.RequestBetCardSelect(objCard2.GetCardState());
         }
