@@ -13,7 +13,7 @@ public class PopupCardSelectEnemy_New : MonoBehaviour
 
 
     float fTime = 0.0f;
-    bool b = false;
+    bool bSpr2Shown = false;
     private void Update()
     {
         fTime += Time.deltaTime;
@@ -21,7 +21,7 @@ public class PopupCardSelectEnemy_New : MonoBehaviour
         {
             fTime = 0.0f;
 
-            if(b)
+            if(bSpr2Shown)
             {
                 img.sprite = spr1;
             }
@@ -30,7 +30,7 @@ public class PopupCardSelectEnemy_New : MonoBehaviour
                 img.sprite = spr2;
             }
 
-            b = !b;
+            bSpr2Shown = !bSpr2Shown;
         }
     }
 

@@ -11,7 +11,7 @@ public class PopupNineEnemy : MonoBehaviour
     [SerializeField] Sprite spr2;
 
     float fTime = 0.0f;
-    bool b = false;
+    bool bSpr2Shown = false;
     private void Update()
     {
         fTime += Time.deltaTime;
@@ -19,7 +19,7 @@ public class PopupNineEnemy : MonoBehaviour
         {
             fTime = 0.0f;
 
-            if (b)
+            if (bSpr2Shown)
             {
                 img.sprite = spr1;
             }
@@ -28,7 +28,7 @@ public class PopupNineEnemy : MonoBehaviour
                 img.sprite = spr2;
             }
 
-            b = !b;
+            bSpr2Shown = !bSpr2Shown;
         }
     }
 

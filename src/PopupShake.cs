@@ -17,7 +17,7 @@ public class PopupShake : MonoBehaviour
     [SerializeField] private Image imgCard3;
 
     private float fTime;
-    private bool b;
+    private bool bPanel2Shown;
 
     private float fTimeClose;
 
@@ -43,9 +43,9 @@ public class PopupShake : MonoBehaviour
         if (fTime > 0.2f)
         {
             fTime = 0f;
-            b = !b;
+            bPanel2Shown = !bPanel2Shown;
 
-            if (b) imgPanel.sprite = sprPanel2;
+            if (bPanel2Shown) imgPanel.sprite = sprPanel2;
             else imgPanel.sprite = sprPanel1;
         }
 
