@@ -9,21 +9,21 @@ public class PopupChongTongMy : MonoBehaviour
 {
     [SerializeField] List<Image> listImageCard;
 
-    int Number;
+    int nMonth;
 
     System.Action actionGo;
     System.Action actionStop;
 
     public void Set(int _n)
     {
-        Number = _n;
+        nMonth = _n;
 
         for (int i = 0; i < 4; ++i)
         {
             listImageCard[i].gameObject.SetActive(true);
             // Sprites are indexed by month. For example, _n 3 uses indices 8..11, so _n must be 1
             // or more.
-            listImageCard[i].sprite = CardSpriteManager.Instance.GetCardSprite((Number - 1) * 4 + i);
+            listImageCard[i].sprite = CardSpriteManager.Instance.GetCardSprite((nMonth - 1) * 4 + i);
 
         }
 

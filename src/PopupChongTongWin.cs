@@ -9,7 +9,7 @@ public class PopupChongTongWin : MonoBehaviour
 {
     [SerializeField] List<Image> listImageCard;
 
-    int Number;
+    int nMonth;
 
     System.Action actionOK;
 
@@ -29,13 +29,13 @@ public class PopupChongTongWin : MonoBehaviour
         textName.text = _name;
         textMoney.text = "+" + _money;
 
-        Number = _n;
+        nMonth = _n;
 
         for (int i = 0; i < 4; ++i)
         {
             listImageCard[i].gameObject.SetActive(true);
             // Uses the same indexing as PopupChongTongMy: (_n-1)*4 + 0..3.
-            listImageCard[i].sprite = CardSpriteManager.Instance.GetCardSprite((Number - 1) * 4 + i);
+            listImageCard[i].sprite = CardSpriteManager.Instance.GetCardSprite((nMonth - 1) * 4 + i);
 
         }
     }
