@@ -141,27 +141,27 @@ public class ObjectHandCardList : MonoBehaviour {
 				if( nCheckMonth == 13 ) {
 					listArrow.ShowArrow(i, 0);
 				} else {
-					bool tempField = GameManager.Instance.ObjGame.objFieldList.FindCardMonth(nCheckMonth);
+					bool bFieldHasMonth = GameManager.Instance.ObjGame.objFieldList.FindCardMonth(nCheckMonth);
 					if( GameManager.Instance.ObjGame.myData.objPoint.FindCardMonth(nCheckMonth) ||
 						GameManager.Instance.ObjGame.enemyData.objPoint.FindCardMonth(nCheckMonth) ) {
-						if( tempField == true ) {
+						if( bFieldHasMonth == true ) {
 							listArrow.ShowArrow(i, 1);
 							listArrow.ShowCover(i);
 						} else {
-							int num = 0;
+							int nSameMonthCount = 0;
 							for( int i2 = 0; i2 < listHandCard.Count; i2++ ) {
 								if( listHandCard[i2].transform.childCount > 0 ) {
 									int nCheckMonthHand = listHandCard[i2].transform.GetChild(0).GetComponent<ObjectCard>().GetCardMonth();
 									if( nCheckMonth == nCheckMonthHand ) {
-										num++;
+										nSameMonthCount++;
 									}
 								}
 							}
-							if( num == 2 ) {
+							if( nSameMonthCount == 2 ) {
 								listArrow.ShowFullCover(i);
 							}
 						}
-					} else if( tempField == true ) {
+					} else if( bFieldHasMonth == true ) {
 						listArrow.ShowArrow(i, 0);
 					}
 				}
