@@ -83,7 +83,7 @@ public class TitleBarUpdater : MonoBehaviour
             SetWindowLong(hWnd, GWL_STYLE, (UInt32)(defaultStyles & ~WS_CAPTION & ~WS_SIZEBOX));
             // The window is placed at pointDisplay on every call. Coordinates are cast to Int16,
             // so they must stay within ±32767.
-            SetWindowPos(hWnd, HWND_NOTOPMOST, (Int16)pointDisplay.x, (Int16)pointDisplay.y, 1024, 768, SWP_SHOWWINDOW);
+            SetWindowPos(hWnd, HWND_NOTOPMOST, (Int16)pointDisplay.x, (Int16)pointDisplay.y, GlobalStaticData.WINDOWSIZE_WIDTH, GlobalStaticData.WINDOWSIZE_HEIGHT, SWP_SHOWWINDOW);
         }
 
     }
@@ -96,15 +96,15 @@ public class TitleBarUpdater : MonoBehaviour
     {
         hWnd = GetActiveWindow();
         // This centres the window on the desktop. For example, 1920x1080 gives 448,156.
-        pointDisplay.x = (Screen.currentResolution.width - 1024) / 2;
-        pointDisplay.y = (Screen.currentResolution.height - 768) / 2;
+        pointDisplay.x = (Screen.currentResolution.width - GlobalStaticData.WINDOWSIZE_WIDTH) / 2;
+        pointDisplay.y = (Screen.currentResolution.height - GlobalStaticData.WINDOWSIZE_HEIGHT) / 2;
        
     }
 
     void Start()
     {
         ShowWindowBorders(false);
-        Screen.SetResolution(1024, 768, false);
+        Screen.SetResolution(GlobalStaticData.WINDOWSIZE_WIDTH, GlobalStaticData.WINDOWSIZE_HEIGHT, false);
     }
 
     private void LateUpdate()
@@ -180,7 +180,7 @@ public class TitleBarUpdater : MonoBehaviour
             GameManager.Instance.ShowBlackScreenWhenChangeScreenSize(true);
             yield return waitFrame;
             bMaxWindow = false;
-            Screen.SetResolution(1024, 768, false);
+            Screen.SetResolution(GlobalStaticData.WINDOWSIZE_WIDTH, GlobalStaticData.WINDOWSIZE_HEIGHT, false);
             // Going back to windowed puts the window at the top-left corner of the screen, not at
             // the centre.
             pointDisplay.x = pointDisplay.y = 0;
