@@ -174,11 +174,11 @@ public class TitleBarUpdater : MonoBehaviour
     IEnumerator ChangeScreen()
     {
         // One two-second wait object, reused in both branches.
-        var waitFrame = new WaitForSeconds(2.0f);
+        var waitTwoSeconds = new WaitForSeconds(2.0f);
         if (bMaxWindow == true)
         {
             GameManager.Instance.ShowBlackScreenWhenChangeScreenSize(true);
-            yield return waitFrame;
+            yield return waitTwoSeconds;
             bMaxWindow = false;
             Screen.SetResolution(GlobalStaticData.WINDOWSIZE_WIDTH, GlobalStaticData.WINDOWSIZE_HEIGHT, false);
             // Going back to windowed puts the window at the top-left corner of the screen, not at
@@ -192,7 +192,7 @@ public class TitleBarUpdater : MonoBehaviour
             yield return new WaitForEndOfFrame();
             bMaxWindow = true;
             Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
-            yield return waitFrame;
+            yield return waitTwoSeconds;
         }
         
         yield return new WaitForEndOfFrame();
