@@ -44,7 +44,7 @@ public class fileLog : MonoBehaviour
             OpenFile();
         }
 
-        Application.logMessageReceived += Application_logMessageReceived; ;
+        Application.logMessageReceived += Application_logMessageReceived;
         Application.quitting += Release;
     }
 
@@ -113,12 +113,12 @@ public class fileLog : MonoBehaviour
     {
         if (!isOutputLog) return;
 
-        string timeName = DateTime.Now.ToString("HH:mm:ss") + " " + logData;
+        string logLine = DateTime.Now.ToString("HH:mm:ss") + " " + logData;
 
         // If opening the file failed, the line is dropped.
         if (m_LogTextFile != null)
         {
-            m_LogTextFile.WriteLine(timeName);
+            m_LogTextFile.WriteLine(logLine);
         }
     }
 
