@@ -35,9 +35,6 @@ public static class GlobalStaticData {
 	public const int RoomMaxCount = 160;
 	public const int RoomMinCount = 152;
 
-	/// <summary>
-	/// MouseObjectCard writes these same values as the literals 22 and 20, so change them together.
-	/// </summary>
 	public const int UP_CARD_LAYER_NUM = 22;    // 상단 카드 레이어 ( 20 보다 무조건 높아야 함 )
 	public const int DOWN_CARD_LAYER_NUM = 20;  // 바닥 카드 레이어
 

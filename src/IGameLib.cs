@@ -39,8 +39,8 @@ public enum WinType
 }
 
 /// <summary>
-/// Game also compares take_type_array with the BetType numbers 6, 7, 10 and 16, so these values
-/// follow BetType's numbering.
+/// Game also compares take_type_array with BetType.jjok, bbuk, daddak and jabbuk_back, so these
+/// values follow BetType's numbering.
 /// </summary>
 public enum TakeType
 {
