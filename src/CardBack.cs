@@ -18,7 +18,7 @@ public class CardBack : MonoBehaviour
 			Destroy(objCardList.gameObject);
 			objCardList = null;
 		}
-		objCardList = Instantiate(prefabCardList, base.transform);
+		objCardList = Instantiate(prefabCardList, transform);
 	}
 
 	public ObjectCardList GetObjectCardList()

@@ -78,7 +78,7 @@ public class ObjectCard : MonoBehaviour
 
 	public void SetParent(Transform _parent)
 	{
-		base.transform.SetParent(_parent);
+		transform.SetParent(_parent);
 	}
 
 	public string GetCardState()
@@ -131,12 +131,12 @@ public class ObjectCard : MonoBehaviour
 		// arrival.
 		myCanvas.sortingOrder = GlobalStaticData.UP_CARD_LAYER_NUM;
 		// Stops within 1 unit and then snaps, so a final step is never overshot or repeated.
-		while (Vector3.Distance(base.transform.localPosition, targetPos) > 1f)
+		while (Vector3.Distance(transform.localPosition, targetPos) > 1f)
 		{
-			base.transform.localPosition = Vector3.MoveTowards(base.transform.localPosition, targetPos, Time.deltaTime * fSpeed);
+			transform.localPosition = Vector3.MoveTowards(transform.localPosition, targetPos, Time.deltaTime * fSpeed);
 			yield return null;
 		}
-		base.transform.localPosition = targetPos;
+		transform.localPosition = targetPos;
 		bMove = false;
 		if (isMine)
 		{
@@ -159,31 +159,31 @@ public class ObjectCard : MonoBehaviour
 	private IEnumerator routineBetMovePosition(Vector3 _v, SoundManager.SE _sound)
 	{
 		// Sibling count is read before the move; above 1 means the card lands on an existing pile.
-		int nCount = base.transform.parent.childCount;
+		int nCount = transform.parent.childCount;
 		bMoveActionStart = true;
 		bMove = true;
 		myCanvas.sortingOrder = GlobalStaticData.UP_CARD_LAYER_NUM;
 		// Pushes z back by the sibling count so later cards sit in front.
-		_v += new Vector3(0f, 0f, -base.transform.parent.childCount);
+		_v += new Vector3(0f, 0f, -transform.parent.childCount);
 		if (nCount > 1)
 		{
 			_v += ObjectFieldList.vCardOffestBet;
 		}
 		yield return new WaitForSeconds(0.1f);
 		bMoveActionStart = false;
-		while (Vector3.Distance(base.transform.localPosition, _v) > 1f)
+		while (Vector3.Distance(transform.localPosition, _v) > 1f)
 		{
 			// Speed scales with 1.7 minus the current scale: at scale 1.5 the factor is 0.2, at
 			// 1.0 it is 0.7, so the enlarged card starts slowly.
-			base.transform.localPosition = Vector3.MoveTowards(base.transform.localPosition, _v, Time.deltaTime * GlobalStaticData.fBetMoveSpeed * (1.7f - base.transform.localScale.x));
+			transform.localPosition = Vector3.MoveTowards(transform.localPosition, _v, Time.deltaTime * GlobalStaticData.fBetMoveSpeed * (1.7f - transform.localScale.x));
 			yield return null;
 		}
-		base.transform.localPosition = _v;
+		transform.localPosition = _v;
 		if (nCount > 1)
 		{
 			// Both the landing card and the one below shift by the bet offset for a brief knock,
 			// undone after 0.03 seconds below.
-			base.transform.parent.GetChild(nCount - 2).localPosition += ObjectFieldList.vCardOffestBet;
+			transform.parent.GetChild(nCount - 2).localPosition += ObjectFieldList.vCardOffestBet;
 		}
 		if (nAnimation != 0)
 		{
@@ -191,29 +191,29 @@ public class ObjectCard : MonoBehaviour
 			{
 				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card6);
 				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kiss);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jjok"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = base.transform.parent.GetComponent<ObjectField>().transform.position;
+				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jjok"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 			if (nAnimation == 7)
 			{
 				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.bbuk);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/ge"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = base.transform.parent.GetComponent<ObjectField>().transform.position;
+				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/ge"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 			if (nAnimation == 8)
 			{
 				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card6);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jabbuk"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = base.transform.parent.GetComponent<ObjectField>().transform.position;
+				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jabbuk"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 			if (nAnimation == 10)
 			{
 				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card6);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/drum"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = base.transform.parent.GetComponent<ObjectField>().transform.position;
+				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/drum"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 		}
 		// A card landing on a pile gets the hit effect and the caller's sound; a card on an empty
 		// pile plays card5 instead.
 		if (nCount > 1)
 		{
-			Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/card_effect"), base.transform).transform.position = base.transform.position;
+			Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/card_effect"), transform).transform.position = transform.position;
 			Singleton<SoundManager>.Instance.PlaySE(_sound);
 		}
 		else
@@ -223,8 +223,8 @@ public class ObjectCard : MonoBehaviour
 		yield return new WaitForSeconds(0.03f);
 		if (nCount > 1)
 		{
-			base.transform.localPosition -= ObjectFieldList.vCardOffestBet;
-			base.transform.parent.GetChild(nCount - 2).localPosition -= ObjectFieldList.vCardOffestBet;
+			transform.localPosition -= ObjectFieldList.vCardOffestBet;
+			transform.parent.GetChild(nCount - 2).localPosition -= ObjectFieldList.vCardOffestBet;
 		}
 		bMove = false;
 		myCanvas.sortingOrder = GlobalStaticData.DOWN_CARD_LAYER_NUM;
@@ -247,14 +247,14 @@ public class ObjectCard : MonoBehaviour
 			{
 				fTimeCurrent = fScale;
 			}
-			base.transform.localScale = new Vector3(1f + fTimeCurrent, 1f + fTimeCurrent, 1f);
+			transform.localScale = new Vector3(1f + fTimeCurrent, 1f + fTimeCurrent, 1f);
 			yield return null;
 		}
 		while (bMoveActionStart)
 		{
 			yield return null;
 		}
-		base.transform.localScale = new Vector3(1f + fTimeCurrent, 1f + fTimeCurrent, 1f);
+		transform.localScale = new Vector3(1f + fTimeCurrent, 1f + fTimeCurrent, 1f);
 		while (fTimeCurrent > 0f)
 		{
 			fTimeCurrent -= Time.deltaTime * fSpeedDown;
@@ -262,7 +262,7 @@ public class ObjectCard : MonoBehaviour
 			{
 				fTimeCurrent = 0f;
 			}
-			base.transform.localScale = new Vector3(1f + fTimeCurrent, 1f + fTimeCurrent, 1f);
+			transform.localScale = new Vector3(1f + fTimeCurrent, 1f + fTimeCurrent, 1f);
 			yield return null;
 		}
 	}

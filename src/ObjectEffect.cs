@@ -32,7 +32,7 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bChoDan = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.chodan);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chodan"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chodan"), transform).GetComponent<SpriteAnimation>();
 			// The instance is destroyed after its animation length, so effects never pile up.
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
@@ -44,7 +44,7 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bChungDan = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.chungdan);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chungdan"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chungdan"), transform).GetComponent<SpriteAnimation>();
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}
@@ -55,7 +55,7 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bHongDan = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.hongdan);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/hongdan"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/hongdan"), transform).GetComponent<SpriteAnimation>();
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}
@@ -66,7 +66,7 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bGodori = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.godori);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/godori"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/godori"), transform).GetComponent<SpriteAnimation>();
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}
@@ -77,7 +77,7 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bGwang3 = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kwang_3);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_3"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_3"), transform).GetComponent<SpriteAnimation>();
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}
@@ -93,7 +93,7 @@ public class ObjectEffect : MonoBehaviour
 			bGwang3 = true;
 			bGwang4 = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kwang_4);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_4"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_4"), transform).GetComponent<SpriteAnimation>();
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}
@@ -107,7 +107,7 @@ public class ObjectEffect : MonoBehaviour
 			bGwang4 = true;
 			bGwang5 = true;
 			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kwang_5);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_5"), base.transform).GetComponent<SpriteAnimation>();
+			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_5"), transform).GetComponent<SpriteAnimation>();
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}
@@ -118,7 +118,7 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bMungdda = true;
 			// The player's effect plays at the bottom and the opponent's at the top.
-			SpriteAnimation component = ((!_bMy) ? Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_top"), base.transform).GetComponent<SpriteAnimation>() : Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_bottom"), base.transform).GetComponent<SpriteAnimation>());
+			SpriteAnimation component = ((!_bMy) ? Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_top"), transform).GetComponent<SpriteAnimation>() : Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_bottom"), transform).GetComponent<SpriteAnimation>());
 			Object.Destroy(component.gameObject, component.GetTimeLength());
 		}
 	}

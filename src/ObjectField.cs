@@ -13,7 +13,7 @@ public class ObjectField : MonoBehaviour
 
 	public void Init()
 	{
-		foreach (Transform item in base.transform)
+		foreach (Transform item in transform)
 		{
 			Object.Destroy(item.gameObject);
 		}
@@ -33,7 +33,7 @@ public class ObjectField : MonoBehaviour
 
 	public int GetChildCount()
 	{
-		return base.transform.childCount;
+		return transform.childCount;
 	}
 
 	public void RefreshField()
@@ -45,7 +45,7 @@ public class ObjectField : MonoBehaviour
 		{
 			for (int i = 0; i < childCount; i++)
 			{
-				base.transform.GetChild(i).localPosition = ObjectFieldList.vCardOffset * i;
+				transform.GetChild(i).localPosition = ObjectFieldList.vCardOffset * i;
 			}
 		}
 		nCurrentChildCount = childCount;
@@ -64,9 +64,9 @@ public class ObjectField : MonoBehaviour
 	public ObjectCard FindObjectCard(string _cardState)
 	{
 		// Searches from the top card down and returns the first match by suffix-free state.
-		for (int i = base.transform.childCount - 1; i >= 0; i--)
+		for (int i = transform.childCount - 1; i >= 0; i--)
 		{
-			ObjectCard objectCard = base.transform.GetChild(i).GetComponent<ObjectCard>();
+			ObjectCard objectCard = transform.GetChild(i).GetComponent<ObjectCard>();
 			if (objectCard.GetCardState() == _cardState)
 			{
 				return objectCard;
