@@ -51,7 +51,7 @@ public class MouseOverSprite : MonoBehaviour, IPointerEnterHandler, IPointerExit
 				if (IsNoSound) {
 					return;
 				}
-				Singleton<SoundManager>.Instance.PlaySE (SoundManager.SE.button_over, 1f);
+				SoundManager.Instance.PlaySE (SoundManager.SE.button_over);
 			}
 		}
 	}
@@ -68,7 +68,7 @@ public class MouseOverSprite : MonoBehaviour, IPointerEnterHandler, IPointerExit
 			if (IsNoSound) {
 				return;
 			}
-			Singleton<SoundManager>.Instance.PlaySE (SoundManager.SE.button_click, 1f);
+			SoundManager.Instance.PlaySE (SoundManager.SE.button_click);
 		}
 	}
 	/// <summary>

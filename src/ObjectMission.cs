@@ -133,7 +133,7 @@ public class ObjectMission : MonoBehaviour {
 	}
 
 	IEnumerator routineComplete() {
-		Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.mission, 1f);
+		SoundManager.Instance.PlaySE(SoundManager.SE.mission);
 		effectComplete.gameObject.SetActive(true);
 		// The effect stays on for 2 seconds.
 		yield return new WaitForSeconds(2f);

@@ -21,7 +21,7 @@ public class PopupChongTongWin : MonoBehaviour
     void Start()
     {
         // The sound plays once, when the popup first becomes active.
-        Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.chongtong, 1f);
+        SoundManager.Instance.PlaySE(SoundManager.SE.chongtong);
     }
 
     public void Set(string _name, string _money, int _n)

@@ -903,7 +903,7 @@ public class SocketManager : MonoBehaviour
 			GameManager.Instance.GoGame();
 		}
 		GameManager.Instance.ObjGame.ShowButtonPractics(false);
-		Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.enter);
+		SoundManager.Instance.PlaySE(SoundManager.SE.enter);
 		// Reads userList[0] and userList[1], so the message must carry at least two users.
 		// First-turn selection is shown only for the level pairs (20,1), (1,1) and (1,20), by
 		// index order.
