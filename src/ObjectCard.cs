@@ -189,36 +189,36 @@ public class ObjectCard : MonoBehaviour
 		{
 			if (nAnimation == 6)
 			{
-				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card6);
-				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kiss);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jjok"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
+				SoundManager.Instance.PlaySE(SoundManager.SE.card6);
+				SoundManager.Instance.PlaySE(SoundManager.SE.kiss);
+				Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jjok"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 			if (nAnimation == 7)
 			{
-				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.bbuk);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/ge"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
+				SoundManager.Instance.PlaySE(SoundManager.SE.bbuk);
+				Instantiate(Resources.Load<GameObject>("Prefabs/Animation/ge"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 			if (nAnimation == 8)
 			{
-				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card6);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jabbuk"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
+				SoundManager.Instance.PlaySE(SoundManager.SE.card6);
+				Instantiate(Resources.Load<GameObject>("Prefabs/Animation/jabbuk"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 			if (nAnimation == 10)
 			{
-				Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card6);
-				Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/drum"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
+				SoundManager.Instance.PlaySE(SoundManager.SE.card6);
+				Instantiate(Resources.Load<GameObject>("Prefabs/Animation/drum"), GameManager.Instance.ObjGame.transform.Find("EffectCanvas")).transform.position = transform.parent.GetComponent<ObjectField>().transform.position;
 			}
 		}
 		// A card landing on a pile gets the hit effect and the caller's sound; a card on an empty
 		// pile plays card5 instead.
 		if (nCount > 1)
 		{
-			Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/card_effect"), transform).transform.position = transform.position;
-			Singleton<SoundManager>.Instance.PlaySE(_sound);
+			Instantiate(Resources.Load<GameObject>("Prefabs/Animation/card_effect"), transform).transform.position = transform.position;
+			SoundManager.Instance.PlaySE(_sound);
 		}
 		else
 		{
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.card5);
+			SoundManager.Instance.PlaySE(SoundManager.SE.card5);
 		}
 		yield return new WaitForSeconds(0.03f);
 		if (nCount > 1)

@@ -31,10 +31,10 @@ public class ObjectEffect : MonoBehaviour
 		if (!bChoDan && _bComplete)
 		{
 			bChoDan = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.chodan);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chodan"), transform).GetComponent<SpriteAnimation>();
+			SoundManager.Instance.PlaySE(SoundManager.SE.chodan);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chodan"), transform).GetComponent<SpriteAnimation>();
 			// The instance is destroyed after its animation length, so effects never pile up.
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -43,9 +43,9 @@ public class ObjectEffect : MonoBehaviour
 		if (!bChungDan && _bComplete)
 		{
 			bChungDan = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.chungdan);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chungdan"), transform).GetComponent<SpriteAnimation>();
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SoundManager.Instance.PlaySE(SoundManager.SE.chungdan);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/chungdan"), transform).GetComponent<SpriteAnimation>();
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -54,9 +54,9 @@ public class ObjectEffect : MonoBehaviour
 		if (!bHongDan && _bComplete)
 		{
 			bHongDan = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.hongdan);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/hongdan"), transform).GetComponent<SpriteAnimation>();
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SoundManager.Instance.PlaySE(SoundManager.SE.hongdan);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/hongdan"), transform).GetComponent<SpriteAnimation>();
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -65,9 +65,9 @@ public class ObjectEffect : MonoBehaviour
 		if (!bGodori && _bComplete)
 		{
 			bGodori = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.godori);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/godori"), transform).GetComponent<SpriteAnimation>();
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SoundManager.Instance.PlaySE(SoundManager.SE.godori);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/godori"), transform).GetComponent<SpriteAnimation>();
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -76,9 +76,9 @@ public class ObjectEffect : MonoBehaviour
 		if (!bGwang3 && _bComplete)
 		{
 			bGwang3 = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kwang_3);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_3"), transform).GetComponent<SpriteAnimation>();
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SoundManager.Instance.PlaySE(SoundManager.SE.kwang_3);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_3"), transform).GetComponent<SpriteAnimation>();
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -92,9 +92,9 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bGwang3 = true;
 			bGwang4 = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kwang_4);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_4"), transform).GetComponent<SpriteAnimation>();
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SoundManager.Instance.PlaySE(SoundManager.SE.kwang_4);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_4"), transform).GetComponent<SpriteAnimation>();
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -106,9 +106,9 @@ public class ObjectEffect : MonoBehaviour
 			bGwang3 = true;
 			bGwang4 = true;
 			bGwang5 = true;
-			Singleton<SoundManager>.Instance.PlaySE(SoundManager.SE.kwang_5);
-			SpriteAnimation component = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_5"), transform).GetComponent<SpriteAnimation>();
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SoundManager.Instance.PlaySE(SoundManager.SE.kwang_5);
+			SpriteAnimation spriteAnimation = Instantiate(Resources.Load<GameObject>("Prefabs/Animation/gwang_5"), transform).GetComponent<SpriteAnimation>();
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 
@@ -118,8 +118,8 @@ public class ObjectEffect : MonoBehaviour
 		{
 			bMungdda = true;
 			// The player's effect plays at the bottom and the opponent's at the top.
-			SpriteAnimation component = ((!_bMy) ? Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_top"), transform).GetComponent<SpriteAnimation>() : Object.Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_bottom"), transform).GetComponent<SpriteAnimation>());
-			Object.Destroy(component.gameObject, component.GetTimeLength());
+			SpriteAnimation spriteAnimation = ((!_bMy) ? Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_top"), transform).GetComponent<SpriteAnimation>() : Instantiate(Resources.Load<GameObject>("Prefabs/Animation/mungdda_bottom"), transform).GetComponent<SpriteAnimation>());
+			Destroy(spriteAnimation.gameObject, spriteAnimation.GetTimeLength());
 		}
 	}
 }

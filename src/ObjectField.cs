@@ -15,7 +15,7 @@ public class ObjectField : MonoBehaviour
 	{
 		foreach (Transform item in transform)
 		{
-			Object.Destroy(item.gameObject);
+			Destroy(item.gameObject);
 		}
 		cardMonth = 0;
 		nCurrentChildCount = 0;
